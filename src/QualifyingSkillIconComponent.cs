@@ -1,5 +1,4 @@
 using UnityEngine;
-using Qualifying;
 
 public class QualifyingSkillIconComponent : MonoBehaviour
 {

@@ -1,0 +1,42 @@
+// Stand-in for NGUI's UILabel (NGUI can't be had here): the label keeps its text and style; the
+// host's "screen" command prints the text of each active label.
+using UnityEngine;
+
+public class UILabel : UIWidget
+{
+    public enum Effect { None, Shadow, Outline, Outline8 }
+
+    public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
+
+    [SerializeField] string mText = "";
+
+    public string text { get { return mText; } set { mText = value ?? ""; } }
+
+    public int fontSize { get; set; } = 16;
+
+    public FontStyle fontStyle { get; set; } = FontStyle.Normal;
+
+    public Effect effectStyle { get; set; } = Effect.None;
+
+    public Color effectColor { get; set; } = Color.black;
+
+    public Vector2 effectDistance { get; set; } = Vector2.one;
+
+    public Overflow overflowMethod { get; set; } = Overflow.ShrinkContent;
+
+    public bool supportEncoding { get; set; } = true;
+
+    public int maxLineCount { get; set; }
+
+    public int spacingX { get; set; }
+
+    public int spacingY { get; set; }
+
+    public Color gradientTop { get; set; } = Color.white;
+
+    public Color gradientBottom { get; set; } = Color.white;
+
+    public bool applyGradient { get; set; }
+
+    public void ProcessText() { }
+}
