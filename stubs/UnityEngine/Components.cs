@@ -132,8 +132,21 @@ namespace UnityEngine
             public MinMaxCurve startSpeed { get { return system.mainStartSpeed; } set { system.mainStartSpeed = value; } }
         }
 
+        public struct EmissionModule
+        {
+            readonly ParticleSystem system;
+
+            internal EmissionModule(ParticleSystem system) { this.system = system; }
+
+            public MinMaxCurve rate { get { return system.emissionRate; } set { system.emissionRate = value; } }
+
+            public MinMaxCurve rateOverTime { get { return system.emissionRate; } set { system.emissionRate = value; } }
+        }
+
         internal float shapeRadius = 1f, shapeLength = 5f;
-        internal MinMaxCurve mainStartSize = 1f, mainStartSpeed = 5f;
+        internal MinMaxCurve mainStartSize = 1f, mainStartSpeed = 5f, emissionRate = 10f;
+
+        public EmissionModule emission { get { return new EmissionModule(this); } }
 
         public ShapeModule shape { get { return new ShapeModule(this); } }
 
