@@ -3,7 +3,6 @@ using System.Collections;
 using Holoville.HOTween;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 
 public class SettingPanelManager : MonoBehaviour
 {

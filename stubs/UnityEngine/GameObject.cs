@@ -374,7 +374,7 @@ namespace UnityEngine
     {
         internal static bool IsSerialized(FieldInfo f)
         {
-            if (f.IsStatic || f.IsNotSerialized) return false;
+            if (f.IsStatic || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
             if (typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
             return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
         }
