@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The heroes of an online match as the server's frames list them: the local hero and every other
+/// player's hero (an EnemyMove under GameValues.AIObjects, keyed by entity id). A hero the frame no
+/// longer lists has left or died and is removed.
+/// </summary>
+public class EnemyManager : Singleton<EnemyManager>
+{
+    public Dictionary<long, EnemyMove> enemyDic = new Dictionary<long, EnemyMove>();
+
+    /// <summary>
+    /// Set while the skill slot machine is open.
+    /// </summary>
+    public bool isShowingMachine;
+
+    private bool m_bPlayerDead = true;
+
+    /// <summary>
+    /// Spawns the local hero at its server position; a 5v5 match's start time is kept so a player
+    /// who leaves can come back while it runs.
+    /// </summary>
+    public GameObject createPlayer(SocketHeroData data)
+    {
+        GameObject player = Singleton<GameValues>.Instance.createPlayer(false);
+        player.transform.position = new Vector3(data.point.x, 1, data.point.y);
+        PlayerEvent e = player.GetComponent<PlayerEvent>();
+        if (e != null)
+        {
+            e.setHP(data.hp);
+        }
+        m_bPlayerDead = false;
+        if (GameLogic.ModeManager.getModeType() == EModeType.e5V5Limited && Singleton<NativeDataManager>.Instance.get5V5StartGameTime() == 0)
+        {
+            Singleton<NativeDataManager>.Instance.set5V5StartGameTime(DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+        }
+        return player;
+    }
+
+    /// <summary>
+    /// Builds the other players' heroes at the start of a match; the local hero starts it at level 1.
+    /// </summary>
+    public void createHttpEnemys(Dictionary<long, SocketHeroData> heros)
+    {
+        Clear();
+        Singleton<LevelManager>.Instance.reset();
+        onEnemyUpdate(heros);
+    }
+
+    public void onPlayerUpdate(SocketHeroData data)
+    {
+        GameObject player = Singleton<GameValues>.Instance.player;
+        PlayerEvent e = player == null ? null : player.GetComponent<PlayerEvent>();
+        if (e != null)
+        {
+            e.setHP(data.hp);
+        }
+    }
+
+    public void onEnemyUpdate(Dictionary<long, SocketHeroData> heros)
+    {
+        foreach (KeyValuePair<long, SocketHeroData> kv in heros)
+        {
+            SocketHeroData data = kv.Value;
+            if (data.userId == Singleton<TempNetData>.Instance.userId)
+            {
+                continue;
+            }
+            EnemyMove enemy;
+            if (!enemyDic.TryGetValue(kv.Key, out enemy) || enemy == null)
+            {
+                enemy = createEnemy(kv.Key, data);
+            }
+            enemy.setTarget(new Vector3(data.point.x, 1, data.point.y));
+            PlayerEvent e = enemy.GetComponent<PlayerEvent>();
+            if (e != null)
+            {
+                e.setHP(data.hp);
+            }
+        }
+        List<long> gone = new List<long>();
+        foreach (long entityId in enemyDic.Keys)
+        {
+            if (!heros.ContainsKey(entityId))
+            {
+                gone.Add(entityId);
+            }
+        }
+        foreach (long entityId in gone)
+        {
+            removeEnemy(entityId);
+        }
+    }
+
+    private EnemyMove createEnemy(long entityId, SocketHeroData data)
+    {
+        GameObject obj = Singleton<ObjectPool>.Instance.GetObjectByName("player/player0");
+        obj.transform.parent = Singleton<GameValues>.Instance.AIObjects.transform;
+        PlayerEvent e = obj.GetComponent<PlayerEvent>();
+        if (e != null)
+        {
+            e.initBody();
+            e.skinId = data.skinId;
+            e.checkOfEmagLogic();
+            e.setName(data.nickName);
+        }
+        else
+        {
+            obj.name = data.nickName;
+        }
+        EnemyMove enemy = obj.AddComponent<EnemyMove>();
+        enemy.entityId = entityId;
+        enemyDic[entityId] = enemy;
+        return enemy;
+    }
+
+    private void removeEnemy(long entityId)
+    {
+        EnemyMove enemy = enemyDic[entityId];
+        if (enemy != null)
+        {
+            Destroy(enemy.gameObject);
+        }
+        enemyDic.Remove(entityId);
+    }
+
+    /// <summary>
+    /// The server no longer lists the local hero: it is removed once, and the mode's way back is
+    /// started: the death countdown in timed, 5v5 and ranked matches, the revive panel in the open
+    /// online arenas, the end of the match in battle royale and the classic arena.
+    /// </summary>
+    public void playPlayerDead()
+    {
+        if (m_bPlayerDead)
+        {
+            return;
+        }
+        m_bPlayerDead = true;
+        GameObject player = Singleton<GameValues>.Instance.player;
+        if (player != null)
+        {
+            Destroy(player);
+        }
+        Singleton<SkillManager>.Instance.clear();
+        switch (GameLogic.ModeManager.getModeType())
+        {
+            case EModeType.e5V5Limited:
+            case EModeType.eQualifying:
+                GameLogic.UITimeController.start5V5DeadTime();
+                break;
+            case EModeType.eOneLimited:
+            case EModeType.eTeamLimited:
+                GameLogic.UITimeController.startDeadTime();
+                break;
+            case EModeType.eOneUnlimitedNew:
+            case EModeType.eOneUnlimitedRoomNew:
+                UIManager.CreateUI(UIType.UI_RelivePanel);
+                break;
+            case EModeType.eBattleRoyale:
+                GameConfigs.GameOver(GameConfigs.GameOverType.GameOver_BattleRoyale);
+                break;
+            default:
+                GameConfigs.GameOver(GameConfigs.GameOverType.GameOver);
+                break;
+        }
+    }
+
+    public bool getPlayerIsDead()
+    {
+        return m_bPlayerDead;
+    }
+
+    /// <summary>
+    /// The slot machine opens for a living hero with a skill point while it is not already open.
+    /// </summary>
+    public bool getIsShowSlotMachine()
+    {
+        return !m_bPlayerDead && !isShowingMachine && Singleton<LevelManager>.Instance.skillPoint > 0;
+    }
+
+    public void Clear()
+    {
+        foreach (EnemyMove enemy in enemyDic.Values)
+        {
+            if (enemy != null)
+            {
+                Destroy(enemy.gameObject);
+            }
+        }
+        enemyDic.Clear();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class HPController : MonoBehaviour
+{
+    /// <summary>
+    /// HP every hero starts with.
+    /// </summary>
+    public const int MAXHPINIT = 100;
+}

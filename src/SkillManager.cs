@@ -1,0 +1,163 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The skills of the match: the skill list (the current arena's skill table until the server's game
+/// config replaces it), the skill collection's contents, the weights by which skills are offered,
+/// and the slot machine (SkillObject) that offers three skills to choose from.
+/// </summary>
+public class SkillManager : Singleton<SkillManager>
+{
+    private const int CHOICE_NUMBER = 3;
+
+    private Dictionary<int, SkillData> m_skillList;
+    private List<int> m_listSkillContent;
+    private Dictionary<int, int> m_skillWeight = new Dictionary<int, int>();
+    private GameObject m_skillObject;
+
+    private List<int> m_listChoice = new List<int>();
+
+    /// <summary>
+    /// Skills by skill type.
+    /// </summary>
+    public Dictionary<int, SkillData> m_SkillList
+    {
+        get
+        {
+            if (m_skillList == null)
+            {
+                m_skillList = new Dictionary<int, SkillData>(LoadSkill.getSkillDictionary(Singleton<AgeManager>.Instance.getSkillListPath()));
+            }
+            return m_skillList;
+        }
+        set
+        {
+            m_skillList = value;
+        }
+    }
+
+    /// <summary>
+    /// The content ids of the skill collection.
+    /// </summary>
+    public List<int> m_skillContent
+    {
+        get
+        {
+            if (m_listSkillContent == null)
+            {
+                m_listSkillContent = new List<int>();
+                foreach (string[] r in LoadSkill.readTable(Singleton<AgeManager>.Instance.getSkillContentPath()))
+                {
+                    m_listSkillContent.Add(int.Parse(r[0]));
+                }
+            }
+            return m_listSkillContent;
+        }
+    }
+
+    public GameObject SkillObject
+    {
+        get
+        {
+            if (m_skillObject == null)
+            {
+                m_skillObject = NGUITools.AddChild(Singleton<GameValues>.Instance.UIRoot, Resources.Load("prefab/Skill/SkillMachine") as GameObject);
+                m_skillObject.SetActive(false);
+            }
+            return m_skillObject;
+        }
+    }
+
+    public SkillData GetSkillData(int type)
+    {
+        SkillData data;
+        return m_SkillList.TryGetValue(type, out data) ? data : null;
+    }
+
+    /// <summary>
+    /// Reads the current arena's skill weights (rows: skill type, weight); a skill the table does
+    /// not list weighs 1.
+    /// </summary>
+    public void updateWeightCSV()
+    {
+        m_skillWeight.Clear();
+        foreach (string[] r in LoadSkill.readTable(Singleton<AgeManager>.Instance.getSkillWeightPath()))
+        {
+            m_skillWeight[int.Parse(r[0])] = int.Parse(r[1]);
+        }
+    }
+
+    /// <summary>
+    /// Opens the slot machine with up to three different skills, each drawn by weight from the
+    /// skills the arena offers, for one of the level's skill points; with none to offer it stays
+    /// closed.
+    /// </summary>
+    public void showSkill()
+    {
+        List<int> pool = new List<int>();
+        foreach (int type in m_SkillList.Keys)
+        {
+            if (getWeight(type) > 0 && LoadSkill.getCanUse(type))
+            {
+                pool.Add(type);
+            }
+        }
+        m_listChoice.Clear();
+        while (m_listChoice.Count < CHOICE_NUMBER && pool.Count > 0)
+        {
+            int total = 0;
+            foreach (int type in pool)
+            {
+                total += getWeight(type);
+            }
+            int roll = Random.Range(0, total);
+            for (int i = 0; i < pool.Count; i++)
+            {
+                roll -= getWeight(pool[i]);
+                if (roll < 0)
+                {
+                    m_listChoice.Add(pool[i]);
+                    pool.RemoveAt(i);
+                    break;
+                }
+            }
+        }
+        if (m_listChoice.Count == 0)
+        {
+            return;
+        }
+        for (int i = 0; i < m_listChoice.Count; i++)
+        {
+            Transform icon = SkillObject.transform.Find("skill" + (i + 1));
+            UISprite sprite = icon == null ? null : icon.GetComponent<UISprite>();
+            if (sprite != null)
+            {
+                sprite.spriteName = m_SkillList[m_listChoice[i]].icon;
+            }
+        }
+        SkillObject.SetActive(true);
+        if (Singleton<LevelManager>.Instance.skillPoint > 0)
+        {
+            Singleton<LevelManager>.Instance.skillPoint--;
+        }
+        Singleton<EnemyManager>.Instance.isShowingMachine = true;
+        Singleton<GuideManager>.Instance.showChooseSkillLabel(SkillObject);
+    }
+
+    /// <summary>
+    /// Closes the slot machine at the end of a match.
+    /// </summary>
+    public void clear()
+    {
+        m_listChoice.Clear();
+        SkillObject.SetActive(false);
+        Singleton<GuideManager>.Instance.removeChooseSkillLabel();
+        Singleton<EnemyManager>.Instance.isShowingMachine = false;
+    }
+
+    private int getWeight(int type)
+    {
+        int weight;
+        return m_skillWeight.TryGetValue(type, out weight) ? weight : 1;
+    }
+}
