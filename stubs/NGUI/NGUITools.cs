@@ -4,19 +4,6 @@ using UnityEngine;
 
 public static class NGUITools
 {
-    public static GameObject AddChild(GameObject parent) { return AddChild(parent, true); }
-
-    public static GameObject AddChild(GameObject parent, bool undo)
-    {
-        GameObject go = new GameObject();
-        if (parent != null)
-        {
-            go.transform.SetParent(parent.transform, false);
-            go.layer = parent.layer;
-        }
-        return go;
-    }
-
     /// <summary>A copy of the prefab under the parent, at the parent's origin with scale one.</summary>
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
@@ -33,24 +20,23 @@ public static class NGUITools
         return go;
     }
 
-    public static T AddChild<T>(GameObject parent) where T : Component
+    /// <summary>
+    /// Activates or deactivates the object. Activating an object whose children are all inactive
+    /// activates them too, all the way down (NGUI's way for views made before nested active states).
+    /// </summary>
+    public static void SetActive(GameObject go, bool state)
     {
-        GameObject go = AddChild(parent);
-        go.name = typeof(T).Name;
-        return go.AddComponent<T>();
+        if (go == null) return;
+        if (state) Activate(go.transform);
+        else go.SetActive(false);
     }
 
-    public static T AddMissingComponent<T>(this GameObject go) where T : Component
+    static void Activate(Transform t)
     {
-        T comp = go.GetComponent<T>();
-        return comp != null ? comp : go.AddComponent<T>();
-    }
-
-    public static void SetActive(GameObject go, bool state) { SetActive(go, state, true); }
-
-    public static void SetActive(GameObject go, bool state, bool compatibilityMode)
-    {
-        if (go != null) go.SetActive(state);
+        t.gameObject.SetActive(true);
+        for (int i = 0; i < t.childCount; i++)
+            if (t.GetChild(i).gameObject.activeSelf) return;
+        for (int i = 0; i < t.childCount; i++) Activate(t.GetChild(i));
     }
 
     public static void SetActiveChildren(GameObject go, bool state)
@@ -59,12 +45,6 @@ public static class NGUITools
         for (int i = 0; i < t.childCount; i++) t.GetChild(i).gameObject.SetActive(state);
     }
 
-    public static bool GetActive(GameObject go) { return go && go.activeInHierarchy; }
-
-    public static bool GetActive(Behaviour mb) { return mb && mb.enabled && mb.gameObject.activeInHierarchy; }
-
-    public static void SetActiveSelf(GameObject go, bool state) { go.SetActive(state); }
-
     public static void Destroy(Object obj)
     {
         if (!obj) return;
@@ -72,8 +52,6 @@ public static class NGUITools
         if (obj is GameObject go) go.transform.parent = null;
         Object.Destroy(obj);
     }
-
-    public static void DestroyImmediate(Object obj) { if (obj) Object.DestroyImmediate(obj); }
 
     public static void DestroyChildren(this Transform t)
     {
@@ -84,8 +62,4 @@ public static class NGUITools
             Object.Destroy(child.gameObject);
         }
     }
-
-    public static void BringForward(GameObject go) { }
-
-    public static void MarkParentAsChanged(GameObject go) { }
 }

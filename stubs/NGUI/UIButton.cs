@@ -1,6 +1,6 @@
 // Stand-in for NGUI's UIButtonColor and UIButton (NGUI can't be had here): a tap (the OnClick
 // message) runs the button's onClick delegates while it is enabled; the button keeps its state and
-// its sprites' names.
+// shows its state's sprite.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,34 +8,25 @@ public class UIButtonColor : UIWidgetContainer
 {
     public enum State { Normal, Hover, Pressed, Disabled }
 
-    public GameObject tweenTarget;
     public Color defaultColor = Color.white;
-    public Color hover = Color.white;
-    public Color pressed = Color.gray;
-    public Color disabledColor = Color.gray;
-    public float duration = 0.2f;
 
     protected State mState = State.Normal;
 
     public State state { get { return mState; } set { SetState(value, false); } }
 
     public virtual void SetState(State state, bool instant) { mState = state; }
-
-    public void ResetDefaultColor() { }
 }
 
 public class UIButton : UIButtonColor
 {
     public static UIButton current;
 
-    public bool dragHighlight;
     public string hoverSprite;
     public string pressedSprite;
-    public string disabledSprite;
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
     [SerializeField] string mNormalSprite;
-    bool mEnabled = true;
+    [SerializeField] bool mEnabled = true;
 
     public string normalSprite
     {
@@ -48,7 +39,8 @@ public class UIButton : UIButtonColor
         }
     }
 
-    public virtual bool isEnabled
+    /// <summary>Off while the component is disabled, or set off (which also turns off its collider).</summary>
+    public bool isEnabled
     {
         get
         {
@@ -69,12 +61,11 @@ public class UIButton : UIButtonColor
     {
         base.SetState(state, instant);
         UISprite sprite = GetComponent<UISprite>();
-        if (sprite == null) return;
-        string name = state == State.Disabled ? disabledSprite : state == State.Pressed ? pressedSprite : state == State.Hover ? hoverSprite : mNormalSprite;
-        if (!string.IsNullOrEmpty(name)) sprite.spriteName = name;
+        string name = state == State.Pressed ? pressedSprite : state == State.Hover ? hoverSprite : state == State.Normal ? mNormalSprite : null;
+        if (sprite != null && !string.IsNullOrEmpty(name)) sprite.spriteName = name;
     }
 
-    protected virtual void OnClick()
+    void OnClick()
     {
         if (current != null || !isEnabled) return;
         current = this;

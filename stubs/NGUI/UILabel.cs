@@ -23,20 +23,4 @@ public class UILabel : UIWidget
     public Vector2 effectDistance { get; set; } = Vector2.one;
 
     public Overflow overflowMethod { get; set; } = Overflow.ShrinkContent;
-
-    public bool supportEncoding { get; set; } = true;
-
-    public int maxLineCount { get; set; }
-
-    public int spacingX { get; set; }
-
-    public int spacingY { get; set; }
-
-    public Color gradientTop { get; set; } = Color.white;
-
-    public Color gradientBottom { get; set; } = Color.white;
-
-    public bool applyGradient { get; set; }
-
-    public void ProcessText() { }
 }
