@@ -375,8 +375,17 @@ namespace UnityEngine
         internal static bool IsSerialized(FieldInfo f)
         {
             if (f.IsStatic || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
-            if (typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
-            return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
+            return (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && CanSerialize(f.FieldType);
+        }
+
+        /// <summary>Unity keeps only these: no dictionaries, delegates or other collections.</summary>
+        static bool CanSerialize(Type t)
+        {
+            if (t.IsArray) return t.GetArrayRank() == 1 && CanSerialize(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return CanSerialize(t.GetGenericArguments()[0]);
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.Namespace == "UnityEngine" && t.IsValueType) return true;
+            return !t.IsGenericType && !t.IsAbstract && !typeof(Delegate).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false);
         }
     }
 }
