@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The scoreboard of a ranked team match: both teams' kills and the local player's, from the cached
+/// red and blue score lists.
+/// </summary>
+public class QualifyingRankPanelComponent : MonoBehaviour
+{
+    [Tooltip("本队击杀")]
+    [SerializeField]
+    private UILabel _ownKilledNum;
+
+    [Tooltip("敌队击杀")]
+    [SerializeField]
+    private UILabel _enemyKilledNum;
+
+    [Tooltip("自己击杀")]
+    [SerializeField]
+    private UILabel _myKilledNum;
+
+    private ScoreData _meItem = new ScoreData();
+
+    /// <summary>The local player's entry; an empty one until the lists hold it.</summary>
+    public ScoreData MeItem { get { return _meItem; } }
+
+    /// <summary>
+    /// The team totals kept in TempNetData only rise, as on the 5v5 board, since the battle's reward
+    /// reads them.
+    /// </summary>
+    public void Refresh()
+    {
+        int red = sumKills(Singleton<NetDataCache>.Instance.getRank5V5RedList());
+        int blue = sumKills(Singleton<NetDataCache>.Instance.getRank5V5BlueList());
+        if (red > Singleton<TempNetData>.Instance.redAllKills)
+        {
+            Singleton<TempNetData>.Instance.redAllKills = red;
+        }
+        if (blue > Singleton<TempNetData>.Instance.blueAllKills)
+        {
+            Singleton<TempNetData>.Instance.blueAllKills = blue;
+        }
+        bool isRed = Utils.isRed(Singleton<TempNetData>.Instance.entityId);
+        _ownKilledNum.text = (isRed ? Singleton<TempNetData>.Instance.redAllKills : Singleton<TempNetData>.Instance.blueAllKills).ToString();
+        _enemyKilledNum.text = (isRed ? Singleton<TempNetData>.Instance.blueAllKills : Singleton<TempNetData>.Instance.redAllKills).ToString();
+        _myKilledNum.text = _meItem.killed.ToString();
+    }
+
+    public void removeView()
+    {
+        Destroy(gameObject);
+    }
+
+    private int sumKills(List<ScoreData> list)
+    {
+        int sum = 0;
+        foreach (ScoreData data in list)
+        {
+            sum += data.killed;
+            if (data.eid == Singleton<TempNetData>.Instance.entityId)
+            {
+                _meItem = data;
+            }
+        }
+        return sum;
+    }
+}
