@@ -105,17 +105,27 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.Attach(this);
             components.Add(c);
-            foreach (RequireComponent rc in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type needed in new[] { rc.m_Type0, rc.m_Type1 })
-                    if (needed != null && GetComponent(needed) == null) AddComponent(needed);
+            foreach (Type needed in Required(componentType))
+                if (GetComponent(needed) == null) AddComponent(needed);
             if (c is Behaviour b && activeInHierarchy) EngineLoop.Activate(b);
             return c;
         }
 
-        internal void AddComponentSilently(Component c)
+        /// <summary>Adds a component without running it, with the components it requires: a view's or a clone's.</summary>
+        internal void AddComponentSilently(Component c, bool withRequired = true)
         {
             c.Attach(this);
             components.Add(c);
+            if (withRequired)
+                foreach (Type needed in Required(c.GetType()))
+                if (GetComponent(needed) == null) AddComponentSilently((Component)Activator.CreateInstance(needed, true));
+        }
+
+        static IEnumerable<Type> Required(Type componentType)
+        {
+            foreach (RequireComponent rc in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (Type needed in new[] { rc.m_Type0, rc.m_Type1 })
+                    if (needed != null) yield return needed;
         }
 
         internal void RemoveComponent(Component c) { components.Remove(c); }
@@ -325,7 +335,7 @@ namespace UnityEngine
             {
                 if (c is Transform || c.destroyed) continue;
                 Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
-                copy.AddComponentSilently(cc);
+                copy.AddComponentSilently(cc, false);
                 map[c] = cc;
             }
             foreach (Transform child in source.transform.Children().ToArray())
