@@ -19,8 +19,7 @@ public class EnemyManager : Singleton<EnemyManager>
     private bool m_bPlayerDead = true;
 
     /// <summary>
-    /// Spawns the local hero at its server position; a 5v5 match's start time is kept so a player
-    /// who leaves can come back while it runs.
+    /// Spawns the local hero at its server position.
     /// </summary>
     public GameObject createPlayer(SocketHeroData data)
     {
@@ -32,20 +31,21 @@ public class EnemyManager : Singleton<EnemyManager>
             e.setHP(data.hp);
         }
         m_bPlayerDead = false;
-        if (GameLogic.ModeManager.getModeType() == EModeType.e5V5Limited && Singleton<NativeDataManager>.Instance.get5V5StartGameTime() == 0)
-        {
-            Singleton<NativeDataManager>.Instance.set5V5StartGameTime(DateTimeOffset.UtcNow.ToUnixTimeSeconds());
-        }
         return player;
     }
 
     /// <summary>
-    /// Builds the other players' heroes at the start of a match; the local hero starts it at level 1.
+    /// Builds the other players' heroes at the start of a match; the local hero starts it at level 1,
+    /// and a 5v5 match's start time is kept so a player who leaves can come back while it runs.
     /// </summary>
     public void createHttpEnemys(Dictionary<long, SocketHeroData> heros)
     {
         Clear();
         Singleton<LevelManager>.Instance.reset();
+        if (GameLogic.ModeManager.getModeType() == EModeType.e5V5Limited)
+        {
+            Singleton<NativeDataManager>.Instance.set5V5StartGameTime(DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+        }
         onEnemyUpdate(heros);
     }
 
@@ -144,15 +144,16 @@ public class EnemyManager : Singleton<EnemyManager>
             Destroy(player);
         }
         Singleton<SkillManager>.Instance.clear();
+        UITimeController timer = GameLogic.UITimeController;
         switch (GameLogic.ModeManager.getModeType())
         {
             case EModeType.e5V5Limited:
             case EModeType.eQualifying:
-                GameLogic.UITimeController.start5V5DeadTime();
+                if (timer != null) timer.start5V5DeadTime();
                 break;
             case EModeType.eOneLimited:
             case EModeType.eTeamLimited:
-                GameLogic.UITimeController.startDeadTime();
+                if (timer != null) timer.startDeadTime();
                 break;
             case EModeType.eOneUnlimitedNew:
             case EModeType.eOneUnlimitedRoomNew:

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The local hero's level in the match. Experience fills m_expList[level] to reach the next level;
-/// totalCount is all the experience of the match, the offline score.
+/// The local hero's level in the match and the skills it learned (GameValues.m_skillController).
+/// Experience fills m_expList[level] to reach the next level; totalCount is all the experience of
+/// the match, the offline score. The learned skills are kept in TempNetData.m_listLearnedSkills, so
+/// a revive can learn them again.
 /// </summary>
 public class LevelManager : Singleton<LevelManager>
 {
@@ -39,10 +41,11 @@ public class LevelManager : Singleton<LevelManager>
     }
 
     /// <summary>
-    /// Starts a match at level 1 with no experience.
+    /// Starts a match at level 1 with no experience and no skills.
     /// </summary>
     public void reset()
     {
+        Singleton<TempNetData>.Instance.m_listLearnedSkills.Clear();
         m_nLevel = 1;
         CurrentExp = 0;
         totalCount = 0;
@@ -67,5 +70,23 @@ public class LevelManager : Singleton<LevelManager>
             m_nLevel++;
             skillPoint++;
         }
+    }
+
+    /// <summary>
+    /// The hero learns a skill of the skill list (every caller learns it through a level, without a
+    /// tip); this closes the slot machine.
+    /// </summary>
+    public void switchSkillType(int skillType, ELearnSkillType learnType, bool showTips)
+    {
+        if (Singleton<SkillManager>.Instance.GetSkillData(skillType) == null)
+        {
+            return;
+        }
+        List<int> learned = Singleton<TempNetData>.Instance.m_listLearnedSkills;
+        if (!learned.Contains(skillType))
+        {
+            learned.Add(skillType);
+        }
+        Singleton<SkillManager>.Instance.clear();
     }
 }

@@ -105,8 +105,8 @@ public class MiniMapManager : Singleton<MiniMapManager>
         Transform t = m_map.transform.Find(name);
         if (t == null)
         {
-            GameObject go = NGUITools.AddChild(m_map);
-            go.name = name;
+            GameObject go = new GameObject(name);
+            go.transform.SetParent(m_map.transform, false);
             return go;
         }
         return t.gameObject;

@@ -2,9 +2,10 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The skills of the match: the skill list (the current arena's skill table until the server's game
-/// config replaces it), the skill collection's contents, the weights by which skills are offered,
-/// and the slot machine (SkillObject) that offers three skills to choose from.
+/// The skills of the match: the skill list (the current arena's skill table, else the general one,
+/// until the server's game config replaces it), the skill collection's contents (likewise), the
+/// weights by which skills are offered, and the slot machine (SkillObject) that offers three skills
+/// to choose from.
 /// </summary>
 public class SkillManager : Singleton<SkillManager>
 {
@@ -15,8 +16,6 @@ public class SkillManager : Singleton<SkillManager>
     private Dictionary<int, int> m_skillWeight = new Dictionary<int, int>();
     private GameObject m_skillObject;
 
-    private List<int> m_listChoice = new List<int>();
-
     /// <summary>
     /// Skills by skill type.
     /// </summary>
@@ -26,7 +25,12 @@ public class SkillManager : Singleton<SkillManager>
         {
             if (m_skillList == null)
             {
-                m_skillList = new Dictionary<int, SkillData>(LoadSkill.getSkillDictionary(Singleton<AgeManager>.Instance.getSkillListPath()));
+                Dictionary<int, SkillData> skills = LoadSkill.getSkillDictionary(Singleton<AgeManager>.Instance.getSkillListPath());
+                if (skills.Count == 0)
+                {
+                    skills = LoadSkill.getSkillDictionary(Singleton<AgeManager>.Instance.getSkillListPath(EArenaType.eNormal));
+                }
+                m_skillList = new Dictionary<int, SkillData>(skills);
             }
             return m_skillList;
         }
@@ -46,7 +50,12 @@ public class SkillManager : Singleton<SkillManager>
             if (m_listSkillContent == null)
             {
                 m_listSkillContent = new List<int>();
-                foreach (string[] r in LoadSkill.readTable(Singleton<AgeManager>.Instance.getSkillContentPath()))
+                List<string[]> rows = LoadSkill.readTable(Singleton<AgeManager>.Instance.getSkillContentPath());
+                if (rows.Count == 0)
+                {
+                    rows = LoadSkill.readTable(Singleton<AgeManager>.Instance.getSkillContentPath(EArenaType.eNormal));
+                }
+                foreach (string[] r in rows)
                 {
                     m_listSkillContent.Add(int.Parse(r[0]));
                 }
@@ -102,8 +111,8 @@ public class SkillManager : Singleton<SkillManager>
                 pool.Add(type);
             }
         }
-        m_listChoice.Clear();
-        while (m_listChoice.Count < CHOICE_NUMBER && pool.Count > 0)
+        List<int> choices = new List<int>();
+        while (choices.Count < CHOICE_NUMBER && pool.Count > 0)
         {
             int total = 0;
             foreach (int type in pool)
@@ -116,23 +125,23 @@ public class SkillManager : Singleton<SkillManager>
                 roll -= getWeight(pool[i]);
                 if (roll < 0)
                 {
-                    m_listChoice.Add(pool[i]);
+                    choices.Add(pool[i]);
                     pool.RemoveAt(i);
                     break;
                 }
             }
         }
-        if (m_listChoice.Count == 0)
+        if (choices.Count == 0)
         {
             return;
         }
-        for (int i = 0; i < m_listChoice.Count; i++)
+        for (int i = 0; i < choices.Count; i++)
         {
             Transform icon = SkillObject.transform.Find("skill" + (i + 1));
             UISprite sprite = icon == null ? null : icon.GetComponent<UISprite>();
             if (sprite != null)
             {
-                sprite.spriteName = m_SkillList[m_listChoice[i]].icon;
+                sprite.spriteName = m_SkillList[choices[i]].icon;
             }
         }
         SkillObject.SetActive(true);
@@ -145,11 +154,10 @@ public class SkillManager : Singleton<SkillManager>
     }
 
     /// <summary>
-    /// Closes the slot machine at the end of a match.
+    /// Closes the slot machine.
     /// </summary>
     public void clear()
     {
-        m_listChoice.Clear();
         SkillObject.SetActive(false);
         Singleton<GuideManager>.Instance.removeChooseSkillLabel();
         Singleton<EnemyManager>.Instance.isShowingMachine = false;
