@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using Assets.Scripts.Item_BelongToStudio_;
 
 /// <summary>
 /// Keeps three tier lists alongside m_AIList, which holds every opponent; each spawned object is in

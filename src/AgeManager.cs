@@ -1,6 +1,4 @@
-using FastBuf;
 using System.Text;
-using Assets.Scripts.Item_BelongToStudio_;
 using UnityEngine;
 
 /// <summary>

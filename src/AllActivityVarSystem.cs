@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using fogs.proto.msg;
 
 /// <summary>
 /// isCanExchange counts only exchangeStatus 1 as exchangeable.

@@ -3,12 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
-using Protocal4_5;
-using team;
-using common;
-using cn.sharesdk.unity3d;
 using GameLogic;
-using libx;
 using Random = UnityEngine.Random;
 
 public class GameOverpanelManager : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GzLib;
 
 /// <summary>
 /// gz channel.

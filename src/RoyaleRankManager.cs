@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using SimpleJson_CS3;
 
 
 public class RoyaleRankManager : MonoBehaviour

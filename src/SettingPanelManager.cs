@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Holoville.HOTween;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class SettingPanelManager : MonoBehaviour
 {

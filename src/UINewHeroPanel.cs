@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Spine.Unity;
 using System.Timers;
 
 /// <summary>

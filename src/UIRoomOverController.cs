@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using LitJson;
 using GameLogic;
-using UnityEngine.UI;
 
 public class UIRoomOverController : MonoBehaviour {
 	public UISprite mvp_icon;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using tk2dRuntime.TileMap;
-using Config;
 using System.Collections;
 using GameLogic;
 

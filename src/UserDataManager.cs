@@ -1,5 +1,4 @@
 using Qualifying;
-using QualifyingServerMessages;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using fogs.proto.msg;
 
 /// <summary>
 /// Weekend activity variable manger.
