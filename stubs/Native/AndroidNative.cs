@@ -78,6 +78,7 @@ namespace Native
                 case "com.unity3d.player.UnityPlayerActivity.gotoOppoCommunity":
                 case "com.unity.sdks.Share.<init>":
                 case "com.unity.sdks.Share.Show":
+                case "umeng.com.u3dcommon.UMU3DCommonSDK.init":
                     Debug.Log("native " + className + "." + member + "(" + string.Join(", ", args) + ")");
                     return null;
             }
