@@ -1,5 +1,5 @@
 using System;
-using GameLogic;
+using static GameLogic;
 using UnityEngine;
 
 /// <summary>
@@ -243,7 +243,7 @@ public class GameConfigs
         {
             Debugger.Log("&&RoomTest&& GameOver");
             // 离线结束当前游戏
-            UITimeController.EndTime();
+            GameLogic.UITimeController.EndTime();
             if (type == GameOverType.GameOver_BattleRoyale)
             {
                 BattleRoyaleOver();
@@ -508,7 +508,7 @@ public class GameConfigs
         }
        
 
-        UITimeController.EndTime();
+        GameLogic.UITimeController.EndTime();
         
 
         // Only a normal game over waits for BattleEnd; any other type opens the room panel right
@@ -557,7 +557,7 @@ public class GameConfigs
     public static void showSingleLimitedResultView(GameOverType type)
     {
         Debugger.Log("showSingleLimitedResultView");
-        UITimeController.EndTime();
+        GameLogic.UITimeController.EndTime();
 
         if (type == GameOverType.GameOver)
         {
@@ -620,7 +620,7 @@ public class GameConfigs
                     Singleton<SkillManager>.Instance.clear();
                     // Team matches report zero as both score and rank.
                     InfocUtils.reportBattleReward(Singleton<TempNetData>.Instance.playerLevel, 2, 1, Singleton<BattleManager>.Instance.RewardCoin, 1, 0, 0);
-                    UITimeController.EndTime();
+                    GameLogic.UITimeController.EndTime();
                     UIManager.CreateUI(UIType.UI_Team5V5Over);
                 });
             });
@@ -632,7 +632,7 @@ public class GameConfigs
                 Singleton<BattleManager>.Instance.GetReward = true;
                 Singleton<SkillManager>.Instance.clear();
                 InfocUtils.reportBattleReward(Singleton<TempNetData>.Instance.playerLevel, 2, 1, Singleton<BattleManager>.Instance.RewardCoin, 1, 0, 0);
-                UITimeController.EndTime();
+                GameLogic.UITimeController.EndTime();
                 UIManager.CreateUI(UIType.UI_Team5V5Over);
             });
         }

@@ -7,7 +7,7 @@ using Protocal4_5;
 using team;
 using common;
 using cn.sharesdk.unity3d;
-using GameLogic;
+using static GameLogic;
 using libx;
 using Random = UnityEngine.Random;
 

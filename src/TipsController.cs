@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameLogic;
+using static GameLogic;
 
 public class TipsController : MonoBehaviour {
 

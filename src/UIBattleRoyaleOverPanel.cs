@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GameLogic;
+using static GameLogic;
 using LitJson;
 
 /// <summary>

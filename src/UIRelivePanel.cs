@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameLogic;
+using static GameLogic;
 
 public class UIRelivePanel : MonoBehaviour {
 	/// <summary>
@@ -696,7 +696,7 @@ public class UIRelivePanel : MonoBehaviour {
             Singleton<TempNetData>.Instance.OnlineReliveSecTime = nSecond;
             Singleton<BabyManager>.Instance.clear();
             Singleton<EnemyManager>.Instance.isShowingMachine = false;
-            UITimeController.isDeadTimeEnd = true;
+            GameLogic.UITimeController.isDeadTimeEnd = true;
         }
         else
         {

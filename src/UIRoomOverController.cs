@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using LitJson;
-using GameLogic;
+using static GameLogic;
 using UnityEngine.UI;
 
 public class UIRoomOverController : MonoBehaviour {

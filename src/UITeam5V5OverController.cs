@@ -4,7 +4,7 @@ using UnityEngine;
 using tk2dRuntime.TileMap;
 using Config;
 using System.Collections;
-using GameLogic;
+using static GameLogic;
 
 public class UITeam5V5OverController : MonoBehaviour
 {

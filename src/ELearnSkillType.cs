@@ -1,0 +1,7 @@
+/// <summary>
+/// How a skill is learned: eLevel, through levelling up.
+/// </summary>
+public enum ELearnSkillType
+{
+    eLevel = 0,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The kind of a TipData; the scripts name no value of it.
+/// </summary>
+public enum TipType
+{
+}

@@ -1,0 +1,5 @@
+public enum TipsType
+{
+    SINGLE_BUTTON = 0,
+    DOUBLE_BUTTON = 1,
+}
