@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
-using GameLogic;
+using static GameLogic;
 using Random = UnityEngine.Random;
 
 public class GameOverpanelManager : MonoBehaviour

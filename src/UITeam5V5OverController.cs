@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
-using GameLogic;
+using static GameLogic;
 
 public class UITeam5V5OverController : MonoBehaviour
 {
