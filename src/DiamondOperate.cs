@@ -1,0 +1,5 @@
+/// <summary>The answer to HttpTaskType_OperateDiamond.</summary>
+public class DiamondOperate : ServerDataBaseContent
+{
+    public OperateBackData data;
+}

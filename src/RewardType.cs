@@ -1,0 +1,6 @@
+/// <summary>What the server gave as a battle's reward.</summary>
+public enum RewardType
+{
+    Coin,
+    Diamond,
+}
