@@ -105,17 +105,27 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.Attach(this);
             components.Add(c);
-            foreach (RequireComponent rc in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type needed in new[] { rc.m_Type0, rc.m_Type1 })
-                    if (needed != null && GetComponent(needed) == null) AddComponent(needed);
+            foreach (Type needed in Required(componentType))
+                if (GetComponent(needed) == null) AddComponent(needed);
             if (c is Behaviour b && activeInHierarchy) EngineLoop.Activate(b);
             return c;
         }
 
-        internal void AddComponentSilently(Component c)
+        /// <summary>Adds a component without running it, with the components it requires: a view's or a clone's.</summary>
+        internal void AddComponentSilently(Component c, bool withRequired = true)
         {
             c.Attach(this);
             components.Add(c);
+            if (withRequired)
+                foreach (Type needed in Required(c.GetType()))
+                if (GetComponent(needed) == null) AddComponentSilently((Component)Activator.CreateInstance(needed, true));
+        }
+
+        static IEnumerable<Type> Required(Type componentType)
+        {
+            foreach (RequireComponent rc in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (Type needed in new[] { rc.m_Type0, rc.m_Type1 })
+                    if (needed != null) yield return needed;
         }
 
         internal void RemoveComponent(Component c) { components.Remove(c); }
@@ -325,7 +335,7 @@ namespace UnityEngine
             {
                 if (c is Transform || c.destroyed) continue;
                 Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
-                copy.AddComponentSilently(cc);
+                copy.AddComponentSilently(cc, false);
                 map[c] = cc;
             }
             foreach (Transform child in source.transform.Children().ToArray())
@@ -374,9 +384,18 @@ namespace UnityEngine
     {
         internal static bool IsSerialized(FieldInfo f)
         {
-            if (f.IsStatic || f.IsNotSerialized) return false;
-            if (typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
-            return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
+            if (f.IsStatic || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
+            return (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && CanSerialize(f.FieldType);
+        }
+
+        /// <summary>Unity keeps only these: no dictionaries, delegates or other collections.</summary>
+        static bool CanSerialize(Type t)
+        {
+            if (t.IsArray) return t.GetArrayRank() == 1 && CanSerialize(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return CanSerialize(t.GetGenericArguments()[0]);
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.Namespace == "UnityEngine" && t.IsValueType) return true;
+            return !t.IsGenericType && !t.IsAbstract && !typeof(Delegate).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false);
         }
     }
 }
