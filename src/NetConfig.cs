@@ -44,6 +44,9 @@ public class NetConfig
         HttpTaskType_Report_Websocket,
         HttpTaskType_Test_Buy,
         HttpTaskType_test_216,
+        HttpTaskType_Create5v5Team,
+        HttpTaskType_Join5v5Team,
+        HttpTaskType_GameOverLimit,
     }
 
     /// <summary>Name of the short-connection (HTTP) task loop.</summary>

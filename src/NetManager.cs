@@ -331,7 +331,10 @@ public class NetManager : Singleton<NetManager>
         {
             HerosList frame = NetClassData.getHerosList(data);
             NetDataCache cache = Singleton<NetDataCache>.Instance;
-            cache.addNetData(frame);
+            if (temp.gameState == GameState.E_Game_In_Game)
+            {
+                cache.addNetData(frame);
+            }
             cache.setRankData(NetClassData.getRankList(data, "ranks"), NetClassData.getRankList(data, "blueRanks"), NetClassData.getRankList(data, "redRanks"));
             if (NetClassData.getLong(data, "timeEnd") == 1 && cache.getTimeTriaEnd() == 0)
             {
