@@ -2,8 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using LitJson;
-using GameLogic;
-using UnityEngine.UI;
+using static GameLogic;
 
 public class UIRoomOverController : MonoBehaviour {
 	public UISprite mvp_icon;

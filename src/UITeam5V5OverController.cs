@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using tk2dRuntime.TileMap;
-using Config;
 using System.Collections;
-using GameLogic;
+using static GameLogic;
 
 public class UITeam5V5OverController : MonoBehaviour
 {
