@@ -130,7 +130,7 @@ public class NativeDataManager : Singleton<NativeDataManager>
     public int getWeekEndCurDayActiveScore() { return getDayInt("WeekEndCurDayActiveScore"); }
     public void saveWeekEndCurDayActiveScore(int score) { setDayInt("WeekEndCurDayActiveScore", score); }
 
-    public void SetLanguage(SystemLanguage language) { PlayerPrefs.SetInt("Language", (int)language); }
+    public void SetLanguage(SystemLanguage language) { PlayerPrefs.SetInt("LANGUAGE", (int)language); }
     public bool isShowNewSkinTab(int tab) { return !getBool("NewSkinTabOver" + tab, false); }
     public void showNewSkinTabOver(int tab) { setBool("NewSkinTabOver" + tab, true); }
     public void SetPurchaseNotEnough(bool notEnough) { setBool("PurchaseNotEnough", notEnough); }
