@@ -1,7 +1,13 @@
 using LitJson;
 
-public class JsonCheck
+public static class JsonCheck
 {
+    /// <summary>Whether the JSON object has the key, as the scripts ask it of an answer.</summary>
+    public static bool Contains(this JsonData data, string key)
+    {
+        return data != null && data.IsObject && data.ContainsKey(key);
+    }
+
     /// <summary>
     /// Whether the text is a whole JSON object or array, as the stored game config must be.
     /// </summary>

@@ -40,6 +40,12 @@ public class Utils
         return "char_" + skinId;
     }
 
+    /// <summary>The same, for a skin id kept as text in the skin table.</summary>
+    public static string GetHeroIconName(string skinId)
+    {
+        return "char_" + skinId;
+    }
+
     /// <summary>
     /// Fits a player's name to its label: a name wider than the label is cut and ends in "...".
     /// A wide (CJK) character takes a font size, any other half of one.
