@@ -25,7 +25,7 @@ static class Program
         }) { IsBackground = true };
         reader.Start();
 
-        new GameObject("UI Root");
+        new GameObject("UI Root", typeof(GameValues), typeof(GameStart));
         EngineLoop.Paced = true;
 
         float waitUntil = 0f;
