@@ -373,6 +373,16 @@ namespace UnityEngine
                 foreach (object item in list) copy.Add(Remap(item, map));
                 return copy;
             }
+            Type type = value.GetType();
+            if (type.IsClass && !(value is Object) && type != typeof(string) && type.IsDefined(typeof(SerializableAttribute), false))
+            {
+                // A serializable class is copied field by field, as Unity's serialization copies it.
+                object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+                for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (Serialization.IsSerialized(f)) f.SetValue(copy, Remap(f.GetValue(value), map));
+                return copy;
+            }
             return value;
         }
     }
