@@ -116,6 +116,7 @@ public class GameValues : Singleton<GameValues>
             createPlayer(false);
             Singleton<AIManager>.Instance.onStart();
         }
+        Singleton<RankManager>.Instance.initView();
         Singleton<TempNetData>.Instance.gameState = GameState.E_Game_In_Game;
         playAgainByRevive();
         UITimeController timer = GameUI.GetComponentInChildren<UITimeController>();

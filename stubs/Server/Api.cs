@@ -26,6 +26,7 @@ public sealed class Api
     readonly Dictionary<int, Player> players = new Dictionary<int, Player>();
     readonly Dictionary<string, Func<Player, JsonObject, JsonNode>> handlers;
     readonly Random random = new Random();
+    readonly Dictionary<string, List<int>> teams5v5 = new Dictionary<string, List<int>>();   // 5v5 team id -> its players
     Player last;
     int rooms = 1000, reports;
 
@@ -35,13 +36,14 @@ public sealed class Api
         handlers = new Dictionary<string, Func<Player, JsonObject, JsonNode>>
         {
             { "REGISTER", Register }, { "Config", Config }, { "SyncData", SyncData },
-            { "BattleResult", BattleResult }, { "OperateDiamond", OperateDiamond }, { "FirstCharge", FirstCharge },
+            { "BattleResult", BattleResult }, { "GameOverLimit", GameOverLimit }, { "OperateDiamond", OperateDiamond }, { "FirstCharge", FirstCharge },
             { "Get_Activity_data", GetActivityData }, { "New_Player_Card", NewPlayerCard }, { "UseActivityEgg", UseActivityEgg },
             { "Marquee", Marquee }, { "BattleRoyale", BattleRoyale }, { "CancelBattleRoyale", CancelBattleRoyale },
             { "BattleRoyaleGiftInfo", BattleRoyaleGiftInfo }, { "GetVedioCountDown", GetVedioCountDown },
             { "Qualifying_SeasonReward", SeasonReward }, { "Qualifying_CreateTeam", CreateTeam },
             { "Qualifying_StartMatchTeam", StartMatchTeam }, { "Qualifying_CancelMatchTeam", CancelMatchTeam },
             { "Qualifying_PollingStatus", PollingStatus }, { "Qualifying_Settlement", Settlement },
+            { "Create5v5Team", Create5v5Team }, { "Join5v5Team", Join5v5Team },
             { "Get_Email_Data", GetEmailData }, { "Get_New_Email", GetNewEmail }, { "Get_Email_Reward", GetEmailReward },
             { "Delete_Email", DeleteEmail }, { "Exchange_Prop", ExchangeProp }, { "Achievement_Prop", AchievementProp },
             { "Buy_Shop", BuyShop }, { "Synthesis_Skin", SynthesisSkin }, { "SevenLoginActivity", SevenLoginActivity },
@@ -309,6 +311,11 @@ public sealed class Api
         return Envelope(0, string.Empty, data);
     }
 
+    JsonNode GameOverLimit(Player p, JsonObject r)
+    {
+        return Envelope(0, string.Empty, new JsonObject { ["coinLimit"] = CoinsADay, ["coinDayNum"] = p.dayCoins, ["upperLimit"] = p.dayCoins >= CoinsADay });
+    }
+
     /// <summary>Adds battle points to the first running activity and says so in data.</summary>
     void AddScore(Player p, int points, JsonObject data)
     {
@@ -354,6 +361,25 @@ public sealed class Api
     {
         p.royalePolls = -1;
         return Envelope(0, string.Empty, new JsonObject { ["state"] = 0 });
+    }
+
+    // ---- 5v5 teams ---------------------------------------------------------------------------------
+    // Codes as Team5v5Manager.ERROR_CODE reads them: 1 no such team, 3 the team is full.
+
+    JsonNode Create5v5Team(Player p, JsonObject r)
+    {
+        string teamId = (++rooms).ToString();
+        teams5v5[teamId] = new List<int> { p.id };
+        return Envelope(0, string.Empty, new JsonObject { ["teamId"] = teamId });
+    }
+
+    JsonNode Join5v5Team(Player p, JsonObject r)
+    {
+        List<int> team;
+        if (!teams5v5.TryGetValue(Str(r, "teamId"), out team)) return Envelope(1, "no such team", null);
+        if (!team.Contains(p.id) && team.Count >= 5) return Envelope(3, "the team is full", null);
+        if (!team.Contains(p.id)) team.Add(p.id);
+        return Envelope(0, string.Empty, new JsonObject { ["teamId"] = Str(r, "teamId") });
     }
 
     // ---- ranked (qualifying) -------------------------------------------------------------------

@@ -18,8 +18,8 @@ using System.Threading.Tasks;
 public static class BattleSocket
 {
     const int TickMs = 100;
-    const long LimitedMatchMs = 30000;
-    const long RoyaleKillEveryMs = 15000;
+    public static long LimitedMatchMs = 30000;
+    public static long RoyaleKillEveryMs = 15000;
     static readonly int[] EscapeTime = { 0, 45, 60, 100, 110, 150, 160, 200, 210, 250, 255, 300, 310 };
     static readonly float[] SmokeRadius = { 90, 50, 35, 25, 15, 8, 0 };
     static int nextRoomId;
@@ -152,9 +152,9 @@ public static class BattleSocket
         if (m.Royale && now - m.created >= (m.fallen + 1) * RoyaleKillEveryMs)
         {
             List<Hero> bots = m.heros.Where(h => h != m.me).ToList();
-            if (bots.Count > 1)
+            if (bots.Count > 0)
             {
-                Hero dead = bots[bots.Count - 1], killer = bots[0];
+                Hero dead = bots[bots.Count - 1], killer = bots.Count > 1 ? bots[0] : m.me;
                 m.heros.Remove(dead);
                 killer.fightNum++;
                 killer.topFightNum = Math.Max(killer.topFightNum, killer.fightNum);
