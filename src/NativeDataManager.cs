@@ -40,6 +40,7 @@ public class NativeDataManager : Singleton<NativeDataManager>
     public void saveArenaType(int arenaType) { PlayerPrefs.SetInt("ArenaType", arenaType); }
     public int getOnlineBestScore() { return PlayerPrefs.GetInt("OnlineBestScore", 0); }
     public void saveOnlineBestScore(int score) { PlayerPrefs.SetInt("OnlineBestScore", score); }
+    public int getOfflineBestScore() { return PlayerPrefs.GetInt("OfflineBestScore", 0); }
     public void saveOfflineBestScore(int score) { PlayerPrefs.SetInt("OfflineBestScore", score); }
     public int getBestScore() { return PlayerPrefs.GetInt("BestScore", 0); }
     public void saveBestScore(int score) { PlayerPrefs.SetInt("BestScore", score); }

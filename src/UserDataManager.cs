@@ -518,7 +518,7 @@ public class UserDataManager : Singleton<UserDataManager>
         m_nDiamondNum = LocalData.getDiamondNum(0);
         m_bIsNewUser = LocalData.getIsNewUser();
         m_emArenaType = (EArenaType)LocalData.getArenaType(EArenaType.eLow);
-        m_nOffLineBestScore = LocalData.getOnlineBestScore();
+        m_nOffLineBestScore = LocalData.getOfflineBestScore();
         m_nOnLineBestScore = LocalData.getOnlineBestScore();
         m_nBestScore = LocalData.getBestScore();
         m_nFinalScore = LocalData.getFinalScore();

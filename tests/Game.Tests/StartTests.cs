@@ -31,3 +31,22 @@ public class StartTests
         }
     }
 }
+
+public class SavedDataTests
+{
+    [Fact]
+    public void TheOfflineAndOnlineBestScoresEachComeBackAfterARestart()
+    {
+        using (new TestGame(false, "OnlineBestScore\ti\t700"))
+        {
+            EngineLoop.RunFrames(2);
+            UserDataManager.Instance.setAIBestScore(500);
+            EngineLoop.Reset();
+            new GameObject("UI Root", typeof(GameValues), typeof(GameStart));
+            EngineLoop.RunFrames(2);
+
+            Assert.Equal(500, UserDataManager.Instance.getAIBestScore());
+            Assert.Equal(700, UserDataManager.Instance.OnlineBestScore);
+        }
+    }
+}
