@@ -1,3 +1,4 @@
+using System.Collections;
 using LitJson;
 using UnityEngine;
 
@@ -20,16 +21,22 @@ public class CommonHttpManager : Singleton<CommonHttpManager>
     /// <summary>Whether a relive that fails for the network shows the weak-network tip; turned off when the battle is left.</summary>
     public bool isShowWeakNet = true;
 
+    /// <summary>The coins are spent at once; the answer comes a frame later, as a request's does (the caller notes what was touched after asking).</summary>
     public void unlockGoldSkinRequest(int skinId, int price, EventHandler handler)
     {
-        if (!costCoin(price))
+        bool bSuccess = costCoin(price);
+        if (bSuccess)
         {
-            handler(false, -1);
-            return;
+            Singleton<UserDataManager>.Instance.setUnlockSkinId(skinId, true);
+            Singleton<UserDataManager>.Instance.syncUserData();
         }
-        Singleton<UserDataManager>.Instance.setUnlockSkinId(skinId, true);
-        Singleton<UserDataManager>.Instance.syncUserData();
-        handler(true, 0);
+        StartCoroutine(answerNextFrame(handler, bSuccess, bSuccess ? 0 : -1));
+    }
+
+    private IEnumerator answerNextFrame(EventHandler handler, bool bSuccess, int errorCode)
+    {
+        yield return null;
+        handler(bSuccess, errorCode);
     }
 
     public void unlockDiamondSkinRequest(int skinId, int price, EventHandler handler)

@@ -16,6 +16,7 @@ public class GameStart : MonoBehaviour
 
     void Start()
     {
+        Singleton<HeroSkinManager>.Instance.initData();
         Singleton<UserDataManager>.Instance.OnStart();
         UIManager.CreateUI(UIType.UI_Start);
     }

@@ -155,7 +155,7 @@ public sealed class Api
             ["gamedata"] = gamedata, ["arenaData"] = p.arena.DeepClone(),
             ["skinData"] = new JsonArray(p.skins.Select(s => (JsonNode)new JsonObject { ["id"] = s, ["unlock"] = 1 }).ToArray()),
             ["isFirstLogin"] = 0, ["boxTimeOver"] = 0, ["videoTimeOver"] = 0, ["levelLimit"] = 0, ["boxTime"] = 0,
-            ["perpetual"] = 0, ["firstCharge"] = 0, ["commonRemain"] = 0, ["advanceRemain"] = 0, ["common"] = 0, ["advance"] = 0,
+            ["perpetual"] = 0, ["firstCharge"] = 0, ["commonRemain"] = -1, ["advanceRemain"] = -1, ["common"] = 0, ["advance"] = 0,
             ["isNewUser"] = p.played ? 1 : 0, ["adDiamondNum"] = 2,
             ["limitHeroToday"] = 0, ["limitHeroRemainSecond"] = 0, ["limitHeroStatus"] = -1, ["limitHeroProductCode"] = string.Empty,
             ["reviveBaseCoin"] = 25, ["settlementCoinMultiple"] = 3, ["battleReviveType"] = 1, ["reviveNumEveryBattle"] = 1,
