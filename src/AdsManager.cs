@@ -50,7 +50,8 @@ public class AdsManager : Singleton<AdsManager>
     bool insertDue;
     float lastInsertTime = -10000f;
 
-    void Start()
+    /// <summary>In Awake, so a video shown by the call that makes the manager still pays its reward.</summary>
+    void Awake()
     {
         GzAdManager.init();
         if (!GzAdManager.isYomobLogic())

@@ -208,10 +208,18 @@ public sealed class Api
         });
     }
 
+    /// <summary>The holiday login gifts: a daily log for each day the player came, none received yet.</summary>
     JsonNode ChristmasActivityData(Player p, JsonObject r)
     {
-        // The holiday card sale is not running on this server (saleActiveOpen 0 in SyncData).
-        return Envelope(-101, "the activity is over", null);
+        var days = p.loginDays.OrderBy(d => d).Select((d, i) => (JsonNode)new JsonObject
+        {
+            ["id"] = i + 1, ["activeType"] = 1, ["totalDays"] = i + 1, ["receive"] = 0, ["rewardType"] = 2, ["rewardNum"] = 100, ["userId"] = p.id,
+        });
+        return Envelope(0, string.Empty, new JsonObject
+        {
+            ["saleActiveUser"] = new JsonObject { ["userId"] = p.id, ["loginCount"] = p.loginDays.Count },
+            ["everyDayLoginLog"] = new JsonArray(days.ToArray()), ["totalLoginLog"] = new JsonArray(),
+        });
     }
 
     JsonNode NewPlayerCard(Player p, JsonObject r)
