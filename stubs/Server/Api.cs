@@ -25,6 +25,7 @@ public sealed class Api
     readonly int port;
     readonly Dictionary<int, Player> players = new Dictionary<int, Player>();
     readonly Dictionary<string, Func<Player, JsonObject, JsonNode>> handlers;
+    readonly Dictionary<string, List<int>> teams5v5 = new Dictionary<string, List<int>>();   // team id -> members
     readonly Random random = new Random();
     Player last;
     int rooms = 1000, reports;
@@ -47,6 +48,7 @@ public sealed class Api
             { "Buy_Shop", BuyShop }, { "Synthesis_Skin", SynthesisSkin }, { "SevenLoginActivity", SevenLoginActivity },
             { "ChristmasActivityData", ChristmasActivityData }, { "NewNoticeReward", NewNoticeReward },
             { "Report_Http", Report }, { "Report_Websocket", Report }, { "Test_Buy", TestBuy }, { "test_216", Test216 },
+            { "Create5v5Team", Create5v5Team }, { "Join5v5Team", Join5v5Team }, { "GameOverLimit", GameOverLimit },
         };
     }
 
@@ -320,6 +322,12 @@ public sealed class Api
         data["finalScore"] = Score(p, activity);
     }
 
+    /// <summary>The day's coin limit of battle rewards and how much of it is used.</summary>
+    JsonNode GameOverLimit(Player p, JsonObject r)
+    {
+        return Envelope(0, string.Empty, new JsonObject { ["coinLimit"] = CoinsADay, ["coinDayNum"] = p.dayCoins, ["upperLimit"] = p.dayCoins >= CoinsADay });
+    }
+
     JsonNode BattleRoyaleGiftInfo(Player p, JsonObject r)
     {
         int room = Int(r, "roomId", 0), rank = Int(r, "rank", 0);
@@ -354,6 +362,25 @@ public sealed class Api
     {
         p.royalePolls = -1;
         return Envelope(0, string.Empty, new JsonObject { ["state"] = 0 });
+    }
+
+    // ---- 5v5 teams: codes as the game's Team5v5Manager reads them (1 no such team, 3 full) ------
+
+    JsonNode Create5v5Team(Player p, JsonObject r)
+    {
+        string teamId = "5v5-" + p.id;
+        teams5v5[teamId] = new List<int> { p.id };
+        return Envelope(0, string.Empty, new JsonObject { ["teamId"] = teamId });
+    }
+
+    JsonNode Join5v5Team(Player p, JsonObject r)
+    {
+        string teamId = Str(r, "teamId");
+        List<int> team;
+        if (!teams5v5.TryGetValue(teamId, out team)) return Envelope(1, "no such team", null);
+        if (!team.Contains(p.id) && team.Count >= 5) return Envelope(3, "the team is full", null);
+        if (!team.Contains(p.id)) team.Add(p.id);
+        return Envelope(0, string.Empty, new JsonObject { ["teamId"] = teamId });
     }
 
     // ---- ranked (qualifying) -------------------------------------------------------------------
