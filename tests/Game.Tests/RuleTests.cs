@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RuleTests
+{
+    [Fact]
+    public void UIManager_RefusesASecondCopyOfTheTopPanel_PopUIClosesTheTop_PopAllEveryPanel()
+    {
+        using (new TestGame(false, TestGame.ReturningPlayer))
+        {
+            Assert.True(EngineLoop.RunUntil(() => UIManager.GetUI(UIType.UI_Start) != null, 20f));
+            GameObject lobby = UIManager.GetUI(UIType.UI_Start);
+            Assert.Null(UIManager.CreateUI(UIType.UI_Start));
+            GameObject ad = UIManager.CreateUI(UIType.UI_FreeAd).obj;
+            Assert.Null(UIManager.CreateUI(UIType.UI_FreeAd));
+            GameObject setting = UIManager.CreateUI(UIType.UI_SettingPanel).obj;
+            GameObject secondAd = UIManager.CreateUI(UIType.UI_FreeAd).obj;   // a copy lower down does not count
+            Assert.Equal(4, UIManager.m_stack.Count);
+
+            UIManager.PopUI();
+            EngineLoop.RunFrames(1);
+            Assert.True(secondAd == null);
+            Assert.Equal(UIType.UI_SettingPanel, UIManager.GetStackTopUIType());
+
+            UIManager.PopAll();
+            EngineLoop.RunFrames(1);
+            Assert.Equal(UIType.UI_Null, UIManager.GetStackTopUIType());
+            Assert.True(lobby == null && ad == null && setting == null);
+        }
+    }
+
+    [Fact]
+    public void LocalEmail_ExpiredMailIsDroppedOnRead_AndASyncKeepsOnlyMailTheServerStillLists()
+    {
+        EngineLoop.Reset();
+        LocalEmailManager mail = Singleton<LocalEmailManager>.Instance;
+        long now = mail.DateTimeToMilliseconds(DateTime.UtcNow), day = 24L * 3600 * 1000;
+        mail.SaveEmail(new List<EmailItem>
+        {
+            new EmailItem { id = 1, receiveTime = now - 3, destroyTime = now + day },
+            new EmailItem { id = 2, receiveTime = now - 2, destroyTime = now - 1 },
+            new EmailItem { id = 3, receiveTime = now - 1, destroyTime = now + day },
+        });
+        Assert.Equal(new[] { 1, 3 }, mail.GetLocalEmail().Select(e => e.id));
+
+        EmailData fresh = new EmailData { mailID = 4, title = "Gift", content = "For you", rewardStr = "401:5", destoryTime = now + day, version = "" };
+        mail.GetNewEmailData(null, new List<EmailData> { fresh }, "3,4");
+        List<EmailItem> kept = mail.GetLocalEmail();
+        Assert.Equal(new[] { 4, 3 }, kept.Select(e => e.id));
+        Assert.True(kept[0].hasReward && !kept[0].hasRead && !kept[0].hasReceive);
+        Assert.Equal(2, mail.GetEmailNoRead());
+
+        mail.GetNewEmailData(null, null, string.Empty);
+        Assert.Empty(mail.GetLocalEmail());
+        EngineLoop.Reset();
+    }
+
+    [Fact]
+    public void CdnSupport_AChannelWithoutARowOfItsOwnTakesTheBaseRowOfItsRegion()
+    {
+        ChannelType channel = UmengUtils.m_channel;
+        string sub = Environment.GetEnvironmentVariable("GAME_CHANNEL");
+        try
+        {
+            EngineLoop.Reset();
+            UmengUtils.m_channel = ChannelType.GP;
+            Assert.Equal(GzChannelCdnSupportManager.BASE_CHANNEL, Singleton<GzChannelCdnSupportManager>.Instance.getCurCdnSupportItem().channelType);
+
+            EngineLoop.Reset();
+            UmengUtils.m_channel = ChannelType.CN;
+            Environment.SetEnvironmentVariable("GAME_CHANNEL", "xiaomi");
+            GzChannelCdnSupportItem row = Singleton<GzChannelCdnSupportManager>.Instance.getCurCdnSupportItem();
+            Assert.Equal(GzChannelCdnSupportManager.BASE_CN_CHANNEL, row.channelType);
+            Assert.True(row.canCDN());
+        }
+        finally
+        {
+            UmengUtils.m_channel = channel;
+            Environment.SetEnvironmentVariable("GAME_CHANNEL", sub);
+            EngineLoop.Reset();
+        }
+    }
+
+    [Fact]
+    public void ProtocolAccounting_ARequestCountsAsSentWithoutAnswerUntilItsAnswerArrives()
+    {
+        EngineLoop.Reset();
+        Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + TestGame.FreePort() + "/");
+        ProtocolDataManage protocols = ProtocolDataManage.Instance;
+        int waiting = protocols.GetAllOnlySendCount(), answered = protocols.getAllOnlyGetCount();
+        bool done = false;
+        NetManager.Instance.call(NetConfig.HttpTaskType.HttpTaskType_Marquee, new JsonObject(), string.Empty, d => done = true);
+        Assert.Equal(waiting + 1, protocols.GetAllOnlySendCount());
+
+        Assert.True(EngineLoop.RunUntil(() => done, 10f));
+        Assert.Equal(waiting, protocols.GetAllOnlySendCount());
+        Assert.Equal(answered + 1, protocols.getAllOnlyGetCount());
+        EngineLoop.Reset();
+    }
+}
