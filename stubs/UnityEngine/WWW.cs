@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.WWW and WWWForm (the engine can't be had here): real HTTP
 // requests (GET, or POST with a form or bytes) and file:// reads; a coroutine that yields the WWW
-// resumes when it is done.
+// resumes when it is done. An address without a scheme (the game's data tables name their CDN files
+// so) is taken relative to GAME_SERVER_URL, the setting that points the game at its server.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -56,6 +57,7 @@ namespace UnityEngine
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
+            url = Resolve(url);
             this.url = url;
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
             {
@@ -77,6 +79,13 @@ namespace UnityEngine
                 foreach (KeyValuePair<string, string> h in headers)
                     if (h.Key != "Content-Type") request.Headers.TryAddWithoutValidation(h.Key, h.Value);
             Task.Run(() => Send(request));
+        }
+
+        internal static string Resolve(string url)
+        {
+            if (url.Contains("://")) return url;
+            string server = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+            return new Uri(new Uri(string.IsNullOrEmpty(server) ? "http://127.0.0.1:8090/" : server), url).ToString();
         }
 
         async Task Send(HttpRequestMessage request)
