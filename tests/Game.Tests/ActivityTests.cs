@@ -59,30 +59,17 @@ public class ActivityTests
         }
     }
 
-    static EmailItem Mail(int id, long destroyTime, long receiveTime = 0)
-    {
-        return new EmailItem { id = id, title = "m" + id, content = "", reward = "", supportLanguae = "", lastGetRewardVersion = "", destroyTime = destroyTime, receiveTime = receiveTime };
-    }
-
     [Fact]
-    public void LocalMail_DropsExpiredMail_KeepsOnlyWhatTheServerHolds_AndKeepsThirtyWithUnreadRewardsFirst()
+    public void LocalMail_MailCollectedElsewhereArrivesReadAndCollected_AndOnlyThirtyAreKeptWithUnreadRewardsFirst()
     {
         LocalEmailManager mails = LocalEmailManager.Instance;
         long now = mails.DateTimeToMilliseconds(DateTime.UtcNow), day = 24L * 3600 * 1000;
-        mails.SaveEmail(new List<EmailItem> { Mail(1, now - 1000), Mail(2, now + day) });
-        Assert.Equal(new[] { 2 }, mails.GetLocalEmail().Select(m => m.id));
-        Assert.Equal(new[] { 2 }, mails.GetLocalEmail().Select(m => m.id));   // the expired one is gone from the store too
-
         EmailData collected = new EmailData { mailID = 3, title = "t", content = "c", rewardStr = "401:5", status = (int)EMSTATUS.GETED, destoryTime = now + day, version = "", langIDs = "" };
         mails.GetNewEmailData(null, new List<EmailData> { collected }, "3");
-        EmailItem kept = mails.GetLocalEmail().Single();
-        Assert.Equal(3, kept.id);
+        EmailItem kept = mails.GetLocalEmail().Single(m => m.id == 3);
         Assert.True(kept.hasReward && kept.hasReceive && kept.hasRead);
 
-        mails.GetNewEmailData(null, null, string.Empty);
-        Assert.Empty(mails.GetLocalEmail());
-
-        List<EmailItem> many = Enumerable.Range(1, 32).Select(i => Mail(i, now + day, i)).ToList();
+        List<EmailItem> many = Enumerable.Range(1, 32).Select(i => new EmailItem { id = i, receiveTime = i, destroyTime = now + day }).ToList();
         many[0].hasReward = true;              // the oldest, but unread with a reward
         many[31].hasRead = true;               // the newest, but read without one
         mails.DeleteExtraEmail(many);

@@ -127,7 +127,7 @@ public class NetTests
             Assert.True(Ask<FirstChargeRewardRecvContent>(T.HttpTaskType_FirstCharge, user).data.diamond > 0);
             Assert.Equal(1, Ask<NewPlayerCardDataBase>(T.HttpTaskType_New_Player_Card, user).data.activityStatus);
             Assert.NotNull(Ask<SyncActivityDataBase>(T.HttpTaskType_Get_Activity_data, "{\"user\":" + id + "}").data);
-            Ask<ChristmasRecvContent>(T.HttpTaskType_ChristmasActivityData, "{\"userId\":" + id + ",\"clientVersion\":\"1.0\",\"systemType\":\"android\",\"channelId\":\"gp\",\"hardId\":\"d1\"}", -101);
+            Assert.Equal(0, Ask<ChristmasRecvContent>(T.HttpTaskType_ChristmasActivityData, "{\"userId\":" + id + ",\"clientVersion\":\"1.0\",\"systemType\":\"android\",\"channelId\":\"gp\",\"hardId\":\"d1\"}").data.everyDayLoginLog[0].receive);
             Assert.Equal(1, Ask<ScenveDayAwardConfig>(T.HttpTaskType_SevenLoginActivity, "{\"userId\":" + id + ",\"day\":\"1\"}").data.type);
             Ask<ServerDataBaseContent>(T.HttpTaskType_Test_Buy, "{\"propId\":500,\"num\":20}");
             Ask<ServerDataBaseContent>(T.HttpTaskType_test_216, "{\"user\":" + id + ",\"index\":\"3\"}");
@@ -136,7 +136,7 @@ public class NetTests
             Assert.Equal(mail.rewardStr, Ask<GetEmainRewardDataBase>(T.HttpTaskType_Get_Email_Reward, "{\"version\":\"1.0\",\"mailID\":" + mail.mailID + ",\"channelID\":1}").data.changeValue);
             Assert.Equal(mail.mailID.ToString(), Ask<DeleteEmailDataBase>(T.HttpTaskType_Delete_Email, "{\"mailIDs\":\"" + mail.mailID + "\",\"channelID\":1}").data.mailIDs);
             Ask<BiuShopDataContent>(T.HttpTaskType_Buy_Shop, "{\"shopId\":1,\"num\":1}");
-            Ask<OpenActivityEggDataBase>(T.HttpTaskType_UseActivityEgg, "{\"eggId\":500,\"boxId\":1,\"num\":1,\"openType\":1}", 1);
+            Ask<OpenActivityEggDataBase>(T.HttpTaskType_UseActivityEgg, "{\"eggId\":500,\"boxId\":1,\"num\":1,\"openType\":1}");
             Ask<DouActivityExchangePropDataBase>(T.HttpTaskType_Exchange_Prop, "{\"user\":" + id + ",\"exchangeId\":1,\"activityId\":2}", -1005);
             Ask<GetAchievementDataBase>(T.HttpTaskType_Achievement_Prop, "{\"user\":" + id + ",\"id\":1,\"activityId\":2}");
             Ask<SynthesisSkinDataBase>(T.HttpTaskType_Synthesis_Skin, "{\"pieceId\":1001}", 1);
