@@ -25,8 +25,8 @@ public sealed class Api
     readonly int port;
     readonly Dictionary<int, Player> players = new Dictionary<int, Player>();
     readonly Dictionary<string, Func<Player, JsonObject, JsonNode>> handlers;
+    readonly Dictionary<string, List<int>> teams5v5 = new Dictionary<string, List<int>>();   // team id -> members
     readonly Random random = new Random();
-    readonly Dictionary<string, List<int>> teams5v5 = new Dictionary<string, List<int>>();   // 5v5 team id -> its players
     Player last;
     int rooms = 1000, reports;
 
@@ -36,19 +36,19 @@ public sealed class Api
         handlers = new Dictionary<string, Func<Player, JsonObject, JsonNode>>
         {
             { "REGISTER", Register }, { "Config", Config }, { "SyncData", SyncData },
-            { "BattleResult", BattleResult }, { "GameOverLimit", GameOverLimit }, { "OperateDiamond", OperateDiamond }, { "FirstCharge", FirstCharge },
+            { "BattleResult", BattleResult }, { "OperateDiamond", OperateDiamond }, { "FirstCharge", FirstCharge },
             { "Get_Activity_data", GetActivityData }, { "New_Player_Card", NewPlayerCard }, { "UseActivityEgg", UseActivityEgg },
             { "Marquee", Marquee }, { "BattleRoyale", BattleRoyale }, { "CancelBattleRoyale", CancelBattleRoyale },
             { "BattleRoyaleGiftInfo", BattleRoyaleGiftInfo }, { "GetVedioCountDown", GetVedioCountDown },
             { "Qualifying_SeasonReward", SeasonReward }, { "Qualifying_CreateTeam", CreateTeam },
             { "Qualifying_StartMatchTeam", StartMatchTeam }, { "Qualifying_CancelMatchTeam", CancelMatchTeam },
             { "Qualifying_PollingStatus", PollingStatus }, { "Qualifying_Settlement", Settlement },
-            { "Create5v5Team", Create5v5Team }, { "Join5v5Team", Join5v5Team },
             { "Get_Email_Data", GetEmailData }, { "Get_New_Email", GetNewEmail }, { "Get_Email_Reward", GetEmailReward },
             { "Delete_Email", DeleteEmail }, { "Exchange_Prop", ExchangeProp }, { "Achievement_Prop", AchievementProp },
             { "Buy_Shop", BuyShop }, { "Synthesis_Skin", SynthesisSkin }, { "SevenLoginActivity", SevenLoginActivity },
             { "ChristmasActivityData", ChristmasActivityData }, { "NewNoticeReward", NewNoticeReward },
             { "Report_Http", Report }, { "Report_Websocket", Report }, { "Test_Buy", TestBuy }, { "test_216", Test216 },
+            { "Create5v5Team", Create5v5Team }, { "Join5v5Team", Join5v5Team }, { "GameOverLimit", GameOverLimit },
         };
     }
 
@@ -157,7 +157,7 @@ public sealed class Api
             ["gamedata"] = gamedata, ["arenaData"] = p.arena.DeepClone(),
             ["skinData"] = new JsonArray(p.skins.Select(s => (JsonNode)new JsonObject { ["id"] = s, ["unlock"] = 1 }).ToArray()),
             ["isFirstLogin"] = 0, ["boxTimeOver"] = 0, ["videoTimeOver"] = 0, ["levelLimit"] = 0, ["boxTime"] = 0,
-            ["perpetual"] = 0, ["firstCharge"] = 0, ["commonRemain"] = 0, ["advanceRemain"] = 0, ["common"] = 0, ["advance"] = 0,
+            ["perpetual"] = 0, ["firstCharge"] = 0, ["commonRemain"] = -1, ["advanceRemain"] = -1, ["common"] = 0, ["advance"] = 0,
             ["isNewUser"] = p.played ? 1 : 0, ["adDiamondNum"] = 2,
             ["limitHeroToday"] = 0, ["limitHeroRemainSecond"] = 0, ["limitHeroStatus"] = -1, ["limitHeroProductCode"] = string.Empty,
             ["reviveBaseCoin"] = 25, ["settlementCoinMultiple"] = 3, ["battleReviveType"] = 1, ["reviveNumEveryBattle"] = 1,
@@ -210,10 +210,18 @@ public sealed class Api
         });
     }
 
+    /// <summary>The holiday login gifts: a daily log for each day the player came, none received yet.</summary>
     JsonNode ChristmasActivityData(Player p, JsonObject r)
     {
-        // The holiday card sale is not running on this server (saleActiveOpen 0 in SyncData).
-        return Envelope(-101, "the activity is over", null);
+        var days = p.loginDays.OrderBy(d => d).Select((d, i) => (JsonNode)new JsonObject
+        {
+            ["id"] = i + 1, ["activeType"] = 1, ["totalDays"] = i + 1, ["receive"] = 0, ["rewardType"] = 2, ["rewardNum"] = 100, ["userId"] = p.id,
+        });
+        return Envelope(0, string.Empty, new JsonObject
+        {
+            ["saleActiveUser"] = new JsonObject { ["userId"] = p.id, ["loginCount"] = p.loginDays.Count },
+            ["everyDayLoginLog"] = new JsonArray(days.ToArray()), ["totalLoginLog"] = new JsonArray(),
+        });
     }
 
     JsonNode NewPlayerCard(Player p, JsonObject r)
@@ -311,11 +319,6 @@ public sealed class Api
         return Envelope(0, string.Empty, data);
     }
 
-    JsonNode GameOverLimit(Player p, JsonObject r)
-    {
-        return Envelope(0, string.Empty, new JsonObject { ["coinLimit"] = CoinsADay, ["coinDayNum"] = p.dayCoins, ["upperLimit"] = p.dayCoins >= CoinsADay });
-    }
-
     /// <summary>Adds battle points to the first running activity and says so in data.</summary>
     void AddScore(Player p, int points, JsonObject data)
     {
@@ -325,6 +328,12 @@ public sealed class Api
         data["scoreLimit"] = 0;
         if (activity != 0) { p.score[activity] = Score(p, activity) + Math.Max(0, points); p.earned[activity] = Earned(p, activity) + Math.Max(0, points); }
         data["finalScore"] = Score(p, activity);
+    }
+
+    /// <summary>The day's coin limit of battle rewards and how much of it is used.</summary>
+    JsonNode GameOverLimit(Player p, JsonObject r)
+    {
+        return Envelope(0, string.Empty, new JsonObject { ["coinLimit"] = CoinsADay, ["coinDayNum"] = p.dayCoins, ["upperLimit"] = p.dayCoins >= CoinsADay });
     }
 
     JsonNode BattleRoyaleGiftInfo(Player p, JsonObject r)
@@ -363,23 +372,23 @@ public sealed class Api
         return Envelope(0, string.Empty, new JsonObject { ["state"] = 0 });
     }
 
-    // ---- 5v5 teams ---------------------------------------------------------------------------------
-    // Codes as Team5v5Manager.ERROR_CODE reads them: 1 no such team, 3 the team is full.
+    // ---- 5v5 teams: codes as the game's Team5v5Manager reads them (1 no such team, 3 full) ------
 
     JsonNode Create5v5Team(Player p, JsonObject r)
     {
-        string teamId = (++rooms).ToString();
+        string teamId = "5v5-" + p.id;
         teams5v5[teamId] = new List<int> { p.id };
         return Envelope(0, string.Empty, new JsonObject { ["teamId"] = teamId });
     }
 
     JsonNode Join5v5Team(Player p, JsonObject r)
     {
+        string teamId = Str(r, "teamId");
         List<int> team;
-        if (!teams5v5.TryGetValue(Str(r, "teamId"), out team)) return Envelope(1, "no such team", null);
+        if (!teams5v5.TryGetValue(teamId, out team)) return Envelope(1, "no such team", null);
         if (!team.Contains(p.id) && team.Count >= 5) return Envelope(3, "the team is full", null);
         if (!team.Contains(p.id)) team.Add(p.id);
-        return Envelope(0, string.Empty, new JsonObject { ["teamId"] = Str(r, "teamId") });
+        return Envelope(0, string.Empty, new JsonObject { ["teamId"] = teamId });
     }
 
     // ---- ranked (qualifying) -------------------------------------------------------------------
