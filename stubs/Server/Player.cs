@@ -43,9 +43,12 @@ public sealed class Player
     public string teamId = string.Empty, season = string.Empty;   // the month of the last ranked game
     public bool seasonReward;
 
-    public static string Today { get { return DateTime.Now.ToString("yyyy-MM-dd"); } }
+    /// <summary>How far the server's calendar runs ahead of the clock: tests move it on to a new day or season.</summary>
+    public static TimeSpan CalendarAhead = TimeSpan.Zero;
 
-    public static string Month { get { return DateTime.Now.ToString("yyyy-MM"); } }
+    public static string Today { get { return (DateTime.Now + CalendarAhead).ToString("yyyy-MM-dd"); } }
+
+    public static string Month { get { return (DateTime.Now + CalendarAhead).ToString("yyyy-MM"); } }
 
     /// <summary>Starts the daily counters again on a new day; a ranked season is a calendar month.</summary>
     public void NewDay()
