@@ -2,12 +2,17 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Steers an AI opponent: it patrols between random points of the arena, pursues the nearest
-/// target in view up to its attack distance, and runs from it once its HP is low. Its tier's
-/// attributes come from AIManager's table.
+/// Steers an AI opponent: it patrols between random points of the arena (the high tier hunts the
+/// player instead), pursues the nearest target in view up to its attack distance and shoots it
+/// there, and runs from it once its HP is low. Its tier's attributes come from AIManager's table.
 /// </summary>
 public class AIController : MonoBehaviour
 {
+    /// <summary>Damage of one shot, and the seconds between shots.</summary>
+    public const int DAMAGE = 10;
+    public const float ATTACK_INTERVAL = 1f;
+
+    private float m_fNextAttack;
     private AIAttributeData m_data = new AIAttributeData();
     private Vector3 m_patrolPoint;
     private bool m_bHasPatrolPoint;
@@ -31,7 +36,12 @@ public class AIController : MonoBehaviour
         Vector3 position = transform.position;
         GameObject target = findTarget(position);
         Vector3 goal;
-        if (target == null)
+        GameObject player = Singleton<GameValues>.Instance.player;
+        if (target == null && m_data.type == (int)EAIType.Heigh && player != null)
+        {
+            goal = player.transform.position;
+        }
+        else if (target == null)
         {
             if (!m_bHasPatrolPoint || Vector3.Distance(position, m_patrolPoint) < 1f)
             {
@@ -51,6 +61,7 @@ public class AIController : MonoBehaviour
         }
         else
         {
+            shoot(target, position);
             return;
         }
         goal.y = position.y;
@@ -58,6 +69,22 @@ public class AIController : MonoBehaviour
         {
             transform.position = Vector3.MoveTowards(position, goal, m_data.speed * Time.deltaTime);
             transform.rotation = Quaternion.LookRotation(goal - position);
+        }
+    }
+
+    private void shoot(GameObject target, Vector3 position)
+    {
+        Vector3 aim = target.transform.position - position;
+        aim.y = 0;
+        if (aim != Vector3.zero)
+        {
+            transform.rotation = Quaternion.LookRotation(aim);
+        }
+        PlayerEvent other = target.GetComponent<PlayerEvent>();
+        if (other != null && Time.time >= m_fNextAttack)
+        {
+            m_fNextAttack = Time.time + ATTACK_INTERVAL;
+            other.hurt(DAMAGE, GetComponent<PlayerEvent>());
         }
     }
 

@@ -16,8 +16,6 @@ public class EnemyManager : Singleton<EnemyManager>
     /// </summary>
     public bool isShowingMachine;
 
-    private bool m_bPlayerDead = true;
-
     /// <summary>
     /// Spawns the local hero at its server position.
     /// </summary>
@@ -30,7 +28,6 @@ public class EnemyManager : Singleton<EnemyManager>
         {
             e.setHP(data.hp);
         }
-        m_bPlayerDead = false;
         return player;
     }
 
@@ -127,22 +124,29 @@ public class EnemyManager : Singleton<EnemyManager>
     }
 
     /// <summary>
-    /// The server no longer lists the local hero: it is removed once, and the mode's way back is
-    /// started: the death countdown in timed, 5v5 and ranked matches, the revive panel in the open
-    /// online arenas, the end of the match in battle royale and the classic arena.
+    /// The local hero has died (the server no longer lists it, or offline its HP ran out): it is
+    /// removed once (offline as it stood, so a revive can restore it), and the mode's way on is
+    /// started: the death countdown in timed, 5v5 and ranked matches, the end of the match in
+    /// battle royale and the online classic arena (its score kept first), and the revive panel
+    /// elsewhere (the diamond revive's second panel when the server revives by diamonds).
     /// </summary>
     public void playPlayerDead()
     {
-        if (m_bPlayerDead)
+        GameValues values = Singleton<GameValues>.Instance;
+        GameObject player = values.player;
+        if (player == null)
         {
             return;
         }
-        m_bPlayerDead = true;
-        GameObject player = Singleton<GameValues>.Instance.player;
-        if (player != null)
+        TempNetData data = Singleton<TempNetData>.Instance;
+        if (!values.OnNet)
         {
-            Destroy(player);
+            data.m_offLinePlayerPos = player.transform.position;
+            data.m_nOffLineScore = Singleton<LevelManager>.Instance.totalCount;
+            data.m_fPlayerScale = player.transform.localScale.x;
         }
+        Destroy(player);
+        values.player = null;
         Singleton<SkillManager>.Instance.clear();
         UITimeController timer = GameLogic.UITimeController;
         switch (GameLogic.ModeManager.getModeType())
@@ -155,22 +159,45 @@ public class EnemyManager : Singleton<EnemyManager>
             case EModeType.eTeamLimited:
                 if (timer != null) timer.startDeadTime();
                 break;
-            case EModeType.eOneUnlimitedNew:
-            case EModeType.eOneUnlimitedRoomNew:
-                UIManager.CreateUI(UIType.UI_RelivePanel);
-                break;
             case EModeType.eBattleRoyale:
                 GameConfigs.GameOver(GameConfigs.GameOverType.GameOver_BattleRoyale);
                 break;
+            case EModeType.eOneUnlimited:
+            case EModeType.eOneUnlimitedAddition:
+                if (values.OnNet)
+                {
+                    saveOnlineScore(data.score * Singleton<AgeManager>.Instance.onNetTimes * Singleton<AgeManager>.Instance.getArenaTimes());
+                    GameConfigs.GameOver(GameConfigs.GameOverType.GameOver);
+                    break;
+                }
+                goto default;
             default:
-                GameConfigs.GameOver(GameConfigs.GameOverType.GameOver);
+                data.ShowRevivePanelTimes++;
+                UIManager.CreateUI(data.battleReviveType == 2 ? UIType.UI_RelivePanel2 : UIType.UI_RelivePanel);
                 break;
+        }
+    }
+
+    /// <summary>
+    /// The final score of an online match, kept as the match's, the day's and the arena's best.
+    /// </summary>
+    private void saveOnlineScore(int score)
+    {
+        UserDataManager user = Singleton<UserDataManager>.Instance;
+        user.setFinalScore(score);
+        user.setBestScore(score);
+        user.setBattleBestScore(score);
+        UserArenaOne arena = user.arenaData.arenaList[(int)Singleton<AgeManager>.Instance.arenaType];
+        if (arena.maxonlineScore < score)
+        {
+            arena.maxonlineScore = score;
+            user.SaveArenaData();
         }
     }
 
     public bool getPlayerIsDead()
     {
-        return m_bPlayerDead;
+        return Singleton<GameValues>.Instance.player == null;
     }
 
     /// <summary>
@@ -178,7 +205,7 @@ public class EnemyManager : Singleton<EnemyManager>
     /// </summary>
     public bool getIsShowSlotMachine()
     {
-        return !m_bPlayerDead && !isShowingMachine && Singleton<LevelManager>.Instance.skillPoint > 0;
+        return !getPlayerIsDead() && !isShowingMachine && Singleton<LevelManager>.Instance.skillPoint > 0;
     }
 
     public void Clear()

@@ -2,16 +2,53 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The food of an online match as the server lists it, by id, and its eating: the local hero eats
-/// a food it comes within EAT_DISTANCE of (experience food and chests give experience, HP food
-/// gives HP), and an eaten food stays gone while the server still lists it.
+/// The food of a match, by id: online as the server lists it, offline strewn over the arena
+/// (OFFLINE_FOOD_NUMBER of it, a new one for each eaten) and dropped by fallen heroes. The local
+/// hero eats a food it comes within EAT_DISTANCE of (experience food and chests give experience,
+/// HP food gives HP), and an eaten food stays gone while the server still lists it. Offline, a
+/// level gained opens the skill slot machine.
 /// </summary>
 public class FoodsManager : Singleton<FoodsManager>
 {
     private const float EAT_DISTANCE = 1.5f;
+    private const int OFFLINE_FOOD_NUMBER = 60;
+    private const int OFFLINE_FOOD_VALUE = 2;
 
     private Dictionary<int, GameObject> m_foods = new Dictionary<int, GameObject>();
     private HashSet<int> m_eaten = new HashSet<int>();
+    /// <summary>Ids of the food put down on this device; the server's are not negative.</summary>
+    private int m_nNextLocalId = -1;
+
+    /// <summary>
+    /// Offline: strews the arena with food, one in ten of it HP.
+    /// </summary>
+    public void createOfflineFoods()
+    {
+        reset();
+        for (int i = 0; i < OFFLINE_FOOD_NUMBER; i++)
+        {
+            dropRandomFood(i % 10 == 0 ? EFoodType.HP : EFoodType.Exp);
+        }
+    }
+
+    /// <summary>
+    /// Puts a food of this match down at a point; deadExp marks the experience a fallen hero left.
+    /// </summary>
+    public void dropFood(EFoodType type, Vector3 position, float value, bool deadExp)
+    {
+        GameObject food = createFood(type);
+        FoodsController controller = food.GetComponent<FoodsController>();
+        controller.setValue(value);
+        controller.setDeadExp(deadExp);
+        food.transform.position = new Vector3(position.x, 1, position.z);
+        m_foods[m_nNextLocalId--] = food;
+    }
+
+    private void dropRandomFood(EFoodType type)
+    {
+        Vector2 point = Singleton<GameValues>.Instance.randomPosition();
+        dropFood(type, new Vector3(point.x, 1, point.y), OFFLINE_FOOD_VALUE, false);
+    }
 
     public void createObjects(List<SocketObjData> objs)
     {
@@ -71,10 +108,22 @@ public class FoodsManager : Singleton<FoodsManager>
         {
             if (kv.Value != null && Vector3.Distance(player.transform.position, kv.Value.transform.position) <= EAT_DISTANCE)
             {
-                eat(player, kv.Value.GetComponent<FoodsController>());
-                m_eaten.Add(kv.Key);
+                FoodsController food = kv.Value.GetComponent<FoodsController>();
+                eat(player, food);
                 removeFood(kv.Key);
+                if (kv.Key >= 0)
+                {
+                    m_eaten.Add(kv.Key);
+                }
+                else if (!Singleton<GameValues>.Instance.OnNet && !food.getIsDeadExp())
+                {
+                    dropRandomFood(food.type);
+                }
             }
+        }
+        if (!Singleton<GameValues>.Instance.OnNet && Singleton<EnemyManager>.Instance.getIsShowSlotMachine())
+        {
+            Singleton<SkillManager>.Instance.showSkill();
         }
     }
 

@@ -83,7 +83,8 @@ public class GameValues : Singleton<GameValues>
     }
 
     /// <summary>
-    /// Makes the offline player with the chosen skin at a random point, in place of any earlier one.
+    /// Makes the player with the chosen skin at a random point, in place of any earlier one; after a
+    /// revive it is back in the match.
     /// </summary>
     public GameObject createPlayer(bool revive)
     {
@@ -102,20 +103,30 @@ public class GameValues : Singleton<GameValues>
         m_playerEvent.setName(Singleton<TempNetData>.Instance.nickName);
         m_skillController = Singleton<LevelManager>.Instance;
         player = obj;
+        if (revive) playAgainByRevive();
         return obj;
     }
 
     /// <summary>
-    /// Starts a match: offline it makes the player and the AI; then the controls and the battle
-    /// screen come up and its clock starts. Online the server's heroes are already made.
+    /// Starts a match: offline it makes the player at level 1, the food and the AI (a new player's
+    /// first match is the guide); then the rank board, the controls and the battle screen come up
+    /// and its clock starts. Online the server's heroes are already made.
     /// </summary>
     public void playAgain()
     {
         if (!OnNet)
         {
+            Singleton<LevelManager>.Instance.reset();
             createPlayer(false);
+            Singleton<FoodsManager>.Instance.createOfflineFoods();
+            if (Singleton<UserDataManager>.Instance.getIsFirstGame())
+            {
+                Singleton<GuideManager>.Instance.startGuide();
+            }
             Singleton<AIManager>.Instance.onStart();
         }
+        Singleton<RankManager>.Instance.initView();
+        Singleton<RankManager>.Instance.onUpdate();
         Singleton<TempNetData>.Instance.gameState = GameState.E_Game_In_Game;
         playAgainByRevive();
         UITimeController timer = GameUI.GetComponentInChildren<UITimeController>();
@@ -174,13 +185,17 @@ public class GameValues : Singleton<GameValues>
     }
 
     /// <summary>
-    /// At a match's end: reset zeroes its totals, pause leaves the match and puts the controls away.
+    /// At a match's end: reset zeroes its totals, pause leaves the match, stops the AI and puts the
+    /// controls, the battle screen and the rank board away.
     /// </summary>
     public void resetAndPause(bool reset, bool pause)
     {
         if (reset) this.reset();
         if (!pause) return;
         Singleton<TempNetData>.Instance.isInGame = false;
+        Singleton<AIManager>.Instance.StopAI();
+        Singleton<RankManager>.Instance.clearAllView();
+        GameUI.SetActive(false);
         setControls(false);
     }
 

@@ -7,6 +7,11 @@ using UnityEngine;
 /// </summary>
 public class PlayerEvent : MonoBehaviour
 {
+    /// <summary>
+    /// Experience a fallen hero leaves where it fell.
+    /// </summary>
+    public const int DEAD_EXP = 5;
+
     public EPlayerType playerType;
     public int skinId;
     public int hp;
@@ -54,6 +59,43 @@ public class PlayerEvent : MonoBehaviour
     {
         hp = value;
         m_bDead = hp <= 0;
+    }
+
+    /// <summary>
+    /// A hit of the match played on this device: defence takes its share of the damage. At no HP
+    /// left the hero falls: the attacker counts the kill (told by the kill broadcast), a fallen AI
+    /// leaves its experience and is replaced, and the player's fall is its death in the match.
+    /// </summary>
+    public void hurt(int damage, PlayerEvent attacker)
+    {
+        if (m_bDead)
+        {
+            return;
+        }
+        setHP(hp - Mathf.Max(1, Mathf.RoundToInt(damage * (1 - defence))));
+        if (!m_bDead)
+        {
+            return;
+        }
+        if (attacker != null)
+        {
+            attacker.killCount++;
+            attacker.RefreshKillCount();
+            if (Broadcast.instance != null)
+            {
+                Broadcast.instance.AddMessage(attacker, this);
+            }
+        }
+        if (playerType == EPlayerType.eAI)
+        {
+            Singleton<FoodsManager>.Instance.dropFood(EFoodType.Exp, transform.position, DEAD_EXP, true);
+            Singleton<AIManager>.Instance.destoryAI(gameObject);
+        }
+        else
+        {
+            Singleton<EnemyManager>.Instance.playPlayerDead();
+        }
+        Singleton<RankManager>.Instance.onUpdate();
     }
 
     public bool getIsDead()

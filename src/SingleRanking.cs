@@ -58,7 +58,7 @@ public class SingleRanking : MonoBehaviour
         showRows(list);
     }
 
-    /// <summary>Shows the server's list, ordered by rank; the player's own entry (by entity id) also goes to the last row.</summary>
+    /// <summary>Shows the server's list, ordered by rank; the player's own entry (by entity id) also goes to the last row, and its score is the match's.</summary>
     public void updateScoresOnline(List<ScoreData> list)
     {
         foreach (ScoreData data in list)
@@ -66,6 +66,7 @@ public class SingleRanking : MonoBehaviour
             if (data.eid == Singleton<TempNetData>.Instance.entityId)
             {
                 m_me = data;
+                Singleton<TempNetData>.Instance.score = data.score;
             }
         }
         showRows(list);

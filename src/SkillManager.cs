@@ -5,7 +5,7 @@ using UnityEngine;
 /// The skills of the match: the skill list (the current arena's skill table, else the general one,
 /// until the server's game config replaces it), the skill collection's contents (likewise), the
 /// weights by which skills are offered, and the slot machine (SkillObject) that offers three skills
-/// to choose from.
+/// to choose from: a tap on one (its icon skill1..skill3) learns it.
 /// </summary>
 public class SkillManager : Singleton<SkillManager>
 {
@@ -141,7 +141,9 @@ public class SkillManager : Singleton<SkillManager>
             UISprite sprite = icon == null ? null : icon.GetComponent<UISprite>();
             if (sprite != null)
             {
-                sprite.spriteName = m_SkillList[choices[i]].icon;
+                int type = choices[i];
+                sprite.spriteName = m_SkillList[type].icon;
+                UIEventListener.Get(icon.gameObject).onClick = go => chooseSkill(type);
             }
         }
         SkillObject.SetActive(true);
@@ -161,6 +163,12 @@ public class SkillManager : Singleton<SkillManager>
         SkillObject.SetActive(false);
         Singleton<GuideManager>.Instance.removeChooseSkillLabel();
         Singleton<EnemyManager>.Instance.isShowingMachine = false;
+    }
+
+    private void chooseSkill(int type)
+    {
+        Singleton<LevelManager>.Instance.switchSkillType(type, ELearnSkillType.eLevel, false);
+        Singleton<GuideManager>.Instance.onSkillChosen();
     }
 
     private int getWeight(int type)

@@ -2,9 +2,10 @@
 // player and its activity, which AndroidJavaClass / AndroidJavaObject reach on a phone. It answers
 // by class and member name: the device id, channel and version from plain settings (GAME_DEVICE_ID,
 // GAME_CHANNEL, GAME_VERSION), a ready Wi-Fi network, no web view, no other app installed (the Play
-// Store is the platform's own), no family games, no cloud data, share and feedback only logged, an
-// empty product list, and every purchase answered unpaid (status 200) through UnitySendMessage to
-// the game's AndroidNativeUtils object, unless a test has called PayNextPurchase.
+// Store is the platform's own), no family games, no cloud data but the sections set as
+// GAME_CLOUD_<section>, share and feedback only logged, an empty product list, and every purchase
+// answered unpaid (status 200) through UnitySendMessage to the game's AndroidNativeUtils object,
+// unless a test has called PayNextPurchase.
 using System;
 using UnityEngine;
 
@@ -38,7 +39,7 @@ namespace Native
                 case "com.unity.sdks.DeviceHelper.getVersionCode": return Application.version;
                 case "com.unity.sdks.DeviceHelper.getNetWorkState": return 4;
                 case "com.unity.sdks.DeviceHelper.isNetworkReady": return true;
-                case "com.unity.sdks.DeviceHelper.getCloudData":
+                case "com.unity.sdks.DeviceHelper.getCloudData": return Setting("GAME_CLOUD_" + args[1], string.Empty);
                 case "com.unity.sdks.DeviceHelper.GetAdJavaMessage": return string.Empty;
                 case "com.unity.sdks.DeviceHelper.getFamilyGamesData": return "[]";
                 case "com.unity.sdks.DeviceHelper.getResultInnerCardData": return null;

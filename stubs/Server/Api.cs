@@ -8,7 +8,7 @@ using System.Text.Json.Nodes;
 
 public sealed class Api
 {
-    const int FirstUserId = 10001, AdsADay = 5, CoinsADay = 2000, ConfigVersion = 33, FirstChargeSkin = 2, FirstChargeDiamond = 240;
+    const int FirstUserId = 10001, AdsADay = 5, ChestsADay = 10, CoinsADay = 2000, ConfigVersion = 33, FirstChargeSkin = 2, FirstChargeDiamond = 240;
     static readonly int[] Activities = { 2, 1 };        // 2: the holiday activity, 1: the weekend one
 
     // The seven-day login rewards: day, type (1 coin, 2 diamond, 3 skin, 4 egg coin), amount or skin id.
@@ -35,7 +35,7 @@ public sealed class Api
         handlers = new Dictionary<string, Func<Player, JsonObject, JsonNode>>
         {
             { "REGISTER", Register }, { "Config", Config }, { "SyncData", SyncData },
-            { "BattleResult", BattleResult }, { "OperateDiamond", OperateDiamond }, { "FirstCharge", FirstCharge },
+            { "BattleResult", BattleResult }, { "GameOverLimit", GameOverLimit }, { "OperateDiamond", OperateDiamond }, { "FirstCharge", FirstCharge },
             { "Get_Activity_data", GetActivityData }, { "New_Player_Card", NewPlayerCard }, { "UseActivityEgg", UseActivityEgg },
             { "Marquee", Marquee }, { "BattleRoyale", BattleRoyale }, { "CancelBattleRoyale", CancelBattleRoyale },
             { "BattleRoyaleGiftInfo", BattleRoyaleGiftInfo }, { "GetVedioCountDown", GetVedioCountDown },
@@ -154,7 +154,7 @@ public sealed class Api
         {
             ["gamedata"] = gamedata, ["arenaData"] = p.arena.DeepClone(),
             ["skinData"] = new JsonArray(p.skins.Select(s => (JsonNode)new JsonObject { ["id"] = s, ["unlock"] = 1 }).ToArray()),
-            ["isFirstLogin"] = 0, ["boxTimeOver"] = 0, ["videoTimeOver"] = 0, ["levelLimit"] = 0, ["boxTime"] = 0,
+            ["isFirstLogin"] = 0, ["boxTimeOver"] = ChestsADay, ["videoTimeOver"] = AdsADay, ["levelLimit"] = 0, ["boxTime"] = 0,
             ["perpetual"] = 0, ["firstCharge"] = 0, ["commonRemain"] = 0, ["advanceRemain"] = 0, ["common"] = 0, ["advance"] = 0,
             ["isNewUser"] = p.played ? 1 : 0, ["adDiamondNum"] = 2,
             ["limitHeroToday"] = 0, ["limitHeroRemainSecond"] = 0, ["limitHeroStatus"] = -1, ["limitHeroProductCode"] = string.Empty,
@@ -307,6 +307,11 @@ public sealed class Api
         var data = new JsonObject { ["coin"] = p.coin, ["roomId"] = Int(r, "roomId", 0), ["userId"] = p.id, ["dayLimit"] = CoinsADay, ["dayNum"] = p.dayCoins };
         AddScore(p, Int(r, "score", 0), data);
         return Envelope(0, string.Empty, data);
+    }
+
+    JsonNode GameOverLimit(Player p, JsonObject r)
+    {
+        return Envelope(0, string.Empty, new JsonObject { ["coinLimit"] = CoinsADay, ["coinDayNum"] = p.dayCoins, ["upperLimit"] = p.dayCoins >= CoinsADay });
     }
 
     /// <summary>Adds battle points to the first running activity and says so in data.</summary>

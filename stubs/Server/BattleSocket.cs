@@ -4,7 +4,9 @@
 // "pair" message answers, and every tick a "frame" tells where everything is: the player's hero
 // where its moves put it, bots circling, spikes rising and falling, two circling saws, the battle
 // royale's shrinking circle (and a bot falling every 15 s there, told as a kill broadcast), the
-// rank lists, and the end of a limited-time match after 30 s.
+// rank lists, the end of a limited-time match after 30 s, and in the classic arena (modes 0 and 8)
+// the player's hero falling to the first bot after 20 s (it leaves the frames, told as a kill
+// broadcast). Tests may shorten both times.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +20,8 @@ using System.Threading.Tasks;
 public static class BattleSocket
 {
     const int TickMs = 100;
-    const long LimitedMatchMs = 30000;
+    public static long LimitedMatchMs = 30000;
+    public static long PlayerFallsAfterMs = 20000;
     const long RoyaleKillEveryMs = 15000;
     static readonly int[] EscapeTime = { 0, 45, 60, 100, 110, 150, 160, 200, 210, 250, 255, 300, 310 };
     static readonly float[] SmokeRadius = { 90, 50, 35, 25, 15, 8, 0 };
@@ -48,6 +51,7 @@ public static class BattleSocket
         public bool Limited { get { return mode == 2 || mode == 3 || mode == 5 || mode == 10; } }
         public bool Teams { get { return mode == 5 || mode == 10; } }
         public bool Royale { get { return mode == 9; } }
+        public bool Classic { get { return mode == 0 || mode == 8; } }
     }
 
     public static async Task Handle(HttpListenerContext context)
@@ -161,6 +165,14 @@ public static class BattleSocket
                 m.kills.Add(new { killerName = killer.nickName, deadName = dead.nickName });
             }
             m.fallen++;
+        }
+        if (m.Classic && m.heros.Count > 1 && m.heros.Contains(m.me) && now - m.created >= PlayerFallsAfterMs)
+        {
+            Hero killer = m.heros[1];
+            m.heros.Remove(m.me);
+            killer.fightNum++;
+            killer.topFightNum = Math.Max(killer.topFightNum, killer.fightNum);
+            m.kills.Add(new { killerName = killer.nickName, deadName = m.me.nickName });
         }
         Dictionary<string, object> data = new Dictionary<string, object>
         {

@@ -239,12 +239,14 @@ namespace UnityEngine
         {
             if (name.Contains("/"))
             {
+                // "/a/b" starts at a root object; "a/b" at an object named a anywhere.
                 string path = name.TrimStart('/');
                 int slash = path.IndexOf('/');
                 string rootName = slash < 0 ? path : path.Substring(0, slash);
-                foreach (GameObject root in roots.ToArray())
+                IEnumerable<GameObject> starts = name.StartsWith("/") ? roots.ToArray().Where(r => !r.destroyed) : SceneObjects();
+                foreach (GameObject root in starts)
                 {
-                    if (root.destroyed || root.name != rootName) continue;
+                    if (root.name != rootName) continue;
                     Transform t = slash < 0 ? root.transform : root.transform.Find(path.Substring(slash + 1));
                     if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
                 }

@@ -1,0 +1,419 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using LitJson;
+using UnityEngine;
+using Xunit;
+
+public class BattleRunTests
+{
+    /// <summary>A returning player who has seen today's seven-day panel already.</summary>
+    static readonly string[] Player = TestGame.ReturningPlayer.Concat(new[] { "FOUI_FIRST_LOAD_GAME\ts\t" + DateTime.Now.ToShortDateString() }).ToArray();
+
+    static void Synced()
+    {
+        Assert.True(EngineLoop.RunUntil(() => UserDataManager.Instance.UserSynchroizedType == UserSynchroizedType.SynchronizedFinish, 20f));
+        EngineLoop.RunUntil(() => false, 0.3f); // the lobby's other answers arrive
+    }
+
+    static bool Shown(string path) { return GameObject.Find("UI Root/" + path) != null; }
+
+    static void Named(string name) { GameObject.Find("UI Root/LoginPanel(Clone)/inputItem").GetComponent<UIInput>().value = name; }
+
+    /// <summary>Waits for a panel and lets its Start run.</summary>
+    static void Await(string path, float seconds = 20f)
+    {
+        Assert.True(EngineLoop.RunUntil(() => Shown(path), seconds), path);
+        EngineLoop.RunFrames(2);
+    }
+
+    [Fact]
+    public void OfflineGame_TheHeroLevelsOnFoodFallsToTheAI_AndTheLevelsRewardIsPaid()
+    {
+        using (new TestGame(true, Player))
+        {
+            Synced();
+            int coins = UserDataManager.Instance.CoinNum;
+            TestGame.Click("LoginPanel(Clone)/offlineButton");
+            EngineLoop.RunFrames(2);
+            Assert.Equal(8, AIManager.Instance.m_AIList.Count);
+            Assert.Equal("1", TestGame.Label("rank(Clone)/Label_1"));
+
+            // The stick rests, so the test steers the hero onto five of the strewn experience foods.
+            foreach (FoodsController food in UnityEngine.Object.FindObjectsOfType<FoodsController>().Where(f => f.type == EFoodType.Exp).Take(5).ToList())
+            {
+                GameValues.Instance.player.transform.position = food.transform.position;
+                EngineLoop.RunFrames(1);
+            }
+            Assert.Equal(2, LevelManager.Instance.getLevel());
+            Assert.True(SkillManager.Instance.SkillObject.activeSelf);
+            TestGame.Click("SkillMachine(Clone)/skill1");
+            Assert.Single(TempNetData.Instance.m_listLearnedSkills);
+
+            // Steered up to an AI, the hero is shot down.
+            GameValues.Instance.player.transform.position = AIManager.Instance.m_AIList[0].transform.position + new Vector3(3, 0, 0);
+            Await("ResurrectionPanel(Clone)", 30f);
+            Assert.Equal("9", TestGame.Label("ResurrectionPanel(Clone)/m_labelCountDown"));
+            TestGame.Click("ResurrectionPanel(Clone)/closeButton");
+            Assert.True(EngineLoop.RunUntil(() => TestGame.Label("BoxPanel(Clone)/boxContainer/coin_num/Number") == "3", 10f));
+            TestGame.Click("BoxPanel(Clone)/returnContainer/Return");
+
+            Await("GameOverPanel(Clone)");
+            Assert.Equal((LevelManager.Instance.totalCount * AgeManager.Instance.getArenaTimes()).ToString(), TestGame.Label("GameOverPanel(Clone)/finalscore"));
+            Assert.Equal("+3", TestGame.Label("GameOverPanel(Clone)/reward"));
+            Assert.Equal(coins + 3, UserDataManager.Instance.CoinNum);
+            TestGame.Click("GameOverPanel(Clone)/button_return");
+            EngineLoop.RunFrames(3);
+            Assert.Equal((coins + 3).ToString(), TestGame.Label("LoginPanel(Clone)/goldLabel"));
+            Assert.False(Shown("rank(Clone)"));
+        }
+    }
+
+    [Fact]
+    public void OnlineBrawl_TheServersHeroesComeToTheMatch_ThePlayersFallEndsIt()
+    {
+        BattleSocket.PlayerFallsAfterMs = 1500;
+        try
+        {
+            using (new TestGame(true, Player))
+            {
+                Synced();
+                Named("Ann");
+                TestGame.Click("LoginPanel(Clone)/startButton");
+                Assert.True(EngineLoop.RunUntil(() => EnemyManager.Instance.enemyDic.Count == 4, 10f));
+                Assert.Equal(new Vector3(0, 1, 0), GameValues.Instance.player.transform.position);
+                Assert.Equal(new[] { "Bot1", "Bot2", "Bot3", "Bot4" }, GameValues.Instance.AIObjects.transform.Cast<Transform>().Select(t => t.name).OrderBy(n => n));
+                Assert.True(EngineLoop.RunUntil(() => TestGame.Label("rank(Clone)/Label_6/Label1") == "Ann", 5f));
+                Assert.NotNull(GameObject.Find("circularSaw0"));
+
+                Await("GameOverPanel(Clone)", 10f);
+                Assert.Null(GameValues.Instance.player);
+                Assert.Equal("Online", TestGame.Label("GameOverPanel(Clone)/onlineLabel"));
+                TestGame.Click("GameOverPanel(Clone)/button_return");
+                EngineLoop.RunFrames(2);
+                Assert.True(Shown("LoginPanel(Clone)"));
+            }
+        }
+        finally
+        {
+            BattleSocket.PlayerFallsAfterMs = 20000;
+        }
+    }
+
+    [Fact]
+    public void TimedMatch_EndsWhenTheServerSays_AndPaysItsPlace()
+    {
+        Environment.SetEnvironmentVariable("GAME_CLOUD_section_time_battle", "{\"open\":1,\"startTime\":\"2000-01-01 00:00:00\",\"endTime\":\"2099-01-01 00:00:00\"}");
+        BattleSocket.LimitedMatchMs = 1500;
+        try
+        {
+            using (new TestGame(true, Player))
+            {
+                Synced();
+                int coins = UserDataManager.Instance.CoinNum;
+                Named("Ann");
+                Assert.True(EngineLoop.RunUntil(() => Shown("LoginPanel(Clone)/timeActivityBtn"), 5f));
+                TestGame.Click("LoginPanel(Clone)/timeActivityBtn");
+                Assert.True(EngineLoop.RunUntil(() => Shown("rankTimer(Clone)"), 10f));
+                Assert.Equal(EModeType.eOneLimited, GameLogic.ModeManager.getModeType());
+
+                Assert.True(EngineLoop.RunUntil(() => TestGame.Label("BoxPanel(Clone)/boxContainer/coin_num/Number") == "80", 15f));
+                TestGame.Click("BoxPanel(Clone)/returnContainer/Return");
+                Await("TimerOverPanel(Clone)");
+                Assert.Equal("80", TestGame.Label("TimerOverPanel(Clone)/Label_coin_gold"));
+                Assert.Equal(coins + 80, UserDataManager.Instance.CoinNum);
+                TestGame.Click("TimerOverPanel(Clone)/button_return");
+                EngineLoop.RunFrames(2);
+                Assert.Equal((coins + 80).ToString(), TestGame.Label("LoginPanel(Clone)/goldLabel"));
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_CLOUD_section_time_battle", null);
+            BattleSocket.LimitedMatchMs = 30000;
+        }
+    }
+
+    [Fact]
+    public void Rewards_LevelOfflineAndOnline_PlaceWhenTimed_SideAndPlaceIn5v5_NoneInBattleRoyale()
+    {
+        using (new TestGame(false, TestGame.ReturningPlayer))
+        {
+            BattleManager battle = BattleManager.Instance;
+            TempNetData.Instance.userId = 7;
+            Pair("{\"entityId\":2,\"userId\":7,\"hp\":100,\"point\":{\"x\":0,\"y\":0}}");
+
+            GameLogic.ModeManager.setModeType(EModeType.eOneUnlimited);
+            LevelManager.Instance.reset();
+            Assert.Equal(0, battle.GetAnyTypeCoinReward());
+            LevelManager.Instance.addExp(Enumerable.Range(1, 10).Sum(l => LevelManager.Instance.m_expList[l]));
+            Assert.Equal(11, LevelManager.Instance.getLevel());
+            Assert.Equal(30, battle.GetAnyTypeCoinReward());
+            LevelManager.Instance.addExp(LevelManager.Instance.m_expList[11]);
+            Assert.Equal(32, battle.GetAnyTypeCoinReward());
+            GameValues.Instance.OnNet = true;
+            Assert.Equal(43, battle.GetAnyTypeCoinReward());
+
+            GameLogic.ModeManager.setModeType(EModeType.eOneLimited);
+            Ranks(Rank(5, 0, 1), Rank(2, 0, 2));
+            Assert.Equal(60, battle.GetAnyTypeCoinReward());
+            Ranks(Rank(2, 0, 6));
+            Assert.Equal(10, battle.GetAnyTypeCoinReward());
+            Ranks(Rank(5, 0, 1));
+            Assert.Equal(10, battle.GetAnyTypeCoinReward());
+
+            GameLogic.ModeManager.setModeType(EModeType.e5V5Limited);
+            TempNetData.Instance.redAllKills = 3;
+            TempNetData.Instance.blueAllKills = 3;
+            Sides(Rank(2, 2, 0), Rank(1, 3, 0));
+            Assert.Equal(55, battle.GetAnyTypeCoinReward());
+            Sides(Rank(2, 3, 0), Rank(1, 2, 0));
+            Assert.Equal(70, battle.GetAnyTypeCoinReward());
+            TempNetData.Instance.blueAllKills = 4;
+            Assert.Equal(40, battle.GetAnyTypeCoinReward());
+
+            GameLogic.ModeManager.setModeType(EModeType.eBattleRoyale);
+            Assert.Equal(0, battle.GetAnyTypeCoinReward());
+        }
+    }
+
+    [Fact]
+    public void ServerFrames_MoveTheHeroes_DropTheGone_AndATimedDeathRespawnsAfterItsCountdown()
+    {
+        using (new TestGame(false, TestGame.ReturningPlayer))
+        {
+            GameValues.Instance.OnNet = true;
+            TempNetData.Instance.userId = 7;
+            GameLogic.ModeManager.setModeType(EModeType.eOneLimited);
+            Pair(Hero(1, 7, "Ann", 1, 2), Hero(2, -1, "Bot1", 3, 4), Hero(3, -2, "Bot2", 5, 6));
+            BattleManager.Instance.onCreateHeros();
+            EngineLoop.RunFrames(1);
+            Assert.Equal(new Vector3(1, 1, 2), GameValues.Instance.player.transform.position);
+            Assert.Equal(new Vector3(3, 1, 4), GameObject.Find("Bot1").transform.position);
+
+            Frame(Hero(1, 7, "Ann", 1, 2), Hero(2, -1, "Bot1", 3, 9));
+            EngineLoop.RunSeconds(1f);
+            Assert.Null(GameObject.Find("Bot2"));
+            Assert.Equal(new Vector3(3, 1, 9), GameObject.Find("Bot1").transform.position);
+
+            Frame(Hero(2, -1, "Bot1", 3, 9));
+            Assert.Null(GameValues.Instance.player);
+            Assert.Equal("5", TestGame.Label("GameUI(Clone)/time/DeadTime_BG/Label_DeadTime"));
+            Frame(Hero(1, 7, "Ann", 8, 8), Hero(2, -1, "Bot1", 3, 9));
+            Assert.Null(GameValues.Instance.player);
+            EngineLoop.RunSeconds(5f);
+            Frame(Hero(1, 7, "Ann", 8, 8), Hero(2, -1, "Bot1", 3, 9));
+            Assert.Equal(new Vector3(8, 1, 8), GameValues.Instance.player.transform.position);
+        }
+    }
+
+    [Fact]
+    public void Death_TheRevivePanelOfflineAndInTheNewArenas_TheEndOnlineInTheClassicOne_AReviveRestoresTheHero()
+    {
+        using (new TestGame(false, TestGame.ReturningPlayer))
+        {
+            TempNetData data = TempNetData.Instance;
+            EngineLoop.RunFrames(1);
+            UIManager.PopAll();
+            GameValues.Instance.OnNet = true;
+            GameLogic.ModeManager.setModeType(EModeType.eOneUnlimitedNew);
+            Die();
+            Assert.Equal(UIType.UI_RelivePanel, UIManager.GetStackTopUIType());
+            EnemyManager.Instance.playPlayerDead();
+            Assert.Equal(1, data.ShowRevivePanelTimes);
+
+            UIManager.PopAll();
+            GameLogic.ModeManager.setModeType(EModeType.eOneUnlimited);
+            data.score = 7;
+            Die();
+            Assert.Equal(7 * AgeManager.Instance.onNetTimes * AgeManager.Instance.getArenaTimes(), UserDataManager.Instance.getFinalScore());
+            Assert.Equal(UIType.UI_GIFT_BOX, UIManager.GetStackTopUIType());
+
+            UIManager.PopAll();
+            GameValues.Instance.OnNet = false;
+            data.battleReviveType = 2;
+            Die();
+            Assert.Equal(UIType.UI_RelivePanel2, UIManager.GetStackTopUIType());
+
+            UIManager.PopAll();
+            data.battleReviveType = 1;
+            GameValues.Instance.createPlayer(true).transform.position = new Vector3(4, 1, 5);
+            GameValues.Instance.player.transform.localScale = Vector3.one * 1.5f;
+            LevelManager.Instance.reset();
+            LevelManager.Instance.addExp(12);
+            LevelManager.Instance.switchSkillType(7, ELearnSkillType.eLevel, false);
+            GameValues.Instance.m_playerEvent.hurt(100, null);
+            Assert.Equal(UIType.UI_RelivePanel, UIManager.GetStackTopUIType());
+            EngineLoop.RunFrames(2);
+            LevelManager.Instance.totalCount = 0;
+            TestGame.Click("ResurrectionPanel(Clone)/m_btnFreeRelive");
+            EngineLoop.RunFrames(2);
+            GameObject hero = GameValues.Instance.player;
+            Assert.Equal(new Vector3(4, 1, 5), hero.transform.position);
+            Assert.Equal(1.5f, hero.transform.localScale.x);
+            Assert.Equal(12, LevelManager.Instance.totalCount);
+            Assert.Equal(new List<int> { 7 }, data.m_listLearnedSkills);
+            Assert.Equal(UIType.UI_Battle, UIManager.GetStackTopUIType());
+        }
+    }
+
+    [Fact]
+    public void Hits_DefenceTakesItsShare_AFallenAIIsReplacedInItsTierAndLeavesItsExperience_TheKillerCountsIt()
+    {
+        using (new TestGame(false, TestGame.ReturningPlayer))
+        {
+            GameValues.Instance.createPlayer(false);
+            AIManager.Instance.onStart();
+            EngineLoop.RunFrames(1);
+            AIManager.Instance.StopAI();
+            PlayerEvent killer = AIManager.Instance.m_heighList[0].GetComponent<PlayerEvent>();
+            PlayerEvent victim = AIManager.Instance.m_commonList[0].GetComponent<PlayerEvent>();
+            int kills = killer.killCount, commons = AIManager.Instance.m_commonList.Count;
+            victim.defence = 0.5f;
+            victim.hurt(AIController.DAMAGE, killer);
+            Assert.Equal(100 - AIController.DAMAGE / 2, victim.hp);
+
+            Vector3 fell = victim.transform.position;
+            victim.hurt(1000, killer);
+            Assert.Equal(kills + 1, killer.killCount);
+            Assert.DoesNotContain(victim.gameObject, AIManager.Instance.m_AIList);
+            Assert.Equal(commons, AIManager.Instance.m_commonList.Count);
+            Assert.Equal(8, AIManager.Instance.m_AIList.Count);
+            FoodsController left = UnityEngine.Object.FindObjectsOfType<FoodsController>().Single();
+            Assert.True(left.getIsDeadExp());
+            Assert.Equal(new Vector3(fell.x, 1, fell.z), left.transform.position);
+            Assert.Equal(PlayerEvent.DEAD_EXP, left.getValue());
+            victim.hurt(10, killer);
+            Assert.Equal(kills + 1, killer.killCount);
+        }
+    }
+
+    [Fact]
+    public void Food_GivesExperienceOrHp_LevelsOpenTheSlotMachine_AndAnEatenServerFoodStaysGoneWhileListed()
+    {
+        using (new TestGame(false, TestGame.ReturningPlayer))
+        {
+            LevelManager levels = LevelManager.Instance;
+            levels.reset();
+            levels.addExp(9);
+            Assert.Equal(1, levels.getLevel());
+            levels.addExp(1 + 15 + 2);
+            Assert.Equal(3, levels.getLevel());
+            Assert.Equal(2, levels.CurrentExp);
+            Assert.Equal(2, levels.skillPoint);
+            levels.addExp(100000);
+            Assert.Equal(levels.MaxLevel, levels.getLevel());
+            levels.addExp(5);
+            Assert.Equal(100000 + 32, levels.totalCount);
+
+            levels.reset();
+            GameObject hero = GameValues.Instance.createPlayer(false);
+            FoodsManager foods = FoodsManager.Instance;
+            foods.createOfflineFoods();
+            EngineLoop.RunFrames(1);
+            List<FoodsController> strewn = UnityEngine.Object.FindObjectsOfType<FoodsController>().ToList();
+            Assert.Equal(60, strewn.Count);
+            hero.transform.position = strewn.First(f => f.type == EFoodType.Exp).transform.position;
+            EngineLoop.RunFrames(1);
+            Assert.Equal(2, levels.totalCount);
+            Assert.Equal(60, UnityEngine.Object.FindObjectsOfType<FoodsController>().Length);
+            PlayerEvent me = hero.GetComponent<PlayerEvent>();
+            me.setHP(50);
+            hero.transform.position = strewn.First(f => f.type == EFoodType.HP).transform.position;
+            EngineLoop.RunFrames(1);
+            Assert.Equal(52, me.hp);
+
+            levels.addExp(8);
+            EngineLoop.RunFrames(1);
+            Assert.True(SkillManager.Instance.SkillObject.activeSelf);
+            Assert.Equal(0, levels.skillPoint);
+            TestGame.Click("SkillMachine(Clone)/skill2");
+            Assert.False(SkillManager.Instance.SkillObject.activeSelf);
+            Assert.Single(TempNetData.Instance.m_listLearnedSkills);
+
+            GameValues.Instance.OnNet = true;
+            foods.createObjects(new List<SocketObjData> { new SocketObjData { id = 1, type = 0, x = 30, y = 30 } });
+            hero.transform.position = new Vector3(30, 1, 30);
+            EngineLoop.RunFrames(1);
+            Assert.Equal(11, levels.totalCount);
+            hero.transform.position = Vector3.zero;
+            foods.onUpdateObjs(new List<SocketObjData> { new SocketObjData { id = 1, type = 0, x = 30, y = 30 } });
+            EngineLoop.RunFrames(1);
+            Assert.Empty(UnityEngine.Object.FindObjectsOfType<FoodsController>());
+            foods.onUpdateObjs(new List<SocketObjData>());
+            foods.onUpdateObjs(new List<SocketObjData> { new SocketObjData { id = 1, type = 0, x = 30, y = 30 } });
+            EngineLoop.RunFrames(1);
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<FoodsController>());
+        }
+    }
+
+    [Fact]
+    public void NewPlayer_TheGuideWaitsForTheFirstSkill_ItsEndPanelStartsTheFightAndEndsTheFirstGame()
+    {
+        using (new TestGame(false))
+        {
+            Assert.True(EngineLoop.RunUntil(() => SkillManager.Instance.SkillObject.activeSelf && AIManager.Instance.m_AIList.Count == 8, 20f));
+            Assert.Equal(eGuideStep.StepThird, GuideManager.Instance.guideStep);
+            Assert.All(AIManager.Instance.m_AIList, ai => Assert.False(ai.GetComponent<AIController>().enabled));
+            Assert.True(SkillManager.Instance.SkillObject.transform.childCount > 3);
+
+            TestGame.Click("SkillMachine(Clone)/skill1");
+            Await("GuideEndPanel(Clone)");
+            Assert.Equal("OK", TestGame.Label("GuideEndPanel(Clone)/continueButton/Label"));
+            TestGame.Click("GuideEndPanel(Clone)/continueButton");
+            Assert.Equal(eGuideStep.StepFourth, GuideManager.Instance.guideStep);
+            Assert.False(UserDataManager.Instance.getIsFirstGame());
+            Assert.All(AIManager.Instance.m_AIList, ai => Assert.True(ai.GetComponent<AIController>().enabled));
+            Assert.Equal(UIType.UI_Battle, UIManager.GetStackTopUIType());
+        }
+    }
+
+    static void Die()
+    {
+        GameValues.Instance.createPlayer(true);
+        EngineLoop.RunFrames(1);
+        EnemyManager.Instance.playPlayerDead();
+        EngineLoop.RunFrames(1);
+    }
+
+    static string Hero(long entityId, int userId, string name, float x, float y)
+    {
+        return "{\"entityId\":" + entityId + ",\"userId\":" + userId + ",\"nickName\":\"" + name + "\",\"skinId\":1,\"hp\":100,\"point\":{\"x\":" + x + ",\"y\":" + y + "}}";
+    }
+
+    static string Body(string[] heros)
+    {
+        return "{\"codeData\":{\"code\":0,\"content\":\"\"},\"room\":{\"roomId\":7,\"roomMap\":1},\"heros\":[" + string.Join(",", heros) + "]}";
+    }
+
+    /// <summary>The server's pairing answer with these heroes, as NetManager hands it to the battle.</summary>
+    static void Pair(params string[] heros)
+    {
+        TempNetData.Instance.pairJsonData = JsonMapper.ToObject("{\"type\":\"pair\",\"data\":" + Body(heros) + "}");
+        BattleManager.Instance.initData();
+    }
+
+    /// <summary>A frame of the match as NetManager drains it into the battle.</summary>
+    static void Frame(params string[] heros)
+    {
+        NetDataCache.Instance.addNetData(NetClassData.getHerosList(JsonMapper.ToObject(Body(heros))));
+        BattleManager.Instance.onEnemysMove();
+    }
+
+    static ScoreData Rank(long eid, int killed, int rank)
+    {
+        return new ScoreData { eid = eid, killed = killed, rank = rank };
+    }
+
+    static void Ranks(params ScoreData[] ranks)
+    {
+        NetDataCache.Instance.setRankData(ranks.ToList(), new List<ScoreData>(), new List<ScoreData>());
+    }
+
+    /// <summary>The player (entity 2) on the red side with a red team mate; the blue side empty.</summary>
+    static void Sides(params ScoreData[] red)
+    {
+        TempNetData.Instance.entityId = 2;
+        NetDataCache.Instance.setRankData(new List<ScoreData>(), new List<ScoreData>(), red.ToList());
+    }
+}
