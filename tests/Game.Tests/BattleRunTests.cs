@@ -56,6 +56,7 @@ public class BattleRunTests
             Assert.Equal("9", TestGame.Label("ResurrectionPanel(Clone)/m_labelCountDown"));
             TestGame.Click("ResurrectionPanel(Clone)/closeButton");
             Assert.True(EngineLoop.RunUntil(() => TestGame.Label("BoxPanel(Clone)/boxContainer/coin_num/Number") == "3", 10f));
+            Await("BoxPanel(Clone)/returnContainer/Return");
             TestGame.Click("BoxPanel(Clone)/returnContainer/Return");
 
             Await("GameOverPanel(Clone)");
@@ -118,6 +119,7 @@ public class BattleRunTests
                 Assert.Equal(EModeType.eOneLimited, GameLogic.ModeManager.getModeType());
 
                 Assert.True(EngineLoop.RunUntil(() => TestGame.Label("BoxPanel(Clone)/boxContainer/coin_num/Number") == "80", 15f));
+                Await("BoxPanel(Clone)/returnContainer/Return");
                 TestGame.Click("BoxPanel(Clone)/returnContainer/Return");
                 Await("TimerOverPanel(Clone)");
                 Assert.Equal("80", TestGame.Label("TimerOverPanel(Clone)/Label_coin_gold"));
