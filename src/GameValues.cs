@@ -110,7 +110,9 @@ public class GameValues : Singleton<GameValues>
     /// <summary>
     /// Starts a match: offline it makes the player at level 1, the food and the AI (a new player's
     /// first match is the guide); then the rank board, the controls and the battle screen come up
-    /// and its clock starts. Online the server's heroes are already made.
+    /// and its clock starts. Online the server's heroes are already made, and the board follows the
+    /// server's frames from the next one on (the 5v5 and battle royale boards find their labels in
+    /// their Start).
     /// </summary>
     public void playAgain()
     {
@@ -126,7 +128,10 @@ public class GameValues : Singleton<GameValues>
             Singleton<AIManager>.Instance.onStart();
         }
         Singleton<RankManager>.Instance.initView();
-        Singleton<RankManager>.Instance.onUpdate();
+        if (!OnNet)
+        {
+            Singleton<RankManager>.Instance.onUpdate();
+        }
         Singleton<TempNetData>.Instance.gameState = GameState.E_Game_In_Game;
         playAgainByRevive();
         UITimeController timer = GameUI.GetComponentInChildren<UITimeController>();
@@ -186,7 +191,7 @@ public class GameValues : Singleton<GameValues>
 
     /// <summary>
     /// At a match's end: reset zeroes its totals, pause leaves the match, stops the AI and puts the
-    /// controls, the battle screen and the rank board away.
+    /// controls, the battle screen, the rank board and the battle royale's circle away.
     /// </summary>
     public void resetAndPause(bool reset, bool pause)
     {
@@ -195,6 +200,10 @@ public class GameValues : Singleton<GameValues>
         Singleton<TempNetData>.Instance.isInGame = false;
         Singleton<AIManager>.Instance.StopAI();
         Singleton<RankManager>.Instance.clearAllView();
+        if (GameLogic.Escape)
+        {
+            Destroy(GameLogic.Escape.gameObject);
+        }
         GameUI.SetActive(false);
         setControls(false);
     }

@@ -21,7 +21,7 @@ public class ModeTests
     }
 
     [Fact]
-    public void Team5v5_TheLobbysButtonGetsATeamFromTheServer_ItsPanelStartsTheMatch_WhichEndsAtTheChest()
+    public void Team5v5_TheLobbysButtonGetsATeamFromTheServer_ItsPanelStartsTheMatch_TheChestsGoldShowsAtItsEnd_ThenHome()
     {
         long matchMs = BattleSocket.LimitedMatchMs;
         BattleSocket.LimitedMatchMs = 1500;
@@ -44,6 +44,19 @@ public class ModeTests
 
                 // The server ends the match after its time; the chest comes before the results.
                 Assert.True(EngineLoop.RunUntil(() => UIManager.GetStackTopUIType() == UIType.UI_GIFT_BOX, 10f));
+                Assert.True(EngineLoop.RunUntil(() => Active("BoxPanel(Clone)/returnContainer/Return"), 10f));
+                string coins = TestGame.Label("BoxPanel(Clone)/boxContainer/coin_num/Number");
+                TestGame.Click("BoxPanel(Clone)/returnContainer/Return");
+                Assert.True(EngineLoop.RunUntil(() => UIManager.GetUI(UIType.UI_Team5V5Over) != null, 10f));
+                EngineLoop.RunFrames(2);
+                Assert.Equal("WIN", TestGame.Label("Team5V5OverPanel(Clone)/title"));
+                Assert.Equal("Ann", TestGame.Label("Team5V5OverPanel(Clone)/icons/icon_1/Label_name"));
+                Assert.Equal(coins, TestGame.Label("Team5V5OverPanel(Clone)/gold_node/Label_coin_number"));
+
+                TestGame.Click("Team5V5OverPanel(Clone)/button_return");
+                EngineLoop.RunFrames(5);
+                Assert.Equal(UIType.UI_Start, UIManager.GetStackTopUIType());
+                Assert.Equal(coins, TestGame.Label("LoginPanel(Clone)/goldLabel"));
             }
         }
         finally
