@@ -272,8 +272,9 @@ public class BattleRunTests
             PlayerEvent victim = AIManager.Instance.m_commonList[0].GetComponent<PlayerEvent>();
             int kills = killer.killCount, commons = AIManager.Instance.m_commonList.Count;
             victim.defence = 0.5f;
+            var before = victim.hp;
             victim.hurt(AIController.DAMAGE, killer);
-            Assert.Equal(100 - AIController.DAMAGE / 2, victim.hp);
+            Assert.Equal(before - AIController.DAMAGE / 2, victim.hp);
 
             Vector3 fell = victim.transform.position;
             victim.hurt(1000, killer);
