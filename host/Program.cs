@@ -55,13 +55,18 @@ static class Program
         return go;
     }
 
+    /// <summary>The path may hold spaces: the text begins after the shortest start that names an input.</summary>
     static void Input(string arg)
     {
-        int space = arg.IndexOf(' ');
-        GameObject go = Find(space < 0 ? arg : arg.Substring(0, space));
-        UIInput field = go == null ? null : go.GetComponent<UIInput>();
-        if (go != null && field == null) Console.WriteLine("no UIInput there");
-        if (field != null) field.value = space < 0 ? "" : arg.Substring(space + 1);
+        for (int space = arg.IndexOf(' '); space >= 0; space = arg.IndexOf(' ', space + 1))
+        {
+            GameObject go = GameObject.Find(arg.Substring(0, space));
+            UIInput field = go == null ? null : go.GetComponent<UIInput>();
+            if (field == null) continue;
+            field.value = arg.Substring(space + 1);
+            return;
+        }
+        Console.WriteLine("no active UIInput at the start of " + arg);
     }
 
     static void Screen()
