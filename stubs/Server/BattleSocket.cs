@@ -6,7 +6,7 @@
 // royale's shrinking circle (and a bot falling every 15 s there, told as a kill broadcast), the
 // rank lists, the end of a limited-time match after 30 s, and in the classic arena (modes 0 and 8)
 // the player's hero falling to the first bot after 20 s (it leaves the frames, told as a kill
-// broadcast). Tests may shorten both times.
+// broadcast). Tests may shorten these times.
 using System;
 using System.Collections.Generic;
 using System.Linq;
