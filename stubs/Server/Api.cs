@@ -475,7 +475,7 @@ public sealed class Api
                 foreach (string skin in ((string)reward["skinIds"]).Split('|', StringSplitOptions.RemoveEmptyEntries)) { p.skins.Add(int.Parse(skin)); skins.Add(skin); }
             }
         p.qScore = 1;
-        return Envelope(0, string.Empty, new JsonObject { ["coin"] = p.coin, ["diamond"] = p.diamond, ["skin"] = string.Join("|", skins), ["score"] = p.qScore });
+        return Envelope(0, string.Empty, new JsonObject { ["coin"] = p.coin, ["diamond"] = p.diamond, ["skin"] = string.Join(",", skins), ["score"] = p.qScore });
     }
 
     // ---- mail ------------------------------------------------------------------------------------
