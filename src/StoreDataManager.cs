@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// The store's goods, read once from two tables: CSV/store_diamond_config (what is bought with
@@ -16,7 +15,7 @@ public class StoreDataManager : Singleton<StoreDataManager>
         if (diamondDataList == null)
         {
             diamondDataList = new List<DiamondItemData>();
-            foreach (string[] c in readTable("CSV/store_diamond_config"))
+            foreach (string[] c in LoadSkill.readTable("CSV/store_diamond_config"))
             {
                 DiamondItemData item = new DiamondItemData();
                 item.id = c[0];
@@ -41,7 +40,7 @@ public class StoreDataManager : Singleton<StoreDataManager>
         if (glodDataList == null)
         {
             glodDataList = new List<GlodItemData>();
-            foreach (string[] c in readTable("CSV/store_gold_config"))
+            foreach (string[] c in LoadSkill.readTable("CSV/store_gold_config"))
             {
                 GlodItemData item = new GlodItemData();
                 item.id = c[0];
@@ -56,20 +55,5 @@ public class StoreDataManager : Singleton<StoreDataManager>
             }
         }
         return glodDataList;
-    }
-
-    private static List<string[]> readTable(string path)
-    {
-        List<string[]> rows = new List<string[]>();
-        string[] lines = ((TextAsset)Resources.Load(path)).text.Split('\n');
-        for (int i = 1; i < lines.Length; i++)
-        {
-            string line = lines[i].TrimEnd('\r');
-            if (line != string.Empty)
-            {
-                rows.Add(line.Split('\t'));
-            }
-        }
-        return rows;
     }
 }
