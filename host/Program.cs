@@ -2,6 +2,7 @@
 // frame loop in real time and reads one command a line from standard input:
 //   click PATH         a tap on the object at PATH (SendMessage "OnClick")
 //   input PATH TEXT    types TEXT into the UIInput at PATH
+//   drag PATH X Y      holds the EasyJoystick at PATH at X,Y (each -1 to 1) until `drag PATH 0 0`
 //   wait SECONDS       lets the game run that long before the next command
 //   screen             prints each active label's path and text
 //   quit
@@ -43,6 +44,7 @@ static class Program
                 case "screen": Screen(); break;
                 case "click": Find(arg)?.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); break;
                 case "input": Input(arg); break;
+                case "drag": Drag(arg); break;
                 default: Console.WriteLine("unknown command: " + parts[0]); break;
             }
         }
@@ -67,6 +69,17 @@ static class Program
             return;
         }
         Console.WriteLine("no active UIInput at the start of " + arg);
+    }
+
+    /// <summary>The path may hold spaces: X and Y are the last two words.</summary>
+    static void Drag(string arg)
+    {
+        string[] words = arg.Split(' ');
+        if (words.Length < 3) { Console.WriteLine("drag PATH X Y"); return; }
+        EasyJoystick stick = Find(string.Join(" ", words, 0, words.Length - 2))?.GetComponent<EasyJoystick>();
+        if (stick == null) { Console.WriteLine("no EasyJoystick there"); return; }
+        System.Globalization.CultureInfo c = System.Globalization.CultureInfo.InvariantCulture;
+        stick.JoystickAxis = new Vector2(float.Parse(words[words.Length - 2], c), float.Parse(words[words.Length - 1], c));
     }
 
     static void Screen()

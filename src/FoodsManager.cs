@@ -11,7 +11,7 @@ using UnityEngine;
 public class FoodsManager : Singleton<FoodsManager>
 {
     private const float EAT_DISTANCE = 1.5f;
-    private const int OFFLINE_FOOD_NUMBER = 60;
+    private const int OFFLINE_FOOD_NUMBER = 1000;
     private const int OFFLINE_FOOD_VALUE = 2;
 
     private Dictionary<int, GameObject> m_foods = new Dictionary<int, GameObject>();

@@ -13,7 +13,8 @@ public class GameValues : Singleton<GameValues>
     public GameObject skyPanel;
     public GameObject AIObjects;
     public GameObject quitGameBtn;
-    // The joysticks, rank boards and screen shadow are scene art this build has not got.
+    // The joysticks are made in Awake; the rank boards and screen shadow are scene art this build
+    // has not got.
     public GameObject moveJoy;
     public GameObject arrowJoy;
     public GameObject rankObject;
@@ -51,6 +52,10 @@ public class GameValues : Singleton<GameValues>
         UITipsPanel = part("UITipsPanel", UIRoot, true);
         skyPanel = part("skyPanel", UIRoot, false);
         quitGameBtn = part("quitGameBtn", GameUI, false);
+        moveJoy = part("moveJoy", UIRoot, false);
+        moveJoy.AddComponent<EasyJoystick>();
+        arrowJoy = part("arrowJoy", UIRoot, false);
+        arrowJoy.AddComponent<EasyJoystick>();
         AIObjects = part("AIObjects", null, true);
         GameObject pickups = part("Pickups", null, false);
         ExpObj = part("ExpObj", pickups, true);
@@ -83,8 +88,8 @@ public class GameValues : Singleton<GameValues>
     }
 
     /// <summary>
-    /// Makes the player with the chosen skin at a random point, in place of any earlier one; after a
-    /// revive it is back in the match.
+    /// Makes the player with the chosen skin at a random point, in place of any earlier one, driven
+    /// by the joysticks; after a revive it is back in the match.
     /// </summary>
     public GameObject createPlayer(bool revive)
     {
@@ -97,6 +102,7 @@ public class GameValues : Singleton<GameValues>
         skinObj.transform.name = "pp";
         Vector2 pos = randomPosition();
         obj.transform.position = new Vector3(pos.x, 1, pos.y);
+        obj.AddComponent<PlayerController>();
         m_playerEvent = obj.GetComponent<PlayerEvent>();
         m_playerEvent.initBody();
         m_playerEvent.skinId = skinId;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// The local hero's level in the match and the skills it learned (GameValues.m_skillController).
@@ -74,13 +75,19 @@ public class LevelManager : Singleton<LevelManager>
 
     /// <summary>
     /// The hero learns a skill of the skill list (every caller learns it through a level, without a
-    /// tip); this closes the slot machine.
+    /// tip): its modifiers act on the player's hero; this closes the slot machine.
     /// </summary>
     public void switchSkillType(int skillType, ELearnSkillType learnType, bool showTips)
     {
-        if (Singleton<SkillManager>.Instance.GetSkillData(skillType) == null)
+        SkillData skill = Singleton<SkillManager>.Instance.GetSkillData(skillType);
+        if (skill == null)
         {
             return;
+        }
+        GameObject player = Singleton<GameValues>.Instance.player;
+        if (player != null)
+        {
+            player.GetComponent<PlayerController>().learnSkill(skill);
         }
         List<int> learned = Singleton<TempNetData>.Instance.m_listLearnedSkills;
         if (!learned.Contains(skillType))

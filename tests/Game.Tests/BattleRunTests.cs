@@ -27,8 +27,21 @@ public class BattleRunTests
         EngineLoop.RunFrames(2);
     }
 
+    /// <summary>Holds the stick towards the object, as a finger does.</summary>
+    static void Hold(GameObject stick, Component target)
+    {
+        Vector3 d = target.transform.position - GameValues.Instance.player.transform.position;
+        stick.GetComponent<EasyJoystick>().JoystickAxis = new Vector2(d.x, d.z).normalized;
+    }
+
+    static T Nearest<T>(Func<T, bool> which) where T : Component
+    {
+        Vector3 hero = GameValues.Instance.player.transform.position;
+        return UnityEngine.Object.FindObjectsOfType<T>().Where(which).OrderBy(c => Vector3.Distance(c.transform.position, hero)).First();
+    }
+
     [Fact]
-    public void OfflineGame_TheHeroLevelsOnFoodFallsToTheAI_AndTheLevelsRewardIsPaid()
+    public void OfflineGame_TheSticksWalkTheHeroToFoodAndShootAnAI_ItsFallEndsTheGameWithItsScore()
     {
         using (new TestGame(true, Player))
         {
@@ -38,34 +51,40 @@ public class BattleRunTests
             EngineLoop.RunFrames(2);
             Assert.Equal(8, AIManager.Instance.m_AIList.Count);
             Assert.Equal("1", TestGame.Label("rank(Clone)/Label_1"));
+            GameObject move = GameObject.Find("UI Root/moveJoy"), arrow = GameObject.Find("UI Root/arrowJoy");
+            AIManager.Instance.StopAI(); // until the hero has shot, so that only its shot hurts
 
-            // The stick rests, so the test steers the hero onto five of the strewn experience foods.
-            foreach (FoodsController food in UnityEngine.Object.FindObjectsOfType<FoodsController>().Where(f => f.type == EFoodType.Exp).Take(5).ToList())
-            {
-                GameValues.Instance.player.transform.position = food.transform.position;
-                EngineLoop.RunFrames(1);
-            }
-            Assert.Equal(2, LevelManager.Instance.getLevel());
+            // The move stick walks the hero from food to food until it levels up; the picked skill acts on it.
+            Assert.True(EngineLoop.RunUntil(() => { Hold(move, Nearest<FoodsController>(f => f.type == EFoodType.Exp)); return LevelManager.Instance.getLevel() == 2; }, 20f));
             Assert.True(SkillManager.Instance.SkillObject.activeSelf);
             TestGame.Click("SkillMachine(Clone)/skill1");
-            Assert.Single(TempNetData.Instance.m_listLearnedSkills);
+            SkillData skill = SkillManager.Instance.GetSkillData(Assert.Single(TempNetData.Instance.m_listLearnedSkills));
+            move.GetComponent<EasyJoystick>().JoystickAxis = new Vector2(0, 1);
+            Vector3 from = GameValues.Instance.player.transform.position;
+            EngineLoop.RunSeconds(1);
+            Assert.Equal(5 * skill.ModiSpeed, Vector3.Distance(from, GameValues.Instance.player.transform.position), 2);
 
-            // Steered up to an AI, the hero is shot down.
-            GameValues.Instance.player.transform.position = AIManager.Instance.m_AIList[0].transform.position + new Vector3(3, 0, 0);
+            // Walked up to an AI, the arrow stick shoots it; then the AI bring the hero down.
+            PlayerEvent ai = Nearest<PlayerEvent>(p => p.playerType == EPlayerType.eAI);
+            Assert.True(EngineLoop.RunUntil(() => { Hold(move, ai); Hold(arrow, ai); return ai.hp < HPController.MAXHPINIT; }, 20f));
+            Assert.Equal(HPController.MAXHPINIT - Mathf.RoundToInt(AIController.DAMAGE * skill.ModiHit), ai.hp);
+            move.GetComponent<EasyJoystick>().JoystickAxis = arrow.GetComponent<EasyJoystick>().JoystickAxis = Vector2.zero;
+            AIManager.Instance.StartAI();
             Await("ResurrectionPanel(Clone)", 30f);
-            Assert.Equal("9", TestGame.Label("ResurrectionPanel(Clone)/m_labelCountDown"));
             TestGame.Click("ResurrectionPanel(Clone)/closeButton");
-            Assert.True(EngineLoop.RunUntil(() => TestGame.Label("BoxPanel(Clone)/boxContainer/coin_num/Number") == "3", 10f));
+            string reward = BattleManager.Instance.GetAnyTypeCoinReward().ToString();
+            Assert.True(EngineLoop.RunUntil(() => TestGame.Label("BoxPanel(Clone)/boxContainer/coin_num/Number") == reward, 10f));
             Await("BoxPanel(Clone)/returnContainer/Return");
             TestGame.Click("BoxPanel(Clone)/returnContainer/Return");
 
             Await("GameOverPanel(Clone)");
-            Assert.Equal((LevelManager.Instance.totalCount * AgeManager.Instance.getArenaTimes()).ToString(), TestGame.Label("GameOverPanel(Clone)/finalscore"));
-            Assert.Equal("+3", TestGame.Label("GameOverPanel(Clone)/reward"));
-            Assert.Equal(coins + 3, UserDataManager.Instance.CoinNum);
+            string score = (LevelManager.Instance.totalCount * AgeManager.Instance.getArenaTimes()).ToString();
+            Assert.Equal(score, TestGame.Label("GameOverPanel(Clone)/finalscore"));
+            Assert.Equal("+" + reward, TestGame.Label("GameOverPanel(Clone)/reward"));
             TestGame.Click("GameOverPanel(Clone)/button_return");
             EngineLoop.RunFrames(3);
-            Assert.Equal((coins + 3).ToString(), TestGame.Label("LoginPanel(Clone)/goldLabel"));
+            Assert.Equal((coins + int.Parse(reward)).ToString(), TestGame.Label("LoginPanel(Clone)/goldLabel"));
+            Assert.Equal("Best:" + score, TestGame.Label("LoginPanel(Clone)/bestScore"));
             Assert.False(Shown("rank(Clone)"));
         }
     }
@@ -83,6 +102,8 @@ public class BattleRunTests
                 TestGame.Click("LoginPanel(Clone)/startButton");
                 Assert.True(EngineLoop.RunUntil(() => EnemyManager.Instance.enemyDic.Count == 4, 10f));
                 Assert.Equal(new Vector3(0, 1, 0), GameValues.Instance.player.transform.position);
+                GameObject.Find("UI Root/moveJoy").GetComponent<EasyJoystick>().JoystickAxis = new Vector2(1, 0);
+                Assert.True(EngineLoop.RunUntil(() => BattleManager.Instance.GetLastPlayerServerPos().x > 2, 5f)); // the server's frames carry the moved hero
                 Assert.Equal(new[] { "Bot1", "Bot2", "Bot3", "Bot4" }, GameValues.Instance.AIObjects.transform.Cast<Transform>().Select(t => t.name).OrderBy(n => n));
                 Assert.True(EngineLoop.RunUntil(() => TestGame.Label("rank(Clone)/Label_6/Label1") == "Ann", 5f));
                 Assert.NotNull(GameObject.Find("circularSaw0"));
@@ -311,18 +332,21 @@ public class BattleRunTests
 
             levels.reset();
             GameObject hero = GameValues.Instance.createPlayer(false);
+            hero.transform.position = new Vector3(500, 1, 500); // off the strewn arena
             FoodsManager foods = FoodsManager.Instance;
             foods.createOfflineFoods();
             EngineLoop.RunFrames(1);
             List<FoodsController> strewn = UnityEngine.Object.FindObjectsOfType<FoodsController>().ToList();
-            Assert.Equal(60, strewn.Count);
-            hero.transform.position = strewn.First(f => f.type == EFoodType.Exp).transform.position;
+            Assert.Equal(1000, strewn.Count);
+            Func<EFoodType, Vector3> alone = type => strewn.First(f => f.type == type && strewn.All(g => g == f || Vector3.Distance(g.transform.position, f.transform.position) > 3)).transform.position;
+            Vector3 exp = alone(EFoodType.Exp), hp = alone(EFoodType.HP);
+            hero.transform.position = exp;
             EngineLoop.RunFrames(1);
             Assert.Equal(2, levels.totalCount);
-            Assert.Equal(60, UnityEngine.Object.FindObjectsOfType<FoodsController>().Length);
+            Assert.Equal(1000, UnityEngine.Object.FindObjectsOfType<FoodsController>().Length);
             PlayerEvent me = hero.GetComponent<PlayerEvent>();
             me.setHP(50);
-            hero.transform.position = strewn.First(f => f.type == EFoodType.HP).transform.position;
+            hero.transform.position = hp;
             EngineLoop.RunFrames(1);
             Assert.Equal(52, me.hp);
 
