@@ -1,12 +1,15 @@
 // The start: plays the Unity player's part. It makes the boot scene (the "UI Root" object), runs the
 // frame loop in real time and reads one command a line from standard input:
-//   click PATH         a tap on the object at PATH (SendMessage "OnClick")
-//   input PATH TEXT    types TEXT into the UIInput at PATH
+//   click PATH         a tap on the object at PATH (SendMessage "OnClick"); it takes the selection
+//   input PATH TEXT    selects the UIInput at PATH, as a tap does, and types TEXT into it
 //   wait SECONDS       lets the game run that long before the next command
-//   screen             prints each active label's path and text
+//   screen             prints each active label's path and text (with Name#N where names repeat)
 //   quit
+// A step Name#N of a PATH is the N-th active object of that name (list rows are all "X(Clone)").
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -41,7 +44,7 @@ static class Program
                 case "quit": return;
                 case "wait": waitUntil = Time.time + float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture); break;
                 case "screen": Screen(); break;
-                case "click": Find(arg)?.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); break;
+                case "click": Tap(Find(arg)); break;
                 case "input": Input(arg); break;
                 default: Console.WriteLine("unknown command: " + parts[0]); break;
             }
@@ -50,20 +53,60 @@ static class Program
 
     static GameObject Find(string path)
     {
-        GameObject go = GameObject.Find(path);
+        GameObject go = At(path);
         if (go == null) Console.WriteLine("no active object at " + path);
         return go;
     }
 
-    /// <summary>The path may hold spaces: the text begins after the shortest start that names an input.</summary>
+    /// <summary>
+    /// As GameObject.Find, where a step Name#N is the N-th (from 1) active object of that name: among
+    /// the children of the step before it, or in the whole scene when it is the first step.
+    /// </summary>
+    static GameObject At(string path)
+    {
+        int hash = path.LastIndexOf('#');
+        if (hash < 0) return GameObject.Find(path);
+        int start = path.LastIndexOf('/', hash) + 1, end = path.IndexOf('/', hash);
+        if (end < 0) end = path.Length;
+        GameObject parent = start == 0 ? null : At(path.Substring(0, start - 1));
+        if (start > 0 && parent == null) return null;
+        IEnumerable<GameObject> among = start == 0 ? UnityEngine.Object.FindObjectsOfType<GameObject>() : parent.transform.Cast<Transform>().Select(t => t.gameObject);
+        string name = path.Substring(start, hash - start);
+        GameObject go = among.Where(g => g != null && g.name == name && g.activeInHierarchy).Skip(int.Parse(path.Substring(hash + 1, end - hash - 1)) - 1).FirstOrDefault();
+        if (go == null || end == path.Length) return go;
+        Transform rest = go.transform.Find(path.Substring(end + 1));
+        return rest != null && rest.gameObject.activeInHierarchy ? rest.gameObject : null;
+    }
+
+    /// <summary>The object that the last tap or input chose, as NGUI's UICamera.selectedObject.</summary>
+    static GameObject selected;
+
+    /// <summary>A tap: the selection moves to the object (OnSelect, as UICamera sends it), then OnClick.</summary>
+    static void Tap(GameObject go)
+    {
+        if (go == null) return;
+        Select(go);
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+    }
+
+    static void Select(GameObject go)
+    {
+        if (selected == go) return;
+        if (selected != null) selected.SendMessage("OnSelect", false, SendMessageOptions.DontRequireReceiver);
+        selected = go;
+        go.SendMessage("OnSelect", true, SendMessageOptions.DontRequireReceiver);
+    }
+
+    /// <summary>The path may hold spaces: the text begins after the shortest start that names an input (none: empty).</summary>
     static void Input(string arg)
     {
-        for (int space = arg.IndexOf(' '); space >= 0; space = arg.IndexOf(' ', space + 1))
+        foreach (int end in Enumerable.Range(1, arg.Length).Where(i => i == arg.Length || arg[i] == ' '))
         {
-            GameObject go = GameObject.Find(arg.Substring(0, space));
+            GameObject go = At(arg.Substring(0, end));
             UIInput field = go == null ? null : go.GetComponent<UIInput>();
             if (field == null) continue;
-            field.value = arg.Substring(space + 1);
+            Select(go);
+            field.value = end < arg.Length ? arg.Substring(end + 1) : "";
             return;
         }
         Console.WriteLine("no active UIInput at the start of " + arg);
@@ -78,8 +121,16 @@ static class Program
 
     static string PathOf(Transform t)
     {
-        string path = t.name;
-        for (Transform p = t.parent; p != null; p = p.parent) path = p.name + "/" + path;
+        string path = StepOf(t);
+        for (Transform p = t.parent; p != null; p = p.parent) path = StepOf(p) + "/" + path;
         return path;
+    }
+
+    /// <summary>The object's name, with #N when active siblings share it: the step that At reads.</summary>
+    static string StepOf(Transform t)
+    {
+        if (t.parent == null) return t.name;
+        List<Transform> same = t.parent.Cast<Transform>().Where(s => s.name == t.name && s.gameObject.activeInHierarchy).ToList();
+        return same.Count > 1 ? t.name + "#" + (same.IndexOf(t) + 1) : t.name;
     }
 }

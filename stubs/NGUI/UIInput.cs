@@ -1,7 +1,8 @@
 // Stand-in for NGUI's UIInput (NGUI can't be had here): an input field's text (at most
 // characterLimit characters when that is set), the hint shown while it is empty, and whether it has
-// the focus; a change of the text runs onChange, with UIInput.current set to the field. Its label
-// (a child UILabel unless one is set) shows the text, or the hint while the text is empty.
+// the focus (OnSelect, sent by the tap that selects it or another object); a change of the text runs
+// onChange, with UIInput.current set to the field. Its label (a child UILabel unless one is set)
+// shows the text, or the hint while the text is empty and the field not selected.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -22,14 +23,20 @@ public class UIInput : MonoBehaviour
     void UpdateLabel()
     {
         if (label == null) label = GetComponentInChildren<UILabel>(true);
-        if (label != null) label.text = mValue.Length > 0 ? mValue : mDefaultText;
+        if (label != null) label.text = mValue.Length > 0 || isSelected ? mValue : mDefaultText;
     }
 
     public bool isSelected
     {
         get { return selection == this; }
-        set { if (value) selection = this; else if (selection == this) selection = null; }
+        set
+        {
+            if (value) selection = this; else if (selection == this) selection = null;
+            UpdateLabel();
+        }
     }
+
+    void OnSelect(bool isSelected) { this.isSelected = isSelected; }
 
     public string value
     {
