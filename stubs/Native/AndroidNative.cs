@@ -2,10 +2,11 @@
 // player and its activity, which AndroidJavaClass / AndroidJavaObject reach on a phone. It answers
 // by class and member name: the device id, channel and version from plain settings (GAME_DEVICE_ID,
 // GAME_CHANNEL, GAME_VERSION), a ready Wi-Fi network, no web view, no other app installed (the Play
-// Store is the platform's own), no family games, no cloud data but the sections set as
-// GAME_CLOUD_<section>, share and feedback only logged, an empty product list, and every purchase
-// answered unpaid (status 200) through UnitySendMessage to the game's AndroidNativeUtils object,
-// unless a test has called PayNextPurchase.
+// Store is the platform's own), family games and the result card only as set (GAME_FAMILY_GAMES, a
+// JSON list; GAME_RESULT_CARD, a JSON object), a GDPR country only when GAME_GDPR is 1, no cloud data
+// but the sections set as GAME_CLOUD_<section>, share and feedback only logged, an empty product
+// list, and every purchase answered unpaid (status 200) through UnitySendMessage to the game's
+// AndroidNativeUtils object, unless a test has called PayNextPurchase.
 using System;
 using UnityEngine;
 
@@ -41,16 +42,16 @@ namespace Native
                 case "com.unity.sdks.DeviceHelper.isNetworkReady": return true;
                 case "com.unity.sdks.DeviceHelper.getCloudData": return Setting("GAME_CLOUD_" + args[1], string.Empty);
                 case "com.unity.sdks.DeviceHelper.GetAdJavaMessage": return string.Empty;
-                case "com.unity.sdks.DeviceHelper.getFamilyGamesData": return "[]";
-                case "com.unity.sdks.DeviceHelper.getResultInnerCardData": return null;
-                case "com.unity.sdks.DeviceHelper.canShowFamilyGames":
+                case "com.unity.sdks.DeviceHelper.getFamilyGamesData": return Setting("GAME_FAMILY_GAMES", "[]");
+                case "com.unity.sdks.DeviceHelper.canShowFamilyGames": return Setting("GAME_FAMILY_GAMES", null) != null;
+                case "com.unity.sdks.DeviceHelper.getResultInnerCardData": return Setting("GAME_RESULT_CARD", null);
+                case "com.unity.sdks.DeviceHelper.canShowResultInnerCard": return Setting("GAME_RESULT_CARD", null) != null;
+                case "com.unity.sdks.CMPGDPRUtils.checkIsGDPREnforcedCountry": return Setting("GAME_GDPR", "0") == "1";
                 case "com.unity.sdks.DeviceHelper.canShowFamilyGamesRedDot":
-                case "com.unity.sdks.DeviceHelper.canShowResultInnerCard":
                 case "com.unity.sdks.DeviceHelper.canShowSettingInnerCard":
                 case "com.unity.sdks.DeviceHelper.canShowSettingInnerCardRedDot":
                 case "com.unity.sdks.DeviceHelper.isAppExsit":
                 case "com.unity.sdks.DeviceHelper.isApplicationExsit":
-                case "com.unity.sdks.CMPGDPRUtils.checkIsGDPREnforcedCountry":
                 case "com.unity3d.player.UnityPlayerActivity.isHeteromorphism":
                 case "com.unity3d.player.UnityPlayerActivity.isWechatInstalled": return false;
                 case "com.unity3d.player.UnityPlayerActivity.isExistGoogleMarket":

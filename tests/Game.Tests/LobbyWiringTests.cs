@@ -1,7 +1,8 @@
+using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The lobby's parts that its views wire up: the name field, the arenas, the test button.</summary>
+/// <summary>The lobby's parts that its views wire up: the name field, the arenas, the test button, settings' GDPR path, more games.</summary>
 public class LobbyWiringTests
 {
     static void InLobby()
@@ -64,5 +65,47 @@ public class LobbyWiringTests
             }
         }
         finally { Debugger.ifStartUIShowTesting = false; }
+    }
+
+    [Fact]
+    public void Settings_InAGdprCountry_DontCollectThenRestart_TurnsOffCollectingAndAsksForARestart()
+    {
+        Environment.SetEnvironmentVariable("GAME_GDPR", "1");
+        try
+        {
+            using (new TestGame(true, TestGame.ReturningPlayer))
+            {
+                InLobby();
+                TestGame.Click("LoginPanel(Clone)/settingButton");
+                EngineLoop.RunFrames(3);
+                TestGame.Click("SetingPanel(Clone)/moveContainer2/Btn_About");
+                TestGame.Click("SetingPanel(Clone)/DataManagentCon/Btn_DontCollect");
+                TestGame.Click("SetingPanel(Clone)/DontCollectCon/Btn_Restart");
+                Assert.Equal("Restart the game to apply the change", TestGame.Label("SetingPanel(Clone)/RestartTipCon/Txt_RestartTips"));
+                Assert.Equal(0, PlayerPrefs.GetInt("GDPR_AGREED_COLLECT_DATA", 1));
+            }
+        }
+        finally { Environment.SetEnvironmentVariable("GAME_GDPR", null); }
+    }
+
+    [Fact]
+    public void MoreGames_TheLobbyButtonOpensTheGamesThePhoneLists()
+    {
+        Environment.SetEnvironmentVariable("GAME_FAMILY_GAMES", "[{\"pkg_name\":\"a.blocks\",\"title\":\"Blocks\",\"subtitle\":\"Stack\",\"show_card_red_dot\":\"1\"},"
+            + "{\"pkg_name\":\"a.kart\",\"title\":\"Kart\",\"subtitle\":\"Race\",\"show_card_red_dot\":\"0\"}]");
+        try
+        {
+            using (new TestGame(true, TestGame.ReturningPlayer))
+            {
+                InLobby();
+                TestGame.Click("LoginPanel(Clone)/moreButton");
+                EngineLoop.RunFrames(3);
+                Assert.Equal("Blocks", TestGame.Label("MoreGamePanel(Clone)/ScrollView/grid/0/Label"));
+                Assert.Equal("Kart", TestGame.Label("MoreGamePanel(Clone)/ScrollView/grid/1/Label"));
+                Assert.True(Shown("MoreGamePanel(Clone)/ScrollView/grid/0/redot"));
+                Assert.False(Shown("MoreGamePanel(Clone)/ScrollView/grid/1/redot"));
+            }
+        }
+        finally { Environment.SetEnvironmentVariable("GAME_FAMILY_GAMES", null); }
     }
 }
