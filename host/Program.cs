@@ -4,10 +4,16 @@
 //   input PATH TEXT    types TEXT into the UIInput at PATH
 //   wait SECONDS       lets the game run that long before the next command
 //   screen             prints each active label's path and text
+//   open VIEW          adds the view at Resources/VIEW under UI Root, as the scene held it
+//   set [PATH] Class.field VALUE   the inspector's tick: that field of the Class component at PATH,
+//                      or the static field when no PATH is given, set to VALUE
 //   quit
 using System;
 using System.Collections.Concurrent;
+using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 
@@ -43,6 +49,8 @@ static class Program
                 case "screen": Screen(); break;
                 case "click": Find(arg)?.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); break;
                 case "input": Input(arg); break;
+                case "open": NGUITools.AddChild(GameObject.Find("UI Root"), Resources.Load(arg) as GameObject); break;
+                case "set": Set(arg); break;
                 default: Console.WriteLine("unknown command: " + parts[0]); break;
             }
         }
@@ -67,6 +75,19 @@ static class Program
             return;
         }
         Console.WriteLine("no active UIInput at the start of " + arg);
+    }
+
+    /// <summary>[PATH] Class.field VALUE: the value is parsed to the field's type (bool, int, float, string, enum).</summary>
+    static void Set(string arg)
+    {
+        Match m = Regex.Match(arg, @"^(?:(.*?) )?(\w+)\.(\w+) (.*)$");
+        Type type = !m.Success ? null : AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(m.Groups[2].Value)).FirstOrDefault(t => t != null);
+        FieldInfo field = type?.GetField(m.Groups[3].Value, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
+        if (field == null) { Console.WriteLine("no field " + arg); return; }
+        object target = m.Groups[1].Success ? Find(m.Groups[1].Value)?.GetComponent(type) : null;
+        if (m.Groups[1].Success && target == null) { Console.WriteLine("no " + type.Name + " at " + m.Groups[1].Value); return; }
+        string text = m.Groups[4].Value;
+        field.SetValue(target, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, text) : Convert.ChangeType(text, field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
     }
 
     static void Screen()
