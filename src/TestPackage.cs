@@ -13,7 +13,7 @@ public class TestPackage : MonoBehaviour {
 	/// <summary>
 	/// Release key value; Start reports an error whenever FentaRel.TK_KEY differs from it.
 	/// </summary>
-	private string calviVioKey = "YOUR_TALKINGDATA_APP_KEY";
+	private string calviVioKey = "YOUR_TALKINGDATA_APP_ID_RELEASE";
 	private bool FentaRelUseTalkingData = true;
 	void Awake()
 	{

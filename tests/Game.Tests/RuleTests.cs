@@ -85,6 +85,27 @@ public class RuleTests
     }
 
     [Fact]
+    public void TestPackage_AReleaseBuildPassesItsCheck_ASwitchLeftOnIsNamedInItsLabel()
+    {
+        using (TestGame game = new TestGame(false))
+        {
+            GameObject tools = NGUITools.AddChild(game.Root, Resources.Load("UIPanels/DevTools") as GameObject);
+            EngineLoop.RunFrames(2);
+            Assert.Null(TestGame.Label("DevTools(Clone)/testPackage"));
+
+            UnityEngine.Object.Destroy(tools);
+            Debugger.ifLog = true;
+            try
+            {
+                NGUITools.AddChild(game.Root, Resources.Load("UIPanels/DevTools") as GameObject);
+                EngineLoop.RunFrames(2);
+                Assert.Equal("有错:debuggeriflog没关\n", TestGame.Label("DevTools(Clone)/testPackage"));
+            }
+            finally { Debugger.ifLog = false; }
+        }
+    }
+
+    [Fact]
     public void ProtocolAccounting_ARequestCountsAsSentWithoutAnswerUntilItsAnswerArrives()
     {
         EngineLoop.Reset();
