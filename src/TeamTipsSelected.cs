@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using static GameLogic;
 public class TeamTipsSelected : MonoBehaviour {
 	public UILabel Label_Dissolve;
 	public UILabel Label_Leave;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using static GameLogic;
 /// <summary>
 /// Static registry of open panels. m_stack holds full-screen panels with the newest on top.
 /// message_stack holds short message pop-ups so they can be found and closed apart from the panels.

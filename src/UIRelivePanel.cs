@@ -1,5 +1,4 @@
 using UnityEngine;
-using static GameLogic;
 
 public class UIRelivePanel : MonoBehaviour {
 	/// <summary>
