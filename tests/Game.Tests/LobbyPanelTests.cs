@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Net.Http;
+using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -177,6 +179,38 @@ public class LobbyPanelTests
             TestGame.Click("ChooseHeroPanel(Clone)/SureButton");
             Assert.Equal(1, PlayerPrefs.GetInt("SkinId"));
             Assert.True(Shown("ChooseHeroPanel(Clone)/selected_icon"));
+        }
+    }
+
+    [Fact]
+    public void Heroes_TheFragmentHerosPiecesShowOnItsCard_AndAreCombinedIntoTheHero()
+    {
+        using (new TestGame(true, Player(0, 0)))
+        {
+            // The server's test purchase gives the ten pieces hero 5 takes; the next sync brings them.
+            InLobby();
+            string body = "{\"userId\":" + UserDataManager.Instance.UserId + ",\"propId\":1005,\"num\":10}";
+            using (HttpClient http = new HttpClient())
+                Assert.True(http.PostAsync(NetConfig.HttpUrl + "api/Test_Buy", new StringContent(body, Encoding.UTF8, "application/json")).Result.IsSuccessStatusCode);
+            UserDataManager.Instance.checkAccountSync(null);
+            InLobby();
+            TestGame.Click("LoginPanel(Clone)/SkinButton");
+            EngineLoop.RunFrames(5);
+            TestGame.Click("ChooseHeroPanel(Clone)/heroShopBtn");
+            Assert.True(EngineLoop.RunUntil(() => Shown("ChooseSkinPanel(Clone)"), 5f));
+            EngineLoop.RunFrames(2);
+            TestGame.Click("ChooseSkinPanel(Clone)/ScaleContainer/titlebar2/titlebg_off");
+            const string card = "ChooseSkinPanel(Clone)/ScaleContainer/SuperScroll/SuperGrid/1000000005/front/";
+            Assert.True(EngineLoop.RunUntil(() => Shown(card + "compositeBtn"), 5f));
+            Assert.False(Shown(card + "choose_diamond") || Shown(card + "choose_gold") || Shown(card + "des"));
+
+            TestGame.Click(card + "compositeBtn");
+            EngineLoop.RunFrames(5);
+            Assert.Equal("Hero 5", TestGame.Label("ChooseHeroPanel(Clone)/HeroName"));
+            TestGame.Click("ChooseHeroPanel(Clone)/CompositeButton");
+            Assert.True(EngineLoop.RunUntil(() => UserDataManager.Instance.getIsUnlockSkinId(5), 10f));
+            Assert.Equal("Combined!", Tip());
+            Assert.Equal(0, PropVarDataManger.Instance.GetPropVarDataItemOfPropId(1005).propNum);
         }
     }
 
