@@ -250,6 +250,11 @@ public class LobbyPanelTests
             Assert.True(EngineLoop.RunUntil(() => Shown("FirstPayPanel(Clone)"), 10f));
             EngineLoop.RunFrames(2);
             Assert.Equal("Hero 2", TestGame.Label("FirstPayPanel(Clone)/bg/m_labelHeroName"));
+            // Hero 2's skills (8;9), the last first; a tapped icon shows its tip.
+            Assert.Null(TestGame.Label("FirstPayPanel(Clone)/bg/skillIcon1/Tips/SkillName"));
+            TestGame.Click("FirstPayPanel(Clone)/bg/skillIcon1");
+            Assert.Equal("Guard", TestGame.Label("FirstPayPanel(Clone)/bg/skillIcon1/Tips/SkillName"));
+            Assert.Equal("Defence +20%", TestGame.Label("FirstPayPanel(Clone)/bg/skillIcon1/Tips/SkillInfo"));
             TestGame.Click("FirstPayPanel(Clone)/m_btnCharge");
             EngineLoop.RunFrames(2);
             Assert.Equal("Payment failed", Tip());
