@@ -12,6 +12,7 @@ public class GameStart : MonoBehaviour
         gameObject.AddComponent<UmengUtils>();
         gameObject.AddComponent<ShareUtils>();
         gameObject.AddComponent<FentaRel>();
+        gameObject.AddComponent<GzPayData>();
     }
 
     void Start()

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
@@ -289,7 +290,13 @@ public class LobbyPanelTests
             Assert.Equal(40, UserDataManager.Instance.DiamondNum);
             Assert.False(UserDataManager.Instance.HasFirstCharge);
 
-            GamePurchaseManager.payCallback("{\"status\":100,\"productId\":\"diamonds_60\",\"orderId\":\"o-1\",\"count\":100}");
+            // The paid purchase is reported under its product, from the store table that GzPayData holds.
+            StringWriter log = new StringWriter();
+            TextWriter stderr = System.Console.Error;
+            System.Console.SetError(log);
+            try { GamePurchaseManager.payCallback("{\"status\":100,\"productId\":\"diamonds_60\",\"orderId\":\"o-1\",\"count\":100}"); }
+            finally { System.Console.SetError(stderr); }
+            Assert.Contains("TalkingData event TKE_GAME_BUY diamonds_60=0", log.ToString());
             Assert.Equal(100, UserDataManager.Instance.DiamondNum);
             Assert.True(UserDataManager.Instance.HasFirstCharge);
         }
