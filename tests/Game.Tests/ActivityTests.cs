@@ -221,6 +221,8 @@ public class ActivityTests
             TestGame.Click("LoginPanel(Clone)/ShinkPanel/wBtns/christmasBtn");
             Shown("ChristmasPanel(Clone)");
             Assert.Equal(0, UserDataManager.Instance.ChristmasRecvData.data.everyDayLoginLog[0].receive);
+            Assert.Equal("Day 1: 100 Coins", TestGame.Label("ChristmasPanel(Clone)/everyDayGrid/1"));
+            Assert.Null(Find("ChristmasPanel(Clone)/everyDayGrid/1/received"));
             TestGame.Click("ChristmasPanel(Clone)/closeButton");
 
             UIManager.CreateUI(UIType.UI_TimeActiviyPanel);
