@@ -214,6 +214,24 @@ public class ActivityTests
     }
 
     [Fact]
+    public void EggActivity_TheHolidayBoxLightsItsLines_WhoseColoursAlternateAndStep()
+    {
+        using (Lobby())
+        {
+            const string egg = "ViewEggActivityPanel(Clone)/AllGo/";
+            TestGame.Click("LoginPanel(Clone)/eggActivityBtn");
+            Shown(egg + "allEggType/ViewEggActivityBtnItem1");
+            TestGame.Click(egg + "allEggType/ViewEggActivityBtnItem1");   // box 2, the holiday one, shows the panel with the lights
+            EngineLoop.RunFrames(2);
+            List<GzLightLine> lines = Find(egg + "leftPanel/lightmanager").GetComponent<GzLightManager>().allLine;
+            Assert.Equal(new[] { 10, 6, 10, 6 }, lines.Select(l => l.allItem.Count));
+            Assert.Equal(new[] { "light", "purseLight", "light" }, lines[0].allItem.Take(3).Select(i => i.sprite.spriteName));
+            EngineLoop.RunSeconds(0.6f);
+            Assert.Equal(new[] { "purseLight", "light", "purseLight" }, lines[0].allItem.Take(3).Select(i => i.sprite.spriteName));
+        }
+    }
+
+    [Fact]
     public void OtherPanels_ChristmasOpensFromTheLobby_TheTimedArenaAndSharePanelsOpenAndClose()
     {
         using (Lobby())
