@@ -566,7 +566,7 @@ public sealed class Api
         }).ToArray());
     }
 
-    /// <summary>An activity as SyncData tells it (null when it is not running).</summary>
+    /// <summary>An activity as SyncData tells it (null when it is not running); it scores on the timed match (activityGame 3).</summary>
     static JsonObject ActivityAll(Player p, int activity)
     {
         if (!Active(activity)) return null;
@@ -577,7 +577,7 @@ public sealed class Api
         return new JsonObject
         {
             [keys[0]] = 1, [keys[1]] = start, [keys[2]] = end, [keys[3]] = Score(p, activity), [keys[4]] = 1, [keys[5]] = start, [keys[6]] = end,
-            [keys[7]] = ExchangeList(p, activity), [keys[8]] = AchievementList(p, activity), ["scoreLimit"] = 0, ["activityGame"] = 0,
+            [keys[7]] = ExchangeList(p, activity), [keys[8]] = AchievementList(p, activity), ["scoreLimit"] = 0, ["activityGame"] = 3,
         };
     }
 

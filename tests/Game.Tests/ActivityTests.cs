@@ -232,6 +232,21 @@ public class ActivityTests
     }
 
     [Fact]
+    public void ActivityGoPlay_ConfirmsTheActivitysMode_AndStartsTheTimedMatch()
+    {
+        using (Lobby())
+        {
+            TestGame.Click("LoginPanel(Clone)/Btn_DoubleDenier");
+            Shown("ActivityPanel(Clone)/AllGo/shopPanel/turnToBattle/Button");
+            TestGame.Click("ActivityPanel(Clone)/AllGo/shopPanel/turnToBattle/Button");
+            Assert.Equal("[4694ff]Championship[250050]Play to earn more", TestGame.Label("ActivityPanel(Clone)/AllGo/tipsPanel/back/tipLabel"));
+            TestGame.Click("ActivityPanel(Clone)/AllGo/tipsPanel/back/beSureBtn");
+            Shown("rankTimer(Clone)");
+            Assert.Equal(EModeType.eOneLimited, GameLogic.ModeManager.getModeType());
+        }
+    }
+
+    [Fact]
     public void OtherPanels_ChristmasOpensFromTheLobby_TheTimedArenaAndSharePanelsOpenAndClose()
     {
         using (Lobby())
