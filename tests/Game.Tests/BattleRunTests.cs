@@ -102,6 +102,33 @@ public class BattleRunTests
     }
 
     [Fact]
+    public void Results_ShowTheDailyLimitNote_OnlyOnceTheDaysCoinsReachTheLimit()
+    {
+        BattleSocket.PlayerFallsAfterMs = 1500;
+        try
+        {
+            foreach (bool atLimit in new[] { false, true })
+                using (new TestGame(true, Player))
+                {
+                    Synced();
+                    Named("Ann");
+                    if (atLimit)   // the day's 2000 coins, as battles elsewhere would have paid them
+                        using (System.Net.Http.HttpClient http = new System.Net.Http.HttpClient())
+                            Assert.True(http.PostAsync(NetConfig.HttpUrl + "api/BattleResult", new System.Net.Http.StringContent(
+                                "{\"userId\":" + UserDataManager.Instance.UserId + ",\"score\":0,\"coinNum\":2000}")).Result.IsSuccessStatusCode);
+                    TestGame.Click("LoginPanel(Clone)/startButton");
+                    Await("GameOverPanel(Clone)", 10f);
+                    Assert.Equal(atLimit ? "2000" : "0", TestGame.Label("GameOverPanel(Clone)/m_labelInfoGather"));
+                    Assert.Equal(atLimit, UnityEngine.Object.FindObjectOfType<GameOverpanelManager>().m_labelMax.gameObject.activeInHierarchy);
+                }
+        }
+        finally
+        {
+            BattleSocket.PlayerFallsAfterMs = 20000;
+        }
+    }
+
+    [Fact]
     public void TimedMatch_EndsWhenTheServerSays_AndPaysItsPlace()
     {
         Environment.SetEnvironmentVariable("GAME_CLOUD_section_time_battle", "{\"open\":1,\"startTime\":\"2000-01-01 00:00:00\",\"endTime\":\"2099-01-01 00:00:00\"}");
