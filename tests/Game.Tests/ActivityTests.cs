@@ -214,6 +214,39 @@ public class ActivityTests
     }
 
     [Fact]
+    public void EggActivity_TheHolidayBoxLightsItsLines_WhoseColoursAlternateAndStep()
+    {
+        using (Lobby())
+        {
+            const string egg = "ViewEggActivityPanel(Clone)/AllGo/";
+            TestGame.Click("LoginPanel(Clone)/eggActivityBtn");
+            Shown(egg + "allEggType/ViewEggActivityBtnItem1");
+            TestGame.Click(egg + "allEggType/ViewEggActivityBtnItem1");   // box 2, the holiday one, shows the panel with the lights
+            EngineLoop.RunFrames(2);
+            List<GzLightLine> lines = Find(egg + "leftPanel/lightmanager").GetComponent<GzLightManager>().allLine;
+            Assert.Equal(new[] { 10, 6, 10, 6 }, lines.Select(l => l.allItem.Count));
+            Assert.Equal(new[] { "light", "purseLight", "light" }, lines[0].allItem.Take(3).Select(i => i.sprite.spriteName));
+            EngineLoop.RunSeconds(0.6f);
+            Assert.Equal(new[] { "purseLight", "light", "purseLight" }, lines[0].allItem.Take(3).Select(i => i.sprite.spriteName));
+        }
+    }
+
+    [Fact]
+    public void ActivityGoPlay_ConfirmsTheActivitysMode_AndStartsTheTimedMatch()
+    {
+        using (Lobby())
+        {
+            TestGame.Click("LoginPanel(Clone)/Btn_DoubleDenier");
+            Shown("ActivityPanel(Clone)/AllGo/shopPanel/turnToBattle/Button");
+            TestGame.Click("ActivityPanel(Clone)/AllGo/shopPanel/turnToBattle/Button");
+            Assert.Equal("[4694ff]Championship[250050]Play to earn more", TestGame.Label("ActivityPanel(Clone)/AllGo/tipsPanel/back/tipLabel"));
+            TestGame.Click("ActivityPanel(Clone)/AllGo/tipsPanel/back/beSureBtn");
+            Shown("rankTimer(Clone)");
+            Assert.Equal(EModeType.eOneLimited, GameLogic.ModeManager.getModeType());
+        }
+    }
+
+    [Fact]
     public void OtherPanels_ChristmasOpensFromTheLobby_TheTimedArenaAndSharePanelsOpenAndClose()
     {
         using (Lobby())
@@ -221,6 +254,8 @@ public class ActivityTests
             TestGame.Click("LoginPanel(Clone)/ShinkPanel/wBtns/christmasBtn");
             Shown("ChristmasPanel(Clone)");
             Assert.Equal(0, UserDataManager.Instance.ChristmasRecvData.data.everyDayLoginLog[0].receive);
+            Assert.Equal("Day 1: 100 Coins", TestGame.Label("ChristmasPanel(Clone)/everyDayGrid/1"));
+            Assert.Null(Find("ChristmasPanel(Clone)/everyDayGrid/1/received"));
             TestGame.Click("ChristmasPanel(Clone)/closeButton");
 
             UIManager.CreateUI(UIType.UI_TimeActiviyPanel);

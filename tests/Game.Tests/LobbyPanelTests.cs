@@ -1,4 +1,7 @@
+using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -181,6 +184,38 @@ public class LobbyPanelTests
     }
 
     [Fact]
+    public void Heroes_TheFragmentHerosPiecesShowOnItsCard_AndAreCombinedIntoTheHero()
+    {
+        using (new TestGame(true, Player(0, 0)))
+        {
+            // The server's test purchase gives the ten pieces hero 5 takes; the next sync brings them.
+            InLobby();
+            string body = "{\"userId\":" + UserDataManager.Instance.UserId + ",\"propId\":1005,\"num\":10}";
+            using (HttpClient http = new HttpClient())
+                Assert.True(http.PostAsync(NetConfig.HttpUrl + "api/Test_Buy", new StringContent(body, Encoding.UTF8, "application/json")).Result.IsSuccessStatusCode);
+            UserDataManager.Instance.checkAccountSync(null);
+            InLobby();
+            TestGame.Click("LoginPanel(Clone)/SkinButton");
+            EngineLoop.RunFrames(5);
+            TestGame.Click("ChooseHeroPanel(Clone)/heroShopBtn");
+            Assert.True(EngineLoop.RunUntil(() => Shown("ChooseSkinPanel(Clone)"), 5f));
+            EngineLoop.RunFrames(2);
+            TestGame.Click("ChooseSkinPanel(Clone)/ScaleContainer/titlebar2/titlebg_off");
+            const string card = "ChooseSkinPanel(Clone)/ScaleContainer/SuperScroll/SuperGrid/1000000005/front/";
+            Assert.True(EngineLoop.RunUntil(() => Shown(card + "compositeBtn"), 5f));
+            Assert.False(Shown(card + "choose_diamond") || Shown(card + "choose_gold") || Shown(card + "des"));
+
+            TestGame.Click(card + "compositeBtn");
+            EngineLoop.RunFrames(5);
+            Assert.Equal("Hero 5", TestGame.Label("ChooseHeroPanel(Clone)/HeroName"));
+            TestGame.Click("ChooseHeroPanel(Clone)/CompositeButton");
+            Assert.True(EngineLoop.RunUntil(() => UserDataManager.Instance.getIsUnlockSkinId(5), 10f));
+            Assert.Equal("Combined!", Tip());
+            Assert.Equal(0, PropVarDataManger.Instance.GetPropVarDataItemOfPropId(1005).propNum);
+        }
+    }
+
+    [Fact]
     public void Ads_AWatchedVideoPaysCoinsOnTheFreeAdPanel_AndDiamondsInTheTheatre()
     {
         using (new TestGame(true, Player(100, 10)))
@@ -216,6 +251,11 @@ public class LobbyPanelTests
             Assert.True(EngineLoop.RunUntil(() => Shown("FirstPayPanel(Clone)"), 10f));
             EngineLoop.RunFrames(2);
             Assert.Equal("Hero 2", TestGame.Label("FirstPayPanel(Clone)/bg/m_labelHeroName"));
+            // Hero 2's skills (8;9), the last first; a tapped icon shows its tip.
+            Assert.Null(TestGame.Label("FirstPayPanel(Clone)/bg/skillIcon1/Tips/SkillName"));
+            TestGame.Click("FirstPayPanel(Clone)/bg/skillIcon1");
+            Assert.Equal("Guard", TestGame.Label("FirstPayPanel(Clone)/bg/skillIcon1/Tips/SkillName"));
+            Assert.Equal("Defence +20%", TestGame.Label("FirstPayPanel(Clone)/bg/skillIcon1/Tips/SkillInfo"));
             TestGame.Click("FirstPayPanel(Clone)/m_btnCharge");
             EngineLoop.RunFrames(2);
             Assert.Equal("Payment failed", Tip());
@@ -250,7 +290,13 @@ public class LobbyPanelTests
             Assert.Equal(40, UserDataManager.Instance.DiamondNum);
             Assert.False(UserDataManager.Instance.HasFirstCharge);
 
-            GamePurchaseManager.payCallback("{\"status\":100,\"productId\":\"diamonds_60\",\"orderId\":\"o-1\",\"count\":100}");
+            // The paid purchase is reported under its product, from the store table that GzPayData holds.
+            StringWriter log = new StringWriter();
+            TextWriter stderr = System.Console.Error;
+            System.Console.SetError(log);
+            try { GamePurchaseManager.payCallback("{\"status\":100,\"productId\":\"diamonds_60\",\"orderId\":\"o-1\",\"count\":100}"); }
+            finally { System.Console.SetError(stderr); }
+            Assert.Contains("TalkingData event TKE_GAME_BUY diamonds_60=0", log.ToString());
             Assert.Equal(100, UserDataManager.Instance.DiamondNum);
             Assert.True(UserDataManager.Instance.HasFirstCharge);
         }
