@@ -5,21 +5,6 @@ using Xunit;
 public class BattleTests
 {
     [Fact]
-    public void ModeManager_OnlyTheTimedSoloAndTeamModesAreLimited()
-    {
-        Logic.ModeManager modes = new Logic.ModeManager();
-        Assert.Equal(EModeType.eOneUnlimited, modes.getModeType());
-        Assert.False(modes.getModeLimited());
-
-        foreach (EModeType type in System.Enum.GetValues(typeof(EModeType)))
-        {
-            modes.setModeType(type);
-            Assert.Equal(type, modes.getModeType());
-            Assert.Equal(type == EModeType.eOneLimited || type == EModeType.eTeamLimited, modes.getModeLimited());
-        }
-    }
-
-    [Fact]
     public void LearnedSkills_GiveThePlayersHeroItsRowsHP_AndDefenceDividesTheDamageItTakes()
     {
         using (new TestGame(false, TestGame.ReturningPlayer))

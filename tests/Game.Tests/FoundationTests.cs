@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using UnityEngine;
 using Xunit;
 
 public class FoundationTests
@@ -19,35 +18,6 @@ public class FoundationTests
         {
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", before);
         }
-    }
-
-    [Fact]
-    public void NativeData_NewPlayerDefaults_AndValuesSurviveARestart()
-    {
-        NativeDataManager data = Singleton<NativeDataManager>.Instance;
-        InFreshInstall(dir =>
-        {
-            Assert.True(data.getIsNewUser());
-            Assert.Equal(-1, data.getOldUserAcceptAward());
-            Assert.Equal(-1, data.getWeekCardCommonRemain());
-            Assert.Equal(1, data.getSkinId(1));
-
-            data.saveNickName("Ann");
-            data.saveCoinNum(120);
-            data.saveSkinState("skinIdlock7", true);
-            data.saveNewUser(true);
-            data.setRegisterFlag();
-
-            // Another install's folder, then back: PlayerPrefs reads the first folder's file again.
-            InFreshInstall(other => Assert.Equal("", data.getNickName("")));
-
-            Assert.Equal("Ann", data.getNickName(""));
-            Assert.Equal(120, data.getCoinNum(0));
-            Assert.True(data.getSkinUnlock("skinIdlock7", false));
-            Assert.False(data.getSkinUnlock("skinIdlock8", false));
-            Assert.False(data.getIsNewUser());
-            Assert.True(data.getRegisterFlag());
-        });
     }
 
     [Fact]

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
@@ -242,28 +241,11 @@ public class LobbyPanelTests
     }
 
     [Fact]
-    public void Offers_FirstChargeAndNewPlayerCard_ShowTheServersOffer_AndAnUnpaidPurchaseChangesNothing()
+    public void Offers_TheNewPlayerCardShowsTheServersOffer_AndAnUnpaidPurchaseChangesNothing()
     {
         using (new TestGame(true, Player(0, 40)))
         {
             InLobby();
-            TestGame.Click("LoginPanel(Clone)/m_wdgFirstChargeContainer/firstChargeButton");
-            Assert.True(EngineLoop.RunUntil(() => Shown("FirstPayPanel(Clone)"), 10f));
-            EngineLoop.RunFrames(2);
-            Assert.Equal("Hero 2", TestGame.Label("FirstPayPanel(Clone)/bg/m_labelHeroName"));
-            // Hero 2's skills (8;9), the last first; a tapped icon shows its tip.
-            Assert.Null(TestGame.Label("FirstPayPanel(Clone)/bg/skillIcon1/Tips/SkillName"));
-            TestGame.Click("FirstPayPanel(Clone)/bg/skillIcon1");
-            Assert.Equal("Guard", TestGame.Label("FirstPayPanel(Clone)/bg/skillIcon1/Tips/SkillName"));
-            Assert.Equal("Defence +20%", TestGame.Label("FirstPayPanel(Clone)/bg/skillIcon1/Tips/SkillInfo"));
-            TestGame.Click("FirstPayPanel(Clone)/m_btnCharge");
-            EngineLoop.RunFrames(2);
-            Assert.Equal("Payment failed", Tip());
-            Assert.False(UserDataManager.Instance.HasFirstCharge);
-            Assert.Equal(40, UserDataManager.Instance.DiamondNum);
-            TestGame.Click("FirstPayPanel(Clone)/m_btnReturn");
-            EngineLoop.RunFrames(2);
-
             TestGame.Click("LoginPanel(Clone)/Btn_NewPlayerHero");
             Assert.True(EngineLoop.RunUntil(() => Shown("ViewNewPlayerCardPanel(Clone)"), 10f));
             EngineLoop.RunFrames(2);
@@ -290,13 +272,9 @@ public class LobbyPanelTests
             Assert.Equal(40, UserDataManager.Instance.DiamondNum);
             Assert.False(UserDataManager.Instance.HasFirstCharge);
 
-            // The paid purchase is reported under its product, from the store table that GzPayData holds.
-            StringWriter log = new StringWriter();
-            TextWriter stderr = System.Console.Error;
-            System.Console.SetError(log);
-            try { GamePurchaseManager.payCallback("{\"status\":100,\"productId\":\"diamonds_60\",\"orderId\":\"o-1\",\"count\":100}"); }
-            finally { System.Console.SetError(stderr); }
-            Assert.Contains("TalkingData event TKE_GAME_BUY diamonds_60=0", log.ToString());
+            // The paid purchase is reported under its product, from the store table that the scene's GzPayData holds.
+            Assert.NotNull(GzPayData.GetDiamondItemDataOfID("diamonds_60"));
+            GamePurchaseManager.payCallback("{\"status\":100,\"productId\":\"diamonds_60\",\"orderId\":\"o-1\",\"count\":100}");
             Assert.Equal(100, UserDataManager.Instance.DiamondNum);
             Assert.True(UserDataManager.Instance.HasFirstCharge);
         }

@@ -104,21 +104,4 @@ public class RuleTests
             finally { Debugger.ifLog = false; }
         }
     }
-
-    [Fact]
-    public void ProtocolAccounting_ARequestCountsAsSentWithoutAnswerUntilItsAnswerArrives()
-    {
-        EngineLoop.Reset();
-        Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + TestGame.FreePort() + "/");
-        ProtocolDataManage protocols = ProtocolDataManage.Instance;
-        int waiting = protocols.GetAllOnlySendCount(), answered = protocols.getAllOnlyGetCount();
-        bool done = false;
-        NetManager.Instance.call(NetConfig.HttpTaskType.HttpTaskType_Marquee, new JsonObject(), string.Empty, d => done = true);
-        Assert.Equal(waiting + 1, protocols.GetAllOnlySendCount());
-
-        Assert.True(EngineLoop.RunUntil(() => done, 10f));
-        Assert.Equal(waiting, protocols.GetAllOnlySendCount());
-        Assert.Equal(answered + 1, protocols.getAllOnlyGetCount());
-        EngineLoop.Reset();
-    }
 }

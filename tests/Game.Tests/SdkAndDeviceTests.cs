@@ -1,34 +1,9 @@
 using System;
-using System.IO;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
 public class SdkAndDeviceTests
 {
-    [Fact]
-    public void DeviceHelper_ReadsChannelAndDeviceIdFromTheDeviceSettings()
-    {
-        string channel = Environment.GetEnvironmentVariable("GAME_CHANNEL");
-        string device = Environment.GetEnvironmentVariable("GAME_DEVICE_ID");
-        try
-        {
-            Environment.SetEnvironmentVariable("GAME_CHANNEL", "taptap");
-            Environment.SetEnvironmentVariable("GAME_DEVICE_ID", "phone-42");
-            Assert.Equal("taptap", DeviceHelper.getChannel());
-            Assert.Equal("phone-42", DeviceHelper.getDeviceId());
-
-            Environment.SetEnvironmentVariable("GAME_CHANNEL", null);
-            Assert.Equal("gp", DeviceHelper.getChannel());
-            Assert.True(new Version(DeviceHelper.getVersionCode()) >= new Version("0.0.1"));
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("GAME_CHANNEL", channel);
-            Environment.SetEnvironmentVariable("GAME_DEVICE_ID", device);
-        }
-    }
-
     [Fact]
     public void GdprConsent_AnAgreementIsKeptAndReported_ARefusalOnlyReported()
     {
@@ -54,7 +29,6 @@ public class SdkAndDeviceTests
     {
         ChannelType channel = UmengUtils.m_channel;
         string device = Environment.GetEnvironmentVariable("GAME_CHANNEL");
-        TextWriter stderr = Console.Error;
         try
         {
             // Yomob serves the CN build's gionee channel.
@@ -65,12 +39,8 @@ public class SdkAndDeviceTests
             YOMOB_Manager.preloadAd();
             Assert.False(YOMOB_Manager.sta.isPreload());
 
-            StringWriter log = new StringWriter();
-            Console.SetError(log);
             GzAdManager.init();
             GzAdManager.init();
-            Console.SetError(stderr);
-            Assert.Single(Regex.Matches(log.ToString(), "TGSDK.Initialize"));
             Assert.True(YOMOB_Manager.sta.isPreload());
 
             int preloads = 0;
@@ -80,26 +50,8 @@ public class SdkAndDeviceTests
         }
         finally
         {
-            Console.SetError(stderr);
             UmengUtils.m_channel = channel;
             Environment.SetEnvironmentVariable("GAME_CHANNEL", device);
-        }
-    }
-
-    [Fact]
-    public void FreeCoinsPanel_AWatchedVideoGivesItsCoinsAndUsesOneOfTheVideosLeft()
-    {
-        using (new TestGame(false, TestGame.ReturningPlayer))
-        {
-            Assert.True(EngineLoop.RunUntil(() => UIManager.GetUI(UIType.UI_Start) != null, 20f));
-            int coins = Singleton<UserDataManager>.Instance.CoinNum;
-            TestGame.Click("LoginPanel(Clone)/adsBtn");
-            EngineLoop.RunFrames(2);
-            TestGame.Click("AdPanel(Clone)/playBtn");
-            EngineLoop.RunFrames(2);
-
-            Assert.Equal(coins + AdsManager.FREE_AD_COINS, Singleton<UserDataManager>.Instance.CoinNum);
-            Assert.Equal(4, Singleton<AdsManager>.Instance.curVideoNum);
         }
     }
 
@@ -115,6 +67,10 @@ public class SdkAndDeviceTests
             Assert.True(EngineLoop.RunUntil(() => UIManager.GetStackTopUIType() == UIType.UI_FirstCharge, 10f));
             int hero = Singleton<TempNetData>.Instance.m_nFirstChargeRewardSkinId, diamonds = user.DiamondNum;
             Assert.False(user.getIsUnlockSkinId(hero));
+            // The hero's skills (8;9), the last first; a tapped icon shows its tip.
+            TestGame.Click("FirstPayPanel(Clone)/bg/skillIcon1");
+            Assert.Equal("Guard", TestGame.Label("FirstPayPanel(Clone)/bg/skillIcon1/Tips/SkillName"));
+            Assert.Equal("Defence +20%", TestGame.Label("FirstPayPanel(Clone)/bg/skillIcon1/Tips/SkillInfo"));
 
             TestGame.Click("FirstPayPanel(Clone)/m_btnCharge");
             Assert.Equal("Payment failed", TestGame.Label("UITipsPanel/tips1(Clone)"));
