@@ -38,7 +38,7 @@ static class Program
         EngineLoop.Paced = true;
 
         float waitUntil = 0f;
-        while (!Application.quitRequested)
+        while (true)
         {
             EngineLoop.Frame();
             if (Time.time < waitUntil || !commands.TryTake(out string command)) continue;

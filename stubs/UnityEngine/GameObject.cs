@@ -1,6 +1,6 @@
 // Stand-in for Unity's UnityEngine.GameObject (the engine can't be had here): the object tree,
-// active state with OnEnable/OnDisable, components, Find, SendMessage and BroadcastMessage, and the
-// cloning that Instantiate does.
+// active state with OnEnable/OnDisable, components, Find, SendMessage, and the cloning that
+// Instantiate does.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -58,8 +58,6 @@ namespace UnityEngine
                 return true;
             }
         }
-
-        public bool isStatic { get; set; }
 
         public void SetActive(bool value)
         {
@@ -139,16 +137,7 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-                if (!c.destroyed && c.GetType().Name == type) return c;
-            return null;
-        }
-
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray(); }
-
-        public Component[] GetComponents(Type type) { return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 
@@ -156,17 +145,6 @@ namespace UnityEngine
         {
             T[] all = GetComponentsInChildren<T>(includeInactive);
             return all.Length > 0 ? all[0] : default(T);
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            foreach (GameObject go in SelfAndDescendants())
-            {
-                if (!go.activeInHierarchy) continue;
-                Component c = go.GetComponent(type);
-                if (c != null) return c;
-            }
-            return null;
         }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
@@ -179,24 +157,6 @@ namespace UnityEngine
                 if (!includeInactive && !go.activeInHierarchy && !go.isAsset) continue;
                 found.AddRange(go.GetComponents<T>());
             }
-            return found.ToArray();
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            List<T> found = new List<T>();
-            for (Transform t = transform; t != null; t = t.parent)
-                found.AddRange(t.gameObject.GetComponents<T>());
             return found.ToArray();
         }
 
@@ -213,25 +173,6 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && !mb.destroyed) received |= EngineLoop.CallMessage(mb, methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-                t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
-        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            foreach (GameObject go in SelfAndDescendants().ToArray())
-                if (go.activeInHierarchy || go == this)
-                    go.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
         }
 
         /// <summary>The active scene object of that name; a name with '/' is a path from a root object.</summary>
@@ -255,20 +196,6 @@ namespace UnityEngine
             foreach (GameObject go in SceneObjects())
                 if (go.name == name && go.activeInHierarchy) return go;
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in SceneObjects())
-                if (go.tag == tag && go.activeInHierarchy) return go;
-            return null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return SceneObjects().Where(go => go.tag == tag && go.activeInHierarchy).ToArray();
         }
 
         internal static IEnumerable<GameObject> SceneObjects()

@@ -10,8 +10,6 @@ namespace UnityEngine
         // Lifecycle state kept by EngineLoop.
         internal bool awoken, enableCalled, started;
 
-        public bool useGUILayout { get; set; } = true;
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
@@ -28,11 +26,7 @@ namespace UnityEngine
             return null;
         }
 
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-
         public void StopCoroutine(IEnumerator routine) { EngineLoop.StopCoroutines(this, c => c.Routine == routine); }
-
-        public void StopCoroutine(Coroutine routine) { EngineLoop.StopCoroutines(this, c => c == routine); }
 
         public void StopCoroutine(string methodName) { EngineLoop.StopCoroutines(this, c => c.MethodName == methodName); }
 
@@ -42,11 +36,7 @@ namespace UnityEngine
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.AddInvoke(this, methodName, time, repeatRate); }
 
-        public void CancelInvoke() { EngineLoop.CancelInvokes(this, null); }
-
         public void CancelInvoke(string methodName) { EngineLoop.CancelInvokes(this, methodName); }
-
-        public bool IsInvoking() { return EngineLoop.IsInvoking(this, null); }
 
         public bool IsInvoking(string methodName) { return EngineLoop.IsInvoking(this, methodName); }
 

@@ -1,9 +1,7 @@
-// Stand-in for Unity's UnityEngine.Object (the engine can't be had here): names, instance ids,
-// Instantiate, Destroy at the end of the frame, and Unity's "destroyed equals null" comparison.
+// Stand-in for Unity's UnityEngine.Object (the engine can't be had here): names, Instantiate,
+// Destroy at the end of the frame, and Unity's "destroyed equals null" comparison.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -19,10 +17,6 @@ namespace UnityEngine
             get { return objectName; }
             set { objectName = value; }
         }
-
-        public HideFlags hideFlags { get; set; }
-
-        public int GetInstanceID() { return instanceId; }
 
         public override string ToString() { return (name ?? "") + " (" + GetType().FullName + ")"; }
 
@@ -50,10 +44,6 @@ namespace UnityEngine
             EngineLoop.ScheduleDestroy(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj) { if (obj) obj.DestroyNow(); }
-
-        public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-
         public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 
         public static void DontDestroyOnLoad(Object target) { }
@@ -62,24 +52,9 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) { return Clone(original, null, false); }
 
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false); }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Clone(original, parent, instantiateInWorldSpace);
-        }
-
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             Object clone = Clone(original, null, false);
-            Transform t = TransformOf(clone);
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return clone;
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            Object clone = Clone(original, parent, false);
             Transform t = TransformOf(clone);
             if (t != null) { t.position = position; t.rotation = rotation; }
             return clone;
@@ -134,7 +109,4 @@ namespace UnityEngine
             return copy.AllComponents()[index];
         }
     }
-
-    [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
 }

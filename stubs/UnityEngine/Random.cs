@@ -5,17 +5,8 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random();
 
-        public static void InitState(int seed) { rng = new System.Random(seed); }
-
-        public static int seed { set { InitState(value); } }
-
-        /// <summary>A float in [min, max], both ends included.</summary>
-        public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-
         /// <summary>An int in [min, max): max is excluded, and min comes back when max &lt;= min.</summary>
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-
-        public static float value { get { return (float)rng.NextDouble(); } }
 
         public static Vector2 insideUnitCircle
         {
@@ -25,7 +16,5 @@ namespace UnityEngine
                 return new Vector2((float)(r * System.Math.Cos(angle)), (float)(r * System.Math.Sin(angle)));
             }
         }
-
-        public static Quaternion rotation { get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); } }
     }
 }

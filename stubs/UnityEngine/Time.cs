@@ -16,13 +16,7 @@ namespace UnityEngine
 
         public static float unscaledDeltaTime { get { return EngineLoop.FrameStep; } }
 
-        public static float smoothDeltaTime { get { return deltaTime; } }
-
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-
         public static float realtimeSinceStartup { get { return unscaledNow; } }
-
-        public static float timeSinceLevelLoad { get { return now; } }
 
         public static int frameCount { get; private set; }
 

@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
 
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-
         public Dictionary<string, string> headers
         {
             get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; }
@@ -52,8 +50,6 @@ namespace UnityEngine
         public WWW(string url) : this(url, null, null) { }
 
         public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
@@ -114,11 +110,7 @@ namespace UnityEngine
 
         public string url { get; private set; }
 
-        public bool isDone { get { return done; } }
-
         public override bool keepWaiting { get { return !done; } }
-
-        public float progress { get { return done ? 1f : 0f; } }
 
         public string error { get { lock (gate) return done ? failure : null; } }
 
@@ -133,8 +125,6 @@ namespace UnityEngine
             }
         }
 
-        public Dictionary<string, string> responseHeaders { get { lock (gate) return headers; } }
-
         public Texture2D texture
         {
             get
@@ -146,9 +136,5 @@ namespace UnityEngine
         }
 
         public void Dispose() { }
-
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
     }
 }

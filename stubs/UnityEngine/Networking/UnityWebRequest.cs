@@ -12,8 +12,6 @@ namespace UnityEngine.Networking
     {
         internal byte[] bytes = new byte[0];
 
-        public byte[] data { get { return bytes; } }
-
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
     }
 
@@ -37,8 +35,6 @@ namespace UnityEngine.Networking
     {
         internal UnityWebRequest request;
 
-        public UnityWebRequest webRequest { get { return request; } }
-
         public override bool isDone { get { return request.isDone; } }
     }
 
@@ -51,10 +47,6 @@ namespace UnityEngine.Networking
         volatile bool done;
 
         public UnityWebRequest() { }
-
-        public UnityWebRequest(string url) { this.url = url; }
-
-        public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
 
         public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler)
         {
@@ -84,26 +76,6 @@ namespace UnityEngine.Networking
 
         public long responseCode { get; private set; }
 
-        public static UnityWebRequest Get(string uri)
-        {
-            return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
-        }
-
-        public static UnityWebRequest Post(string uri, string postData)
-        {
-            UnityWebRequest r = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(),
-                new UploadHandlerRaw(Encoding.UTF8.GetBytes(Uri.EscapeDataString(postData ?? ""))));
-            r.uploadHandler.contentType = "application/x-www-form-urlencoded";
-            return r;
-        }
-
-        public static UnityWebRequest Post(string uri, WWWForm formData)
-        {
-            UnityWebRequest r = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(formData.data));
-            r.uploadHandler.contentType = "application/x-www-form-urlencoded";
-            return r;
-        }
-
         public void SetRequestHeader(string name, string value) { requestHeaders[name] = value; }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
@@ -125,8 +97,6 @@ namespace UnityEngine.Networking
             return new UnityWebRequestAsyncOperation { request = this };
         }
 
-        public AsyncOperation Send() { return SendWebRequest(); }
-
         async Task Run(HttpRequestMessage request)
         {
             try
@@ -146,8 +116,6 @@ namespace UnityEngine.Networking
             }
             done = true;
         }
-
-        public void Abort() { }
 
         public void Dispose() { }
     }
