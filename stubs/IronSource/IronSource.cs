@@ -55,4 +55,4 @@ public class IronSourceBannerSize
     public static readonly IronSourceBannerSize BANNER = new IronSourceBannerSize();
 }
 
-public enum IronSourceBannerPosition { TOP = 1, BOTTOM = 2 }
+public enum IronSourceBannerPosition { BOTTOM = 2 }

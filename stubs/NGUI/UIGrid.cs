@@ -6,9 +6,6 @@ using UnityEngine;
 
 public class UIGrid : UIWidgetContainer
 {
-    public enum Arrangement { Horizontal, Vertical }
-
-    public Arrangement arrangement = Arrangement.Horizontal;
     public int maxPerLine;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
@@ -44,9 +41,7 @@ public class UIGrid : UIWidgetContainer
         foreach (Transform t in Cells())
         {
             float depth = t.localPosition.z;
-            t.localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(cellWidth * x, -cellHeight * y, depth)
-                : new Vector3(cellWidth * y, -cellHeight * x, depth);
+            t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, depth);
             if (++x >= maxPerLine && maxPerLine > 0)
             {
                 x = 0;

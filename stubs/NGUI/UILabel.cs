@@ -4,9 +4,9 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
-    public enum Effect { None, Shadow, Outline, Outline8 }
+    public enum Effect { None, Shadow, Outline8 }
 
-    public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
+    public enum Overflow { ShrinkContent, ResizeFreely }
 
     [SerializeField] string mText = "";
 

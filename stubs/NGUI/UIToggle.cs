@@ -3,7 +3,6 @@
 // Toggles of one group (group != 0) are exclusive: switching one on switches the others off, and
 // the one that is on can't be switched off directly.
 using System.Collections.Generic;
-using UnityEngine;
 
 public class UIToggle : UIWidgetContainer
 {

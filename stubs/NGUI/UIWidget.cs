@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UIRect and UIWidget (NGUI can't be had here): a widget keeps its colour,
-// alpha, depth and size; nothing is drawn.
+// alpha and size; nothing is drawn.
 using UnityEngine;
 
 public abstract class UIRect : MonoBehaviour
@@ -10,15 +10,12 @@ public abstract class UIRect : MonoBehaviour
 public class UIWidget : UIRect
 {
     [SerializeField] protected Color mColor = Color.white;
-    [SerializeField] protected int mDepth;
     [SerializeField] protected int mWidth = 100;
     [SerializeField] protected int mHeight = 100;
 
     public Color color { get { return mColor; } set { mColor = value; } }
 
     public override float alpha { get { return mColor.a; } set { mColor.a = value; } }
-
-    public int depth { get { return mDepth; } set { mDepth = value; } }
 
     public int width { get { return mWidth; } set { mWidth = value; } }
 
