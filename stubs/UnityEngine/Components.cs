@@ -75,16 +75,11 @@ namespace UnityEngine
         public void Play() { }
     }
 
-    public class Texture : Object
-    {
-        public int width { get; set; } = 2;
-
-        public int height { get; set; } = 2;
-    }
+    public class Texture : Object { }
 
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
 
         public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
     }

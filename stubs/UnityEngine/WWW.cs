@@ -45,7 +45,6 @@ namespace UnityEngine
         volatile bool done;
         byte[] body = new byte[0];
         string failure;
-        Dictionary<string, string> headers = new Dictionary<string, string>();
 
         public WWW(string url) : this(url, null, null) { }
 
@@ -54,7 +53,6 @@ namespace UnityEngine
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             url = Resolve(url);
-            this.url = url;
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
             {
                 string path = url.Substring("file://".Length);
@@ -91,12 +89,9 @@ namespace UnityEngine
                 using (HttpResponseMessage response = await client.SendAsync(request))
                 {
                     byte[] data = await response.Content.ReadAsByteArrayAsync();
-                    Dictionary<string, string> h = new Dictionary<string, string>();
-                    foreach (var header in response.Headers) h[header.Key.ToUpperInvariant()] = string.Join(",", header.Value);
                     lock (gate)
                     {
                         body = data;
-                        headers = h;
                         if (!response.IsSuccessStatusCode) failure = (int)response.StatusCode + " " + response.ReasonPhrase;
                     }
                 }
@@ -107,8 +102,6 @@ namespace UnityEngine
             }
             done = true;
         }
-
-        public string url { get; private set; }
 
         public override bool keepWaiting { get { return !done; } }
 
