@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
 
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-
         public Dictionary<string, string> headers
         {
             get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; }
@@ -47,18 +45,14 @@ namespace UnityEngine
         volatile bool done;
         byte[] body = new byte[0];
         string failure;
-        Dictionary<string, string> headers = new Dictionary<string, string>();
 
         public WWW(string url) : this(url, null, null) { }
 
         public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
 
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
-
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             url = Resolve(url);
-            this.url = url;
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
             {
                 string path = url.Substring("file://".Length);
@@ -95,12 +89,9 @@ namespace UnityEngine
                 using (HttpResponseMessage response = await client.SendAsync(request))
                 {
                     byte[] data = await response.Content.ReadAsByteArrayAsync();
-                    Dictionary<string, string> h = new Dictionary<string, string>();
-                    foreach (var header in response.Headers) h[header.Key.ToUpperInvariant()] = string.Join(",", header.Value);
                     lock (gate)
                     {
                         body = data;
-                        headers = h;
                         if (!response.IsSuccessStatusCode) failure = (int)response.StatusCode + " " + response.ReasonPhrase;
                     }
                 }
@@ -112,13 +103,7 @@ namespace UnityEngine
             done = true;
         }
 
-        public string url { get; private set; }
-
-        public bool isDone { get { return done; } }
-
         public override bool keepWaiting { get { return !done; } }
-
-        public float progress { get { return done ? 1f : 0f; } }
 
         public string error { get { lock (gate) return done ? failure : null; } }
 
@@ -133,8 +118,6 @@ namespace UnityEngine
             }
         }
 
-        public Dictionary<string, string> responseHeaders { get { lock (gate) return headers; } }
-
         public Texture2D texture
         {
             get
@@ -146,9 +129,5 @@ namespace UnityEngine
         }
 
         public void Dispose() { }
-
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
     }
 }
