@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using LitJson;
 
 /// <summary>
-/// Turns the "data" of a battle socket message (see SOCKET.md) into the classes the battle reads.
+/// Turns the "data" of a battle socket message into the classes the battle reads.
 /// A key the message lacks gives an empty list.
 /// </summary>
 public static class NetClassData

@@ -13,8 +13,8 @@ using UnityEngine.Networking;
 /// <summary>
 /// The game's line to its server. Short connection: call() posts a request's JSON to
 /// NetConfig's address for its HttpTaskType and hands the answer to the callback as a NetData.
-/// Long connection: the battle socket (its messages are described in SOCKET.md), read on a
-/// background task and handed to the battle on the main thread in Update.
+/// Long connection: the battle socket, read on a background task and handed to the battle on the
+/// main thread in Update; when it can't connect or drops, the network-failure notice opens.
 /// </summary>
 public class NetManager : Singleton<NetManager>
 {
@@ -224,7 +224,8 @@ public class NetManager : Singleton<NetManager>
         JsonData msg = new JsonData();
         msg["type"] = "join";
         msg["userId"] = Singleton<TempNetData>.Instance.userId;
-        msg["nickName"] = Singleton<TempNetData>.Instance.nickName ?? string.Empty;
+        // The battle royale and ranked routes set no match name: theirs is the player's own.
+        msg["nickName"] = string.IsNullOrEmpty(Singleton<TempNetData>.Instance.nickName) ? Singleton<UserDataManager>.Instance.NickName : Singleton<TempNetData>.Instance.nickName;
         msg["skinId"] = Singleton<UserDataManager>.Instance.SkinId;
         msg["mode"] = (int)GameLogic.ModeManager.getModeType();
         sendSocket(msg);
@@ -297,6 +298,7 @@ public class NetManager : Singleton<NetManager>
             m_link = null;
             m_bWaitingPair = false;
             netState = NetState.E_Connent_Fail;
+            UIManager.CreateUI(UIType.UI_NetBadTips);
             return;
         }
         if (netState == NetState.E_Connent_Success && Singleton<TempNetData>.Instance.gameState == GameState.E_Game_In_Game)
