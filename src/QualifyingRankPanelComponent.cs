@@ -26,12 +26,14 @@ public class QualifyingRankPanelComponent : MonoBehaviour
 
     /// <summary>
     /// The team totals kept in TempNetData only rise, as on the 5v5 board, since the battle's reward
-    /// reads them.
+    /// reads them; the settlement reads the player's side of them, the player's kills and team.
     /// </summary>
     public void Refresh()
     {
-        int red = sumKills(Singleton<NetDataCache>.Instance.getRank5V5RedList());
-        int blue = sumKills(Singleton<NetDataCache>.Instance.getRank5V5BlueList());
+        List<ScoreData> redList = Singleton<NetDataCache>.Instance.getRank5V5RedList();
+        List<ScoreData> blueList = Singleton<NetDataCache>.Instance.getRank5V5BlueList();
+        int red = sumKills(redList);
+        int blue = sumKills(blueList);
         if (red > Singleton<TempNetData>.Instance.redAllKills)
         {
             Singleton<TempNetData>.Instance.redAllKills = red;
@@ -40,10 +42,15 @@ public class QualifyingRankPanelComponent : MonoBehaviour
         {
             Singleton<TempNetData>.Instance.blueAllKills = blue;
         }
-        bool isRed = Utils.isRed(Singleton<TempNetData>.Instance.entityId);
-        _ownKilledNum.text = (isRed ? Singleton<TempNetData>.Instance.redAllKills : Singleton<TempNetData>.Instance.blueAllKills).ToString();
-        _enemyKilledNum.text = (isRed ? Singleton<TempNetData>.Instance.blueAllKills : Singleton<TempNetData>.Instance.redAllKills).ToString();
-        _myKilledNum.text = _meItem.killed.ToString();
+        TempNetData data = Singleton<TempNetData>.Instance;
+        bool isRed = Utils.isRed(data.entityId);
+        data.myAllKills = isRed ? data.redAllKills : data.blueAllKills;
+        data.enemyAllKills = isRed ? data.blueAllKills : data.redAllKills;
+        data.myKill = _meItem.killed;
+        data.myScoreData = new List<ScoreData>(isRed ? redList : blueList);
+        _ownKilledNum.text = data.myAllKills.ToString();
+        _enemyKilledNum.text = data.enemyAllKills.ToString();
+        _myKilledNum.text = data.myKill.ToString();
     }
 
     public void removeView()
