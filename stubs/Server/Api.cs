@@ -302,6 +302,10 @@ public sealed class Api
 
     JsonNode Report(Player p, JsonObject r)
     {
+        // The log tells each batch of delay samples (content: {"list": [...]}) in one line.
+        int samples = 0;
+        try { samples = (JsonNode.Parse(Str(r, "content"))?["list"] as JsonArray)?.Count ?? 0; } catch (Exception) { }
+        Console.WriteLine("report " + (reports + 1) + " from " + p.id + ": code " + Int(r, "code", 0) + ", " + samples + " samples");
         return Envelope(0, string.Empty, new JsonObject { ["received"] = ++reports });
     }
 
@@ -392,7 +396,7 @@ public sealed class Api
     }
 
     // ---- ranked (qualifying) -------------------------------------------------------------------
-    // qState as PollingStatus tells it (SOCKET.md): 0 nothing going on, 1 matching, 2 matched (a
+    // qState as PollingStatus tells it: 0 nothing going on, 1 matching, 2 matched (a
     // countdown of waitDiffTime seconds), 3 the room is ready (until its settlement).
 
     JsonNode CreateTeam(Player p, JsonObject r)
@@ -451,13 +455,16 @@ public sealed class Api
 
     JsonNode Settlement(Player p, JsonObject r)
     {
-        // A finished room counts as won once: 10 points and 20 coins; later polls repeat the totals.
+        // A finished room counts once, as the battle socket saw its end: won (the team had more kills)
+        // 10 points and 20 coins, lost 10 points off (the score stays at least 1) and 10 coins; later
+        // polls repeat the totals.
         if (p.qState == 3)
         {
+            bool won = BattleSocket.TeamWon(p.id);
             p.qState = 0;
             p.season = Player.Month;
-            p.qScore += 10;
-            p.coin += 20;
+            p.qScore = Math.Max(1, p.qScore + (won ? 10 : -10));
+            p.coin += won ? 20 : 10;
         }
         return Envelope(0, string.Empty, new JsonObject { ["coin"] = p.coin, ["score"] = p.qScore });
     }

@@ -1,14 +1,19 @@
 // Stand-in for the game server's battle socket (the real server can't be had here). Each connection
-// is one plain match, as /work/notes/SOCKET.md describes: on "join" the player's hero (entity 1)
-// and a few bots (entities 2 and up; in 5v5 and ranked play 1-5 are red, 6-10 blue) are placed, a
-// "pair" message answers, and every tick a "frame" tells where everything is: the player's hero
-// where its moves put it, bots circling, spikes rising and falling, two circling saws, the battle
-// royale's shrinking circle (and a bot falling every 15 s there, told as a kill broadcast), the
-// rank lists, the end of a limited-time match after 30 s, and in the classic arena (modes 0 and 8)
-// the player's hero falling to the first bot after 20 s (it leaves the frames, told as a kill
-// broadcast). Tests may shorten these times.
+// is one plain match: on "join" the player's hero (entity 1) and a few bots (entities 2 and up; in
+// 5v5 and ranked play 1-5 are red, 6-10 blue) are placed, a "pair" message answers, and every tick
+// a "frame" tells where everything is: the player's hero where its moves put it (eating a food it
+// reaches: the food is gone for a while and the hero scores), bots circling, spikes rising and
+// falling, two circling saws, the battle royale's shrinking circle, the rank lists, the end of a
+// limited-time match, and in the classic arena (modes 0 and 8) the player's hero falling to the
+// first bot (it leaves the frames, told as a kill broadcast). Every so often (until a timed match
+// ends) one bot falls to another, in team play to one of the other team: in the battle royale it
+// leaves the match (the last one to the player), elsewhere it is back at once. A team match's end
+// is kept for its settlement. The times come from the environment (SERVER_MATCH_SECONDS,
+// SERVER_FALL_SECONDS, SERVER_KILL_SECONDS); tests may shorten them.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.WebSockets;
@@ -20,9 +25,13 @@ using System.Threading.Tasks;
 public static class BattleSocket
 {
     const int TickMs = 100;
-    public static long LimitedMatchMs = 30000;
-    public static long PlayerFallsAfterMs = 20000;
-    public static long RoyaleKillEveryMs = 15000;
+    const long FoodBackMs = 5000;
+    const float Reach = 1.5f, FoodY = 5f;
+    public static long LimitedMatchMs = Ms("SERVER_MATCH_SECONDS", 30);
+    public static long PlayerFallsAfterMs = Ms("SERVER_FALL_SECONDS", 20);
+    public static long HeroFallsEveryMs = Ms("SERVER_KILL_SECONDS", 5);
+    /// <summary>By user: whether the team of their last team match's end had more kills.</summary>
+    static readonly ConcurrentDictionary<int, bool> teamWon = new ConcurrentDictionary<int, bool>();
     static readonly int[] EscapeTime = { 0, 45, 60, 100, 110, 150, 160, 200, 210, 250, 255, 300, 310 };
     static readonly float[] SmokeRadius = { 90, 50, 35, 25, 15, 8, 0 };
     static int nextRoomId;
@@ -35,7 +44,8 @@ public static class BattleSocket
         public int skinId;
         public int hp = 100;
         public float x, y;
-        public int fightNum, topFightNum;
+        public int fightNum, topFightNum, eaten;
+        public bool Red { get { return entityId <= 5; } }
     }
 
     class Match
@@ -45,6 +55,8 @@ public static class BattleSocket
         public Hero me;
         public List<Hero> heros = new List<Hero>();
         public List<object> kills = new List<object>();
+        public long[] foodEaten = new long[5];     // when each food was last eaten
+        public Random random = new Random();
         public bool pairPending;
         public int fallen;
 
@@ -133,6 +145,7 @@ public static class BattleSocket
             nickName = msg.GetProperty("nickName").GetString(),
             skinId = msg.GetProperty("skinId").GetInt32(),
         };
+        Console.WriteLine("battle: " + m.me.nickName + " (" + m.me.userId + ") joins a mode " + m.mode + " match");
         m.heros.Add(m.me);
         int bots = m.Teams || m.Royale ? 9 : 4;
         for (int i = 0; i < bots; i++)
@@ -153,34 +166,36 @@ public static class BattleSocket
             bot.x = radius * (float)Math.Cos(angle);
             bot.y = radius * (float)Math.Sin(angle);
         }
-        if (m.Royale && now - m.created >= (m.fallen + 1) * RoyaleKillEveryMs)
+        long played = m.Limited ? Math.Min(now - m.created, LimitedMatchMs) : now - m.created;
+        while (played >= (m.fallen + 1) * HeroFallsEveryMs && m.heros.Any(h => h != m.me))
         {
-            List<Hero> bots = m.heros.Where(h => h != m.me).ToList();
-            if (bots.Count > 0)
-            {
-                Hero dead = bots[bots.Count - 1], killer = bots.Count > 1 ? bots[0] : m.me;
-                m.heros.Remove(dead);
-                killer.fightNum++;
-                killer.topFightNum = Math.Max(killer.topFightNum, killer.fightNum);
-                m.kills.Add(new { killerName = killer.nickName, deadName = dead.nickName });
-            }
             m.fallen++;
+            List<Hero> bots = m.heros.Where(h => h != m.me).ToList();
+            Hero dead = bots[m.random.Next(bots.Count)];
+            List<Hero> killers = bots.Where(h => h != dead && (!m.Teams || h.Red != dead.Red)).ToList();
+            if (m.Royale) m.heros.Remove(dead);
+            Fall(m, dead, killers.Count > 0 ? killers[m.random.Next(killers.Count)] : m.me);
+        }
+        for (int i = 0; i < m.foodEaten.Length; i++)
+        {
+            if (now - m.foodEaten[i] < FoodBackMs || !m.heros.Contains(m.me) || Math.Abs(m.me.x - FoodX(i)) > Reach || Math.Abs(m.me.y - FoodY) > Reach) continue;
+            m.foodEaten[i] = now;
+            m.me.eaten++;
         }
         if (m.Classic && m.heros.Count > 1 && m.heros.Contains(m.me) && now - m.created >= PlayerFallsAfterMs)
         {
-            Hero killer = m.heros[1];
             m.heros.Remove(m.me);
-            killer.fightNum++;
-            killer.topFightNum = Math.Max(killer.topFightNum, killer.fightNum);
-            m.kills.Add(new { killerName = killer.nickName, deadName = m.me.nickName });
+            Fall(m, m.me, m.heros[0]);
         }
+        bool timeEnd = m.Limited && now - m.created >= LimitedMatchMs;
+        if (m.Teams && timeEnd) teamWon[m.me.userId] = m.heros.Where(h => h.Red).Sum(h => h.fightNum) > m.heros.Where(h => !h.Red).Sum(h => h.fightNum);
         Dictionary<string, object> data = new Dictionary<string, object>
         {
             ["codeData"] = new { code = 0, content = "" },
             ["room"] = new { roomId = m.roomId, roomMap = 1 },
             ["serverTime"] = now,
             ["heros"] = m.heros.Select(h => new { h.entityId, h.userId, h.nickName, h.skinId, h.hp, point = new { h.x, h.y }, h.fightNum, h.topFightNum }).ToList(),
-            ["objs"] = Enumerable.Range(0, 5).Select(i => new { id = i, type = 0, x = 6f * i - 12f, y = 5f }).ToList(),
+            ["objs"] = Enumerable.Range(0, 5).Where(i => now - m.foodEaten[i] >= FoodBackMs).Select(i => new { id = i, type = 0, x = FoodX(i), y = FoodY }).ToList(),
             ["spikes"] = new[] { new { idx = 0, state = (int)(t / 3) % 2 + 1 }, new { idx = 1, state = (int)(t / 3 + 1) % 2 + 1 } },
             ["circularSaws"] = new[] { Saw(0, -20f, t), Saw(1, 20f, t) },
             ["toxicSmogs"] = m.Royale ? new[] { new { x = 0f, y = 0f, radius = SmokeAt(t) } } : new object[0],
@@ -189,7 +204,7 @@ public static class BattleSocket
             ["blueRanks"] = m.Teams ? Ranks(m.heros.Where(h => h.entityId > 5)) : Ranks(new Hero[0]),
             ["redRanks"] = m.Teams ? Ranks(m.heros.Where(h => h.entityId <= 5)) : Ranks(new Hero[0]),
             ["alive"] = m.heros.Count(h => h.hp > 0),
-            ["timeEnd"] = m.Limited && now - m.created >= LimitedMatchMs ? 1 : 0,
+            ["timeEnd"] = timeEnd ? 1 : 0,
         };
         m.kills.Clear();
         string type = "frame";
@@ -209,6 +224,25 @@ public static class BattleSocket
             }).ToList();
         }
         return JsonSerializer.Serialize(new Dictionary<string, object> { ["type"] = type, ["data"] = data });
+    }
+
+    /// <summary>Whether the team of the user's last team match won it by kills (a tie is not a win).</summary>
+    public static bool TeamWon(int userId)
+    {
+        bool won;
+        return teamWon.TryGetValue(userId, out won) && won;
+    }
+
+    static void Fall(Match m, Hero dead, Hero killer)
+    {
+        killer.fightNum++;
+        killer.topFightNum = Math.Max(killer.topFightNum, killer.fightNum);
+        m.kills.Add(new { killerName = killer.nickName, deadName = dead.nickName });
+    }
+
+    static float FoodX(int i)
+    {
+        return 6f * i - 12f;
     }
 
     static object Saw(int idx, float cx, float t)
@@ -233,16 +267,23 @@ public static class BattleSocket
 
     static List<object> Ranks(IEnumerable<Hero> heros)
     {
-        return heros.OrderByDescending(h => h.fightNum).Select((h, i) => (object)new
+        return heros.OrderByDescending(h => h.fightNum).ThenByDescending(h => h.eaten).Select((h, i) => (object)new
         {
             eid = h.entityId,
-            score = h.fightNum * 10,
+            score = (h.fightNum + h.eaten) * 10,
             killed = h.fightNum,
             killMonsterNum = 0,
             rank = i + 1,
             name = h.nickName,
-            icon = 1,
+            icon = h.skinId,
         }).ToList();
+    }
+
+    /// <summary>The setting's seconds (else the default) in milliseconds.</summary>
+    static long Ms(string setting, double seconds)
+    {
+        double set;
+        return (long)(1000 * (double.TryParse(Environment.GetEnvironmentVariable(setting), NumberStyles.Float, CultureInfo.InvariantCulture, out set) ? set : seconds));
     }
 
     static long Now()

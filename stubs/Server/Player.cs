@@ -1,6 +1,7 @@
 // Stand-in for the game server: what the server keeps in memory for one player.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.Json.Nodes;
 
@@ -43,8 +44,12 @@ public sealed class Player
     public string teamId = string.Empty, season = string.Empty;   // the month of the last ranked game
     public bool seasonReward;
 
-    /// <summary>How far the server's calendar runs ahead of the clock: tests move it on to a new day or season.</summary>
-    public static TimeSpan CalendarAhead = TimeSpan.Zero;
+    /// <summary>
+    /// How far the server's calendar runs ahead of the clock: from the start the date and time
+    /// SERVER_CALENDAR names (e.g. "2030-01-31 23:59"), then on with the clock; tests move it on to
+    /// a new day or season.
+    /// </summary>
+    public static TimeSpan CalendarAhead = DateTime.TryParse(Environment.GetEnvironmentVariable("SERVER_CALENDAR"), CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime start) ? start - DateTime.Now : TimeSpan.Zero;
 
     public static string Today { get { return (DateTime.Now + CalendarAhead).ToString("yyyy-MM-dd"); } }
 

@@ -71,43 +71,42 @@ public class BattleRunTests
     }
 
     [Fact]
-    public void OnlineBrawl_TheServersHeroesComeToTheMatch_ThePlayersFallEndsIt()
+    public void OnlineBrawl_TheServersHeroesFightOnTheBoard_TheFoodTheHeroEatsIsItsScoreWhenItFalls()
     {
-        BattleSocket.PlayerFallsAfterMs = 1500;
-        try
+        using (new ShortMatch(30000, 300, 2500))
+        using (new TestGame(true, Player))
         {
-            using (new TestGame(true, Player))
-            {
-                Synced();
-                Named("Ann");
-                TestGame.Click("LoginPanel(Clone)/startButton");
-                Assert.True(EngineLoop.RunUntil(() => EnemyManager.Instance.enemyDic.Count == 4, 10f));
-                Assert.Equal(new Vector3(0, 1, 0), GameValues.Instance.player.transform.position);
-                Assert.Equal(new[] { "Bot1", "Bot2", "Bot3", "Bot4" }, GameValues.Instance.AIObjects.transform.Cast<Transform>().Select(t => t.name).OrderBy(n => n));
-                Assert.True(EngineLoop.RunUntil(() => TestGame.Label("rank(Clone)/Label_6/Label1") == "Ann", 5f));
-                Assert.NotNull(GameObject.Find("circularSaw0"));
+            Synced();
+            Named("Ann");
+            TestGame.Click("LoginPanel(Clone)/startButton");
+            Assert.True(EngineLoop.RunUntil(() => EnemyManager.Instance.enemyDic.Count == 4, 10f));
+            Assert.Equal(new Vector3(0, 1, 0), GameValues.Instance.player.transform.position);
+            Assert.Equal(new[] { "Bot1", "Bot2", "Bot3", "Bot4" }, GameValues.Instance.AIObjects.transform.Cast<Transform>().Select(t => t.name).OrderBy(n => n));
+            Assert.True(EngineLoop.RunUntil(() => TestGame.Label("rank(Clone)/Label_6/Label1") == "Ann", 5f));
+            Assert.NotNull(GameObject.Find("circularSaw0"));
 
-                Await("GameOverPanel(Clone)", 10f);
-                Assert.Null(GameValues.Instance.player);
-                Assert.Equal("Online", TestGame.Label("GameOverPanel(Clone)/onlineLabel"));
-                TestGame.Click("GameOverPanel(Clone)/button_return");
-                EngineLoop.RunFrames(2);
-                Assert.True(Shown("LoginPanel(Clone)"));
-            }
-        }
-        finally
-        {
-            BattleSocket.PlayerFallsAfterMs = 20000;
+            // Steered onto one of the server's foods, the hero eats it there and on the server.
+            GameValues.Instance.player.transform.position = UnityEngine.Object.FindObjectsOfType<FoodsController>().First().transform.position;
+            Assert.True(EngineLoop.RunUntil(() => TestGame.Label("rank(Clone)/Label_1/Label2") != "0", 5f));
+            Assert.StartsWith("Bot", TestGame.Label("rank(Clone)/Label_1/Label1"));
+
+            Await("GameOverPanel(Clone)", 10f);
+            Assert.Null(GameValues.Instance.player);
+            Assert.Equal("Online", TestGame.Label("GameOverPanel(Clone)/onlineLabel"));
+            Assert.Equal((10 * AgeManager.Instance.onNetTimes * AgeManager.Instance.getArenaTimes()).ToString(), TestGame.Label("GameOverPanel(Clone)/finalscore"));
+            TestGame.Click("GameOverPanel(Clone)/button_return");
+            EngineLoop.RunFrames(2);
+            Assert.True(Shown("LoginPanel(Clone)"));
         }
     }
 
     [Fact]
-    public void TimedMatch_EndsWhenTheServerSays_AndPaysItsPlace()
+    public void TimedMatch_EndsWhenTheServerSays_ItsTopKillerIsMvp_AndPaysThePlayersPlace()
     {
         Environment.SetEnvironmentVariable("GAME_CLOUD_section_time_battle", "{\"open\":1,\"startTime\":\"2000-01-01 00:00:00\",\"endTime\":\"2099-01-01 00:00:00\"}");
-        BattleSocket.LimitedMatchMs = 1500;
         try
         {
+            using (new ShortMatch(1500, 200))
             using (new TestGame(true, Player))
             {
                 Synced();
@@ -118,21 +117,27 @@ public class BattleRunTests
                 Assert.True(EngineLoop.RunUntil(() => Shown("rankTimer(Clone)"), 10f));
                 Assert.Equal(EModeType.eOneLimited, GameLogic.ModeManager.getModeType());
 
-                Assert.True(EngineLoop.RunUntil(() => TestGame.Label("BoxPanel(Clone)/boxContainer/coin_num/Number") == "80", 15f));
                 Await("BoxPanel(Clone)/returnContainer/Return");
+                List<ScoreData> ranks = NetDataCache.Instance.getRankList();
+                ScoreData top = ranks[0], me = ranks.First(r => r.eid == TempNetData.Instance.entityId);
+                Assert.Equal(7, ranks.Sum(r => r.killed));
+                int reward = me.rank <= 5 ? new[] { 80, 60, 40, 30, 20 }[me.rank - 1] : 10;
+                Assert.Equal(reward.ToString(), TestGame.Label("BoxPanel(Clone)/boxContainer/coin_num/Number"));
                 TestGame.Click("BoxPanel(Clone)/returnContainer/Return");
                 Await("TimerOverPanel(Clone)");
-                Assert.Equal("80", TestGame.Label("TimerOverPanel(Clone)/Label_coin_gold"));
-                Assert.Equal(coins + 80, UserDataManager.Instance.CoinNum);
+                Assert.Equal(top.name, TestGame.Label("TimerOverPanel(Clone)/Label_MVP_name"));
+                Assert.Equal(top.killed.ToString(), TestGame.Label("TimerOverPanel(Clone)/Label_MVP_score"));
+                Assert.Equal(me.rank.ToString(), TestGame.Label("TimerOverPanel(Clone)/Label_my_rank"));
+                Assert.Equal(reward.ToString(), TestGame.Label("TimerOverPanel(Clone)/Label_coin_gold"));
+                Assert.Equal(coins + reward, UserDataManager.Instance.CoinNum);
                 TestGame.Click("TimerOverPanel(Clone)/button_return");
                 EngineLoop.RunFrames(2);
-                Assert.Equal((coins + 80).ToString(), TestGame.Label("LoginPanel(Clone)/goldLabel"));
+                Assert.Equal((coins + reward).ToString(), TestGame.Label("LoginPanel(Clone)/goldLabel"));
             }
         }
         finally
         {
             Environment.SetEnvironmentVariable("GAME_CLOUD_section_time_battle", null);
-            BattleSocket.LimitedMatchMs = 30000;
         }
     }
 

@@ -21,93 +21,81 @@ public class ModeTests
     }
 
     [Fact]
-    public void Team5v5_TheLobbysButtonGetsATeamFromTheServer_ItsPanelStartsTheMatch_TheChestsGoldShowsAtItsEnd_ThenHome()
+    public void Team5v5_TheLobbysButtonGetsATeamFromTheServer_ItsPanelStartsTheMatch_TheTeamKillsDecideItsEnd_ThenHome()
     {
-        long matchMs = BattleSocket.LimitedMatchMs;
-        BattleSocket.LimitedMatchMs = 1500;
-        try
+        using (new ShortMatch(1500, 200))
+        using (new TestGame(true, Ann))
         {
-            using (new TestGame(true, Ann))
-            {
-                InTheLobby();
-                TestGame.Click("LoginPanel(Clone)/Container/unlock/5v5_button");
-                Assert.True(EngineLoop.RunUntil(() => UIManager.GetUI(UIType.UI_Team5V5Panel) != null, 10f));
-                Assert.Equal("5v5-10001", Singleton<Team5v5Manager>.Instance.m_strFromTeamId);
-                EngineLoop.RunFrames(2);
-                Assert.Equal("Ann", TestGame.Label("Team5V5Panel(Clone)/nameLabel"));
+            InTheLobby();
+            TestGame.Click("LoginPanel(Clone)/Container/unlock/5v5_button");
+            Assert.True(EngineLoop.RunUntil(() => UIManager.GetUI(UIType.UI_Team5V5Panel) != null, 10f));
+            Assert.Equal("5v5-10001", Singleton<Team5v5Manager>.Instance.m_strFromTeamId);
+            EngineLoop.RunFrames(2);
+            Assert.Equal("Ann", TestGame.Label("Team5V5Panel(Clone)/nameLabel"));
 
-                TestGame.Click("Team5V5Panel(Clone)/startButton");
-                Assert.True(EngineLoop.RunUntil(() => TempNetData.Instance.gameState == GameState.E_Game_In_Game, 10f));
-                Assert.Equal(EModeType.e5V5Limited, GameLogic.ModeManager.getModeType());
-                EngineLoop.RunFrames(3);
-                Assert.Equal("My team", TestGame.Label("rank5v5(Clone)/rank5v5/ownCharacter"));
+            TestGame.Click("Team5V5Panel(Clone)/startButton");
+            Assert.True(EngineLoop.RunUntil(() => TempNetData.Instance.gameState == GameState.E_Game_In_Game, 10f));
+            Assert.Equal(EModeType.e5V5Limited, GameLogic.ModeManager.getModeType());
+            EngineLoop.RunFrames(3);
+            Assert.Equal("My team", TestGame.Label("rank5v5(Clone)/rank5v5/ownCharacter"));
 
-                // The server ends the match after its time; the chest comes before the results.
-                Assert.True(EngineLoop.RunUntil(() => UIManager.GetStackTopUIType() == UIType.UI_GIFT_BOX, 10f));
-                Assert.True(EngineLoop.RunUntil(() => Active("BoxPanel(Clone)/returnContainer/Return"), 10f));
-                string coins = TestGame.Label("BoxPanel(Clone)/boxContainer/coin_num/Number");
-                TestGame.Click("BoxPanel(Clone)/returnContainer/Return");
-                Assert.True(EngineLoop.RunUntil(() => UIManager.GetUI(UIType.UI_Team5V5Over) != null, 10f));
-                EngineLoop.RunFrames(2);
-                Assert.Equal("WIN", TestGame.Label("Team5V5OverPanel(Clone)/title"));
-                Assert.Equal("Ann", TestGame.Label("Team5V5OverPanel(Clone)/icons/icon_1/Label_name"));
-                Assert.Equal(coins, TestGame.Label("Team5V5OverPanel(Clone)/gold_node/Label_coin_number"));
+            // The server ends the match after its time; the chest comes before the results.
+            Assert.True(EngineLoop.RunUntil(() => UIManager.GetStackTopUIType() == UIType.UI_GIFT_BOX, 10f));
+            Assert.True(EngineLoop.RunUntil(() => Active("BoxPanel(Clone)/returnContainer/Return"), 10f));
+            string coins = TestGame.Label("BoxPanel(Clone)/boxContainer/coin_num/Number");
+            int red = TempNetData.Instance.redAllKills, blue = TempNetData.Instance.blueAllKills;
+            Assert.Equal(7, red + blue);
+            TestGame.Click("BoxPanel(Clone)/returnContainer/Return");
+            Assert.True(EngineLoop.RunUntil(() => UIManager.GetUI(UIType.UI_Team5V5Over) != null, 10f));
+            EngineLoop.RunFrames(2);
+            Assert.Equal(red >= blue ? "WIN" : "LOSE", TestGame.Label("Team5V5OverPanel(Clone)/title"));
+            Assert.Equal(red.ToString(), TestGame.Label("Team5V5OverPanel(Clone)/Label_allkills_number"));
+            Assert.Equal(red, Enumerable.Range(1, 5).Sum(i => int.Parse(TestGame.Label("Team5V5OverPanel(Clone)/icons/icon_" + i + "/Label_kill"))));
+            Assert.Contains("Ann", Enumerable.Range(1, 5).Select(i => TestGame.Label("Team5V5OverPanel(Clone)/icons/icon_" + i + "/Label_name")));
+            Assert.Equal(coins, TestGame.Label("Team5V5OverPanel(Clone)/gold_node/Label_coin_number"));
 
-                TestGame.Click("Team5V5OverPanel(Clone)/button_return");
-                EngineLoop.RunFrames(5);
-                Assert.Equal(UIType.UI_Start, UIManager.GetStackTopUIType());
-                Assert.Equal(coins, TestGame.Label("LoginPanel(Clone)/goldLabel"));
-            }
-        }
-        finally
-        {
-            BattleSocket.LimitedMatchMs = matchMs;
+            TestGame.Click("Team5V5OverPanel(Clone)/button_return");
+            EngineLoop.RunFrames(5);
+            Assert.Equal(UIType.UI_Start, UIManager.GetStackTopUIType());
+            Assert.Equal(coins, TestGame.Label("LoginPanel(Clone)/goldLabel"));
         }
     }
 
     [Fact]
     public void BattleRoyale_MatchingReachesTheBattle_TheLastOneStandingGetsTheFirstRanksGold_ThenHome()
     {
-        long killEvery = BattleSocket.RoyaleKillEveryMs;
-        BattleSocket.RoyaleKillEveryMs = 200;
-        try
+        using (new ShortMatch(30000, 200))
+        using (new TestGame(true, Ann))
         {
-            using (new TestGame(true, Ann))
-            {
-                InTheLobby();
-                TestGame.Click("LoginPanel(Clone)/m_btnBattleRoyaleStart");
-                Assert.True(EngineLoop.RunUntil(() => UIManager.GetUI(UIType.UI_BattleRoyalePanel) != null, 10f));
-                EngineLoop.RunFrames(2);
-                Assert.Equal("Ann", TestGame.Label("BattleRoyalePanel(Clone)/m_widgetPlayersContainer/Player_1/Label_Name"));
+            InTheLobby();
+            TestGame.Click("LoginPanel(Clone)/m_btnBattleRoyaleStart");
+            Assert.True(EngineLoop.RunUntil(() => UIManager.GetUI(UIType.UI_BattleRoyalePanel) != null, 10f));
+            EngineLoop.RunFrames(2);
+            Assert.Equal("Ann", TestGame.Label("BattleRoyalePanel(Clone)/m_widgetPlayersContainer/Player_1/Label_Name"));
 
-                Assert.True(EngineLoop.RunUntil(() => GameLogic.Escape != null && TempNetData.Instance.gameState == GameState.E_Game_In_Game, 20f));
-                Assert.Equal(EModeType.eBattleRoyale, GameLogic.ModeManager.getModeType());
+            Assert.True(EngineLoop.RunUntil(() => GameLogic.Escape != null && TempNetData.Instance.gameState == GameState.E_Game_In_Game, 20f));
+            Assert.Equal(EModeType.eBattleRoyale, GameLogic.ModeManager.getModeType());
+            Assert.True(EngineLoop.RunUntil(() => NetDataCache.Instance.getRankList().Any(r => r.eid == TempNetData.Instance.entityId && r.name == "Ann"), 5f));
 
-                Assert.True(EngineLoop.RunUntil(() => UIManager.GetUI(UIType.UI_BattleRoyaleEndPanel) != null, 20f));
-                EngineLoop.RunFrames(2);
-                Assert.Equal("1", TestGame.Label("BattleRoyaleOverPanel(Clone)/m_labelRank"));
-                Assert.Equal("+100", TestGame.Label("BattleRoyaleOverPanel(Clone)/m_labelReward"));
-                Assert.Equal(100, UserDataManager.Instance.CoinNum);
+            Assert.True(EngineLoop.RunUntil(() => UIManager.GetUI(UIType.UI_BattleRoyaleEndPanel) != null, 20f));
+            EngineLoop.RunFrames(2);
+            Assert.Equal("1", TestGame.Label("BattleRoyaleOverPanel(Clone)/m_labelRank"));
+            Assert.Equal("+100", TestGame.Label("BattleRoyaleOverPanel(Clone)/m_labelReward"));
+            Assert.Equal(100, UserDataManager.Instance.CoinNum);
 
-                TestGame.Click("BattleRoyaleOverPanel(Clone)/homeBtn");
-                EngineLoop.RunFrames(5);
-                Assert.Equal(UIType.UI_Start, UIManager.GetStackTopUIType());
-                Assert.Equal("100", TestGame.Label("LoginPanel(Clone)/goldLabel"));
-            }
-        }
-        finally
-        {
-            BattleSocket.RoyaleKillEveryMs = killEvery;
+            TestGame.Click("BattleRoyaleOverPanel(Clone)/homeBtn");
+            EngineLoop.RunFrames(5);
+            Assert.Equal(UIType.UI_Start, UIManager.GetStackTopUIType());
+            Assert.Equal("100", TestGame.Label("LoginPanel(Clone)/goldLabel"));
         }
     }
 
     [Fact]
-    public void Qualifying_ATeamMatchedByPollingPlaysTheBattle_TheSettlementAddsTheServersScore_ANewSeasonPaysTheChest()
+    public void Qualifying_ATeamMatchedByPollingPlaysTheBattle_TheServerSettlesItByTheTeamKills_ANewSeasonPaysTheChest()
     {
-        long matchMs = BattleSocket.LimitedMatchMs;
-        BattleSocket.LimitedMatchMs = 1500;
         try
         {
+            using (new ShortMatch(1500, 200))
             using (new TestGame(true, Ann))
             {
                 InTheLobby();
@@ -121,12 +109,21 @@ public class ModeTests
                 Assert.Equal(EModeType.eQualifying, GameLogic.ModeManager.getModeType());
                 Assert.NotEqual(0, QualifyingDataManager.Instance.RoomId);
 
+                // The server's end starts the settlement; the team kills stand from then on.
+                Assert.True(EngineLoop.RunUntil(() => QualifyingDataManager.Instance.CurClientStatus == QualifyingClientStatus.SETTLEMENT, 20f));
+                int own = TempNetData.Instance.redAllKills, enemy = TempNetData.Instance.blueAllKills;
+                bool won = own > enemy;
+                Assert.Equal(7, own + enemy);
                 Assert.True(EngineLoop.RunUntil(() => UIManager.GetUI(UIType.UI_QualifyingSettlement) != null, 20f));
                 EngineLoop.RunFrames(2);
-                Assert.Equal("10", TestGame.Label("TeamQualifyingOverPanel(Clone)/_scoreChangeNode/_sorceChange"));
-                Assert.Equal("Bronze3", TestGame.Label("TeamQualifyingOverPanel(Clone)/_segmentNode/_segment"));
-                Assert.Equal(11, UserDataManager.Instance.QualifyingScore);
-                Assert.Equal(20, UserDataManager.Instance.CoinNum);
+                Assert.Equal(won ? "WIN" : "LOSE", TestGame.Label("TeamQualifyingOverPanel(Clone)/_title"));
+                Assert.Equal(own.ToString(), TestGame.Label("TeamQualifyingOverPanel(Clone)/_teamKilledNumber"));
+                Assert.Equal(won ? "10" : "0", TestGame.Label("TeamQualifyingOverPanel(Clone)/_scoreChangeNode/_sorceChange"));
+                Assert.Equal("Ann", TestGame.Label("TeamQualifyingOverPanel(Clone)/players/player_1/_name"));
+                Assert.StartsWith("Bot", TestGame.Label("TeamQualifyingOverPanel(Clone)/players/player_5/_name"));
+                int score = won ? 11 : 1;
+                Assert.Equal(score, UserDataManager.Instance.QualifyingScore);
+                Assert.Equal(won ? 20 : 10, UserDataManager.Instance.CoinNum);
                 TestGame.Click("TeamQualifyingOverPanel(Clone)/_backNode");
                 EngineLoop.RunFrames(5);
                 Assert.Equal(UIType.UI_Start, UIManager.GetStackTopUIType());
@@ -135,7 +132,7 @@ public class ModeTests
                 Player.CalendarAhead = TimeSpan.FromDays(40);
                 TestGame.Click("LoginPanel(Clone)/Container/qualifying/_openNode");
                 Assert.True(EngineLoop.RunUntil(() => Active("QualifyingInfoPanel(Clone)/_nextButton"), 10f));
-                Assert.Equal("11", TestGame.Label("QualifyingInfoPanel(Clone)/_lastSeasonPanel/_score"));
+                Assert.Equal(score.ToString(), TestGame.Label("QualifyingInfoPanel(Clone)/_lastSeasonPanel/_score"));
                 TestGame.Click("QualifyingInfoPanel(Clone)/_nextButton");
                 EngineLoop.RunFrames(2);
                 TestGame.Click("QualifyingInfoPanel(Clone)/_qualifyingSeasonRewardPanelComponent/_boxNode");
@@ -147,12 +144,11 @@ public class ModeTests
                 TestGame.Click("QualifyingInfoPanel(Clone)/_nextButton");
                 EngineLoop.RunFrames(2);
                 Assert.Equal(UIType.UI_Start, UIManager.GetStackTopUIType());
-                Assert.Equal(220, UserDataManager.Instance.CoinNum);
+                Assert.Equal((won ? 20 : 10) + 200, UserDataManager.Instance.CoinNum);
             }
         }
         finally
         {
-            BattleSocket.LimitedMatchMs = matchMs;
             Player.CalendarAhead = TimeSpan.Zero;
         }
     }

@@ -18,6 +18,7 @@ sealed class TestGame : IDisposable
         EngineLoop.Reset();
         UIManager.m_stack.Clear();
         UIManager.message_stack.Clear();
+        GameLogic.ModeManager.setModeType(EModeType.eOneUnlimited);
         string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         File.WriteAllLines(Path.Combine(dir, "playerprefs.txt"), prefs);
@@ -61,5 +62,25 @@ sealed class TestGame : IDisposable
     {
         EngineLoop.Reset();
         server?.Dispose();
+    }
+}
+
+/// <summary>The battle socket's times shortened for one test (a timed match's length, a bot falling every so often, the classic arena's fall), put back when disposed.</summary>
+sealed class ShortMatch : IDisposable
+{
+    readonly long matchMs = BattleSocket.LimitedMatchMs, fallEveryMs = BattleSocket.HeroFallsEveryMs, playerFallsMs = BattleSocket.PlayerFallsAfterMs;
+
+    public ShortMatch(long matchMs, long fallEveryMs, long playerFallsMs = 20000)
+    {
+        BattleSocket.LimitedMatchMs = matchMs;
+        BattleSocket.HeroFallsEveryMs = fallEveryMs;
+        BattleSocket.PlayerFallsAfterMs = playerFallsMs;
+    }
+
+    public void Dispose()
+    {
+        BattleSocket.LimitedMatchMs = matchMs;
+        BattleSocket.HeroFallsEveryMs = fallEveryMs;
+        BattleSocket.PlayerFallsAfterMs = playerFallsMs;
     }
 }
