@@ -34,15 +34,15 @@ public class QualifyingRankPanelComponent : MonoBehaviour
         List<ScoreData> blueList = Singleton<NetDataCache>.Instance.getRank5V5BlueList();
         int red = sumKills(redList);
         int blue = sumKills(blueList);
-        if (red > Singleton<TempNetData>.Instance.redAllKills)
-        {
-            Singleton<TempNetData>.Instance.redAllKills = red;
-        }
-        if (blue > Singleton<TempNetData>.Instance.blueAllKills)
-        {
-            Singleton<TempNetData>.Instance.blueAllKills = blue;
-        }
         TempNetData data = Singleton<TempNetData>.Instance;
+        if (red > data.redAllKills)
+        {
+            data.redAllKills = red;
+        }
+        if (blue > data.blueAllKills)
+        {
+            data.blueAllKills = blue;
+        }
         bool isRed = Utils.isRed(data.entityId);
         data.myAllKills = isRed ? data.redAllKills : data.blueAllKills;
         data.enemyAllKills = isRed ? data.blueAllKills : data.redAllKills;

@@ -201,8 +201,8 @@ public static class BattleSocket
             ["toxicSmogs"] = m.Royale ? new[] { new { x = 0f, y = 0f, radius = SmokeAt(t) } } : new object[0],
             ["killBroadCasts"] = m.kills.ToList(),
             ["ranks"] = Ranks(m.heros),
-            ["blueRanks"] = m.Teams ? Ranks(m.heros.Where(h => h.entityId > 5)) : Ranks(new Hero[0]),
-            ["redRanks"] = m.Teams ? Ranks(m.heros.Where(h => h.entityId <= 5)) : Ranks(new Hero[0]),
+            ["blueRanks"] = m.Teams ? Ranks(m.heros.Where(h => !h.Red)) : Ranks(new Hero[0]),
+            ["redRanks"] = m.Teams ? Ranks(m.heros.Where(h => h.Red)) : Ranks(new Hero[0]),
             ["alive"] = m.heros.Count(h => h.hp > 0),
             ["timeEnd"] = timeEnd ? 1 : 0,
         };

@@ -12,14 +12,14 @@ public class LobbyPanelTests
         return TestGame.ReturningPlayer.Concat(new[] { "CoinNum\ti\t" + coins, "DiamondNum\ti\t" + diamonds }).ToArray();
     }
 
-    static void InLobby()
+    internal static void InLobby()
     {
         Assert.True(EngineLoop.RunUntil(() => UserDataManager.Instance.UserSynchroizedType == UserSynchroizedType.SynchronizedFinish
             && GameObject.Find("UI Root/LoginPanel(Clone)") != null, 20f));
         EngineLoop.RunFrames(5);
     }
 
-    static bool Shown(string path) { return GameObject.Find("UI Root/" + path) != null; }
+    internal static bool Shown(string path) { return GameObject.Find("UI Root/" + path) != null; }
 
     static string Tip() { return TestGame.Label("UITipsPanel/tips1(Clone)"); }
 

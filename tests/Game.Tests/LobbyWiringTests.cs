@@ -1,19 +1,11 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static LobbyPanelTests;
 
 /// <summary>The lobby's parts that its views wire up: the name field, the arenas, the test button, settings' GDPR path, more games.</summary>
 public class LobbyWiringTests
 {
-    static void InLobby()
-    {
-        Assert.True(EngineLoop.RunUntil(() => UserDataManager.Instance.UserSynchroizedType == UserSynchroizedType.SynchronizedFinish
-            && GameObject.Find("UI Root/LoginPanel(Clone)") != null, 20f));
-        EngineLoop.RunFrames(5);
-    }
-
-    static bool Shown(string path) { return GameObject.Find("UI Root/" + path) != null; }
-
     [Fact]
     public void Rename_ASensitiveWordIsReplacedWhole_SpecialCharactersAreStripped_AndTheSelectedNameIsSaved()
     {
