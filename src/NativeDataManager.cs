@@ -16,7 +16,7 @@ public class NativeDataManager : Singleton<NativeDataManager>
     static bool getBool(string key, bool defaultValue) { return PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) != 0; }
     static void setBool(string key, bool value) { PlayerPrefs.SetInt(key, value ? 1 : 0); }
 
-    public void saveUserId(int userId) { PlayerPrefs.SetInt("UserId", userId); }
+    public void saveUserId(int userId) { PlayerPrefs.SetInt("userId", userId); }
     public string getNickName(string defaultValue) { return PlayerPrefs.GetString("NickName", defaultValue); }
     public void saveNickName(string name) { PlayerPrefs.SetString("NickName", name); }
     public string GetTempNickName() { return PlayerPrefs.GetString("TempNickName", ""); }
@@ -50,8 +50,8 @@ public class NativeDataManager : Singleton<NativeDataManager>
     public int getOffLineMaxScoreDay() { return getDayInt("OffLineMaxScoreDay"); }
     public string getCheckOutString() { return PlayerPrefs.GetString("CheckOut", ""); }
     public void saveSyncDataSucceed(int succeed) { PlayerPrefs.SetInt("SyncDataSucceed", succeed); }
-    public bool getRegisterFlag() { return getBool("RegisterFlag", false); }
-    public void setRegisterFlag() { setBool("RegisterFlag", true); }
+    public bool getRegisterFlag() { return getBool("register_flag", false); }
+    public void setRegisterFlag() { setBool("register_flag", true); }
 
     /// <summary>
     /// -1 until decided: 1 for a player who had played before the new money system, else 0.
@@ -148,10 +148,10 @@ public class NativeDataManager : Singleton<NativeDataManager>
     public bool getOnline() { return getBool("Online", false); }
     public void setOnline(bool online) { setBool("Online", online); }
 
-    public int getGameConfigVersion() { return PlayerPrefs.GetInt("GameConfigVersion", 0); }
-    public void saveGameConfigVersion(int version) { PlayerPrefs.SetInt("GameConfigVersion", version); }
-    public string getGameConfig() { return PlayerPrefs.GetString("GameConfig", ""); }
-    public void saveGameConfig(string config) { PlayerPrefs.SetString("GameConfig", config); }
+    public int getGameConfigVersion() { return PlayerPrefs.GetInt("key_game_config_version", 0); }
+    public void saveGameConfigVersion(int version) { PlayerPrefs.SetInt("key_game_config_version", version); }
+    public string getGameConfig() { return PlayerPrefs.GetString("key_game_config", ""); }
+    public void saveGameConfig(string config) { PlayerPrefs.SetString("key_game_config", config); }
     public string GetNoticeJsonData() { return PlayerPrefs.GetString("NoticeJsonData", ""); }
     public void SetNoticeJsonData(string json) { PlayerPrefs.SetString("NoticeJsonData", json); }
     public void SetNoticeVersion(string version) { PlayerPrefs.SetString("NoticeVersion", version); }

@@ -104,4 +104,18 @@ public class RuleTests
             finally { Debugger.ifLog = false; }
         }
     }
+
+    [Fact]
+    public void DevTools_ClearAllForgetsTheSyncedGameConfig()
+    {
+        using (TestGame game = new TestGame(true, TestGame.ReturningPlayer))
+        {
+            Assert.True(EngineLoop.RunUntil(() => UserDataManager.Instance.UserSynchroizedType == UserSynchroizedType.SynchronizedFinish, 20f));
+            Assert.NotEqual("", NativeDataManager.Instance.getGameConfig());
+            NGUITools.AddChild(game.Root, Resources.Load("UIPanels/DevTools") as GameObject).GetComponent<AlriDorManager>().clearAll = true;
+            EngineLoop.RunFrames(2);
+            Assert.Equal("", NativeDataManager.Instance.getGameConfig());
+            Assert.Equal(0, NativeDataManager.Instance.getGameConfigVersion());
+        }
+    }
 }

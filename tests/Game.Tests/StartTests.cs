@@ -17,7 +17,7 @@ public class StartTests
             Assert.Equal("30", TestGame.Label("LoginPanel(Clone)/diamondLabel"));
             Assert.Equal("Best:900", TestGame.Label("LoginPanel(Clone)/bestScore"));
             Assert.Equal("Bronze3", TestGame.Label("LoginPanel(Clone)/Container/qualifying/_segment"));
-            Assert.Equal(10001, PlayerPrefs.GetInt("UserId"));
+            Assert.Equal(10001, PlayerPrefs.GetInt("userId"));
         }
     }
 
