@@ -1,6 +1,6 @@
 // The start: plays the Unity player's part. It makes the boot scene (the "UI Root" object), runs the
 // frame loop in real time and reads one command a line from standard input:
-//   click PATH         a tap on the object at PATH (SendMessage "OnClick"); it takes the selection
+//   click PATH         a tap on the object at PATH (UICamera.onPress, SendMessage "OnClick"); it takes the selection
 //   input PATH TEXT    selects the UIInput at PATH, as a tap does, and types TEXT into it
 //   drag PATH X Y      holds the EasyJoystick at PATH at X,Y (each -1 to 1) until `drag PATH 0 0`
 //   wait SECONDS       lets the game run that long before the next command
@@ -90,10 +90,11 @@ static class Program
     /// <summary>The object that the last tap or input chose, as NGUI's UICamera.selectedObject.</summary>
     static GameObject selected;
 
-    /// <summary>A tap: the selection moves to the object (OnSelect, as UICamera sends it), then OnClick.</summary>
+    /// <summary>A tap: a press and its release (UICamera.onPress), the selection moves to the object (OnSelect, as UICamera sends it), then OnClick.</summary>
     static void Tap(GameObject go)
     {
         if (go == null) return;
+        if (UICamera.onPress != null) { UICamera.onPress(go, true); UICamera.onPress(go, false); }
         Select(go);
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
     }

@@ -13,6 +13,18 @@ public class GameStart : MonoBehaviour
         gameObject.AddComponent<ShareUtils>();
         gameObject.AddComponent<FentaRel>();
         gameObject.AddComponent<GzPayData>();
+        // A press anywhere on the screen is a touch: an open tip closes on it.
+        UICamera.onPress += OnPress;
+    }
+
+    void OnDestroy()
+    {
+        UICamera.onPress -= OnPress;
+    }
+
+    static void OnPress(GameObject go, bool pressed)
+    {
+        if (pressed) EventDispatcher.instance.InvokeEvent(EventNameList.eEventOnTouch);
     }
 
     void Start()

@@ -65,12 +65,16 @@ public class SdkAndDeviceTests
             Assert.False(user.HasFirstCharge);
             UIManager.GetUI(UIType.UI_Start).GetComponent<LoginPanelManager>().onClickFirstChargeBtn();
             Assert.True(EngineLoop.RunUntil(() => UIManager.GetStackTopUIType() == UIType.UI_FirstCharge, 10f));
+            EngineLoop.RunFrames(1);
             int hero = Singleton<TempNetData>.Instance.m_nFirstChargeRewardSkinId, diamonds = user.DiamondNum;
             Assert.False(user.getIsUnlockSkinId(hero));
             // The hero's skills (8;9), the last first; a tapped icon shows its tip.
             TestGame.Click("FirstPayPanel(Clone)/bg/skillIcon1");
             Assert.Equal("Guard", TestGame.Label("FirstPayPanel(Clone)/bg/skillIcon1/Tips/SkillName"));
             Assert.Equal("Defence +20%", TestGame.Label("FirstPayPanel(Clone)/bg/skillIcon1/Tips/SkillInfo"));
+            TestGame.Click("FirstPayPanel(Clone)/bg/skillIcon2"); // the touch closes the open tip
+            Assert.Null(TestGame.Label("FirstPayPanel(Clone)/bg/skillIcon1/Tips/SkillName"));
+            Assert.NotNull(TestGame.Label("FirstPayPanel(Clone)/bg/skillIcon2/Tips/SkillName"));
 
             TestGame.Click("FirstPayPanel(Clone)/m_btnCharge");
             Assert.Equal("Payment failed", TestGame.Label("UITipsPanel/tips1(Clone)"));

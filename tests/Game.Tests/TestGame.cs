@@ -55,8 +55,12 @@ sealed class TestGame : IDisposable
     {
         GameObject go = GameObject.Find("UI Root/" + path);
         if (go == null) throw new InvalidOperationException("no active object at " + path);
+        if (UICamera.onPress != null) { UICamera.onPress(go, true); UICamera.onPress(go, false); }
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
     }
+
+    /// <summary>The server goes away, as when the network does.</summary>
+    public void StopServer() { server.Dispose(); }
 
     public void Dispose()
     {
