@@ -302,10 +302,8 @@ public sealed class Api
 
     JsonNode Report(Player p, JsonObject r)
     {
-        // The log tells each batch of delay samples (content: {"list": [...]}) in one line.
-        int samples = 0;
-        try { samples = (JsonNode.Parse(Str(r, "content"))?["list"] as JsonArray)?.Count ?? 0; } catch (Exception) { }
-        Console.WriteLine("report " + (reports + 1) + " from " + p.id + ": code " + Int(r, "code", 0) + ", " + samples + " samples");
+        // The log tells each batch of delay samples in one line.
+        Console.WriteLine("report " + (reports + 1) + " from " + p.id + ": code " + Int(r, "code", 0));
         return Envelope(0, string.Empty, new JsonObject { ["received"] = ++reports });
     }
 
@@ -577,7 +575,7 @@ public sealed class Api
     static JsonObject ActivityAll(Player p, int activity)
     {
         if (!Active(activity)) return null;
-        string start = DateTime.Today.ToString("yyyy-MM-dd HH:mm:ss"), end = DateTime.Today.AddDays(7).ToString("yyyy-MM-dd HH:mm:ss");
+        string start = Player.Calendar.Date.ToString("yyyy-MM-dd HH:mm:ss"), end = Player.Calendar.Date.AddDays(7).ToString("yyyy-MM-dd HH:mm:ss");
         string[] keys = activity == 2
             ? new[] { "doubleEggActivityIsActive", "startDate", "endDate", "doubleEggActivityScore", "doubleEggExchangeIsActive", "doubleEggExchangeStartDate", "doubleEggExchangeEndDate", "doubleActivityExchangeContent", "doubleActivityAchievementContent" }
             : new[] { "weekendActivityIsActive", "weekendStartDate", "weekendEndDate", "weekendScore", "weekendExchangeIsActive", "weekendExchangeStartDate", "weekendExchangeEndDate", "weekendExchangeContent", "weekendAchievementContent" };
@@ -629,7 +627,7 @@ public sealed class Api
     /// <summary>The egg boxes of box_limit_config with the draws left today (by coin and by ad).</summary>
     static JsonArray Boxes(Player p)
     {
-        string start = DateTime.Today.ToString("yyyy-MM-dd HH:mm:ss"), end = DateTime.Today.AddDays(7).ToString("yyyy-MM-dd HH:mm:ss");
+        string start = Player.Calendar.Date.ToString("yyyy-MM-dd HH:mm:ss"), end = Player.Calendar.Date.AddDays(7).ToString("yyyy-MM-dd HH:mm:ss");
         return new JsonArray(GameTables.Rows("box_limit_config").Select(b => (JsonNode)new JsonObject
         {
             ["boxId"] = GameTables.Int(b, 0), ["startDate"] = start, ["endDate"] = end, ["isActive"] = 1,

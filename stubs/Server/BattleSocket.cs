@@ -9,7 +9,8 @@
 // ends) one bot falls to another, in team play to one of the other team: in the battle royale it
 // leaves the match (the last one to the player), elsewhere it is back at once. A team match's end
 // is kept for its settlement. The times come from the environment (SERVER_MATCH_SECONDS,
-// SERVER_FALL_SECONDS, SERVER_KILL_SECONDS); tests may shorten them.
+// SERVER_FALL_SECONDS, SERVER_KILL_SECONDS); tests may shorten them. SERVER_ERROR ("CODE CONTENT",
+// e.g. "5 room closed") makes a match's frames after its first seconds carry that error code.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -30,6 +31,8 @@ public static class BattleSocket
     public static long LimitedMatchMs = Ms("SERVER_MATCH_SECONDS", 30);
     public static long PlayerFallsAfterMs = Ms("SERVER_FALL_SECONDS", 20);
     public static long HeroFallsEveryMs = Ms("SERVER_KILL_SECONDS", 5);
+    public static string Error = Environment.GetEnvironmentVariable("SERVER_ERROR");
+    const long ErrorAfterMs = 3000;
     /// <summary>By user: whether the team of their last team match's end had more kills.</summary>
     static readonly ConcurrentDictionary<int, bool> teamWon = new ConcurrentDictionary<int, bool>();
     static readonly int[] EscapeTime = { 0, 45, 60, 100, 110, 150, 160, 200, 210, 250, 255, 300, 310 };
@@ -167,7 +170,7 @@ public static class BattleSocket
             bot.y = radius * (float)Math.Sin(angle);
         }
         long played = m.Limited ? Math.Min(now - m.created, LimitedMatchMs) : now - m.created;
-        while (played >= (m.fallen + 1) * HeroFallsEveryMs && m.heros.Any(h => h != m.me))
+        while (HeroFallsEveryMs > 0 && played >= (m.fallen + 1) * HeroFallsEveryMs && m.heros.Any(h => h != m.me))
         {
             m.fallen++;
             List<Hero> bots = m.heros.Where(h => h != m.me).ToList();
@@ -189,9 +192,10 @@ public static class BattleSocket
         }
         bool timeEnd = m.Limited && now - m.created >= LimitedMatchMs;
         if (m.Teams && timeEnd) teamWon[m.me.userId] = m.heros.Where(h => h.Red).Sum(h => h.fightNum) > m.heros.Where(h => !h.Red).Sum(h => h.fightNum);
+        string[] error = !string.IsNullOrEmpty(Error) && now - m.created >= ErrorAfterMs ? Error.Split(' ', 2) : new[] { "0", "" };
         Dictionary<string, object> data = new Dictionary<string, object>
         {
-            ["codeData"] = new { code = 0, content = "" },
+            ["codeData"] = new { code = int.Parse(error[0]), content = error.Length > 1 ? error[1] : "" },
             ["room"] = new { roomId = m.roomId, roomMap = 1 },
             ["serverTime"] = now,
             ["heros"] = m.heros.Select(h => new { h.entityId, h.userId, h.nickName, h.skinId, h.hp, point = new { h.x, h.y }, h.fightNum, h.topFightNum }).ToList(),

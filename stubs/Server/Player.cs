@@ -51,9 +51,11 @@ public sealed class Player
     /// </summary>
     public static TimeSpan CalendarAhead = DateTime.TryParse(Environment.GetEnvironmentVariable("SERVER_CALENDAR"), CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime start) ? start - DateTime.Now : TimeSpan.Zero;
 
-    public static string Today { get { return (DateTime.Now + CalendarAhead).ToString("yyyy-MM-dd"); } }
+    public static DateTime Calendar { get { return DateTime.Now + CalendarAhead; } }
 
-    public static string Month { get { return (DateTime.Now + CalendarAhead).ToString("yyyy-MM"); } }
+    public static string Today { get { return Calendar.ToString("yyyy-MM-dd"); } }
+
+    public static string Month { get { return Calendar.ToString("yyyy-MM"); } }
 
     /// <summary>Starts the daily counters again on a new day; a ranked season is a calendar month.</summary>
     public void NewDay()
