@@ -34,7 +34,7 @@ public class AIController : MonoBehaviour
             return;
         }
         Vector3 position = transform.position;
-        GameObject target = findTarget(position);
+        GameObject target = findTarget(transform, m_data.viewDistance, Vector3.zero);
         Vector3 goal;
         GameObject player = Singleton<GameValues>.Instance.player;
         if (target == null && m_data.type == (int)EAIType.Heigh && player != null)
@@ -88,23 +88,32 @@ public class AIController : MonoBehaviour
         }
     }
 
-    private GameObject findTarget(Vector3 position)
+    /// <summary>
+    /// The nearest object within reach of the hero at self, alive if it is a hero. With an aim (the
+    /// player's arrow stick), only a hero within PlayerController.AIM_ANGLE of it, measured on the
+    /// floor.
+    /// </summary>
+    public static GameObject findTarget(Transform self, float reach, Vector3 aim)
     {
         GameObject nearest = null;
-        float nearestDistance = m_data.viewDistance;
-        List<GameObject> objs = Singleton<AIManager>.Instance.getAllObjs(transform);
+        List<GameObject> objs = Singleton<AIManager>.Instance.getAllObjs(self);
         for (int i = 0; i < objs.Count; i++)
         {
-            if (objs[i] == null || objs[i] == gameObject)
+            if (objs[i] == null || objs[i] == self.gameObject)
             {
                 continue;
             }
             PlayerEvent other = objs[i].GetComponent<PlayerEvent>();
-            float distance = Vector3.Distance(position, objs[i].transform.position);
-            if ((other == null || !other.getIsDead()) && distance <= nearestDistance)
+            Vector3 offset = objs[i].transform.position - self.position;
+            if (aim != Vector3.zero)
+            {
+                offset.y = 0;
+            }
+            bool alive = other == null ? aim == Vector3.zero : !other.getIsDead();
+            if (alive && offset.magnitude <= reach && (aim == Vector3.zero || Vector3.Angle(aim, offset) <= PlayerController.AIM_ANGLE))
             {
                 nearest = objs[i];
-                nearestDistance = distance;
+                reach = offset.magnitude;
             }
         }
         return nearest;

@@ -135,7 +135,7 @@ public class FoodsManager : Singleton<FoodsManager>
             PlayerEvent e = player.GetComponent<PlayerEvent>();
             if (e != null)
             {
-                e.setHP(Mathf.Min(e.hp + value, HPController.MAXHPINIT));
+                e.setHP(Mathf.Max(e.hp, Mathf.Min(e.hp + value, HPController.MAXHPINIT)));
             }
         }
         else

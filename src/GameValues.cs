@@ -103,6 +103,7 @@ public class GameValues : Singleton<GameValues>
         Vector2 pos = randomPosition();
         obj.transform.position = new Vector3(pos.x, 1, pos.y);
         obj.AddComponent<PlayerController>();
+        obj.GetComponent<CheckController>().check();
         m_playerEvent = obj.GetComponent<PlayerEvent>();
         m_playerEvent.initBody();
         m_playerEvent.skinId = skinId;

@@ -84,13 +84,9 @@ public class LevelManager : Singleton<LevelManager>
         {
             return;
         }
-        GameObject player = Singleton<GameValues>.Instance.player;
-        if (player != null)
-        {
-            player.GetComponent<PlayerController>().learnSkill(skill);
-        }
         List<int> learned = Singleton<TempNetData>.Instance.m_listLearnedSkills;
-        if (!learned.Contains(skillType))
+        // A revived hero learns the list again (UIRelivePanel): only a new learning is added to it.
+        if (Singleton<GameValues>.Instance.player.GetComponent<PlayerController>().learnSkill(skill) > learned.Count)
         {
             learned.Add(skillType);
         }

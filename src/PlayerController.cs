@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -11,18 +10,20 @@ using UnityEngine;
 public class PlayerController : MonoBehaviour
 {
     /// <summary>How far off the arrow stick's direction a target may stand, in degrees.</summary>
-    private const float AIM_ANGLE = 45f;
+    public const float AIM_ANGLE = 45f;
 
     private AIAttributeData m_data = new AIAttributeData();
     private float m_fDamage = AIController.DAMAGE;
     private float m_fAttackInterval = AIController.ATTACK_INTERVAL;
     private float m_fNextAttack;
+    private int m_nLearned;
 
     /// <summary>
     /// Applies a learned skill's modifiers: speed, damage, reach and shot interval multiply, the
-    /// damage the body takes is divided by ModiDefence, and ModiHP adds to its HP.
+    /// damage the body takes is divided by ModiDefence, and ModiHP adds to its HP. Returns how many
+    /// skills this hero has learned, this one counted.
     /// </summary>
-    public void learnSkill(SkillData skill)
+    public int learnSkill(SkillData skill)
     {
         m_data.speed *= skill.ModiSpeed;
         m_fDamage *= skill.ModiHit;
@@ -31,6 +32,7 @@ public class PlayerController : MonoBehaviour
         PlayerEvent me = GetComponent<PlayerEvent>();
         me.defence = 1 - (1 - me.defence) / skill.ModiDefence;
         me.setHP(me.hp + (int)skill.ModiHP);
+        return ++m_nLearned;
     }
 
     void Update()
@@ -59,8 +61,8 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     private static Vector3 direction(GameObject joy)
     {
-        EasyJoystick stick = joy == null ? null : joy.GetComponent<EasyJoystick>();
-        if (stick == null || !stick.enabled || !joy.activeInHierarchy)
+        EasyJoystick stick = joy.GetComponent<EasyJoystick>();
+        if (!stick.enabled || !joy.activeInHierarchy)
         {
             return Vector3.zero;
         }
@@ -76,35 +78,11 @@ public class PlayerController : MonoBehaviour
         {
             return;
         }
-        PlayerEvent target = findTarget(aim);
+        GameObject target = AIController.findTarget(transform, m_data.attackDistance, aim);
         if (target != null)
         {
             m_fNextAttack = Time.time + m_fAttackInterval;
-            target.hurt(Mathf.RoundToInt(m_fDamage), me);
+            target.GetComponent<PlayerEvent>().hurt(Mathf.RoundToInt(m_fDamage), me);
         }
-    }
-
-    private PlayerEvent findTarget(Vector3 aim)
-    {
-        PlayerEvent nearest = null;
-        float nearestDistance = m_data.attackDistance;
-        List<GameObject> objs = Singleton<AIManager>.Instance.getAllObjs(transform);
-        for (int i = 0; i < objs.Count; i++)
-        {
-            if (objs[i] == null || objs[i] == gameObject)
-            {
-                continue;
-            }
-            PlayerEvent other = objs[i].GetComponent<PlayerEvent>();
-            Vector3 offset = objs[i].transform.position - transform.position;
-            offset.y = 0;
-            float distance = offset.magnitude;
-            if (other != null && !other.getIsDead() && distance <= nearestDistance && Vector3.Angle(aim, offset) <= AIM_ANGLE)
-            {
-                nearest = other;
-                nearestDistance = distance;
-            }
-        }
-        return nearest;
     }
 }

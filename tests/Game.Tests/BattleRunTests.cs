@@ -59,13 +59,24 @@ public class BattleRunTests
             Assert.True(SkillManager.Instance.SkillObject.activeSelf);
             TestGame.Click("SkillMachine(Clone)/skill1");
             SkillData skill = SkillManager.Instance.GetSkillData(Assert.Single(TempNetData.Instance.m_listLearnedSkills));
-            move.GetComponent<EasyJoystick>().JoystickAxis = new Vector2(0, 1);
             Vector3 from = GameValues.Instance.player.transform.position;
+            move.GetComponent<EasyJoystick>().JoystickAxis = new Vector2(-from.x, -from.z).normalized; // away from the arena's edge
             EngineLoop.RunSeconds(1);
             Assert.Equal(5 * skill.ModiSpeed, Vector3.Distance(from, GameValues.Instance.player.transform.position), 2);
 
+            // Skill 12 (as the skill test input learns it) adds HP above the start, which an HP food then eaten keeps; skill 9's defence divides a shot.
+            PlayerEvent hero = GameValues.Instance.m_playerEvent;
+            int hp = hero.hp;
+            LevelManager.Instance.switchSkillType(12, ELearnSkillType.eLevel, false);
+            GameValues.Instance.player.transform.position = Nearest<FoodsController>(f => f.type == EFoodType.HP).transform.position;
+            EngineLoop.RunFrames(1);
+            Assert.Equal(hp + 20, hero.hp);
+            LevelManager.Instance.switchSkillType(9, ELearnSkillType.eLevel, false);
+            hero.hurt(AIController.DAMAGE, null);
+            Assert.Equal(hp + 20 - Mathf.RoundToInt(AIController.DAMAGE / (skill.ModiDefence * 1.2f)), hero.hp);
+
             // Walked up to an AI, the arrow stick shoots it; then the AI bring the hero down.
-            PlayerEvent ai = Nearest<PlayerEvent>(p => p.playerType == EPlayerType.eAI);
+            PlayerEvent ai = Nearest<PlayerEvent>(p => p.playerType == EPlayerType.eAI && p.hp == HPController.MAXHPINIT); // not shot before they stopped
             Assert.True(EngineLoop.RunUntil(() => { Hold(move, ai); Hold(arrow, ai); return ai.hp < HPController.MAXHPINIT; }, 20f));
             Assert.Equal(HPController.MAXHPINIT - Mathf.RoundToInt(AIController.DAMAGE * skill.ModiHit), ai.hp);
             move.GetComponent<EasyJoystick>().JoystickAxis = arrow.GetComponent<EasyJoystick>().JoystickAxis = Vector2.zero;
@@ -116,6 +127,7 @@ public class BattleRunTests
             Await("GameOverPanel(Clone)", 10f);
             Assert.Null(GameValues.Instance.player);
             Assert.Equal("Online", TestGame.Label("GameOverPanel(Clone)/onlineLabel"));
+            Assert.False(UnityEngine.Object.FindObjectOfType<GameOverpanelManager>().m_labelMax.gameObject.activeInHierarchy); // the day's coins are below the limit
             Assert.Equal((10 * AgeManager.Instance.onNetTimes * AgeManager.Instance.getArenaTimes()).ToString(), TestGame.Label("GameOverPanel(Clone)/finalscore"));
             TestGame.Click("GameOverPanel(Clone)/button_return");
             EngineLoop.RunFrames(2);
@@ -124,23 +136,74 @@ public class BattleRunTests
     }
 
     [Fact]
-    public void Results_ShowTheDailyLimitNote_OnlyOnceTheDaysCoinsReachTheLimit()
+    public void Results_AtTheDaysCoinLimitShowTheLimitNote_AndEverySecondOneThePhonesGameCard()
     {
-        using (new ShortMatch(30000, 5000, 1500))
-        foreach (bool atLimit in new[] { false, true })
-            using (new TestGame(true, Player))
+        Environment.SetEnvironmentVariable("GAME_RESULT_CARD", "{\"pkg_name\":\"com.example.kart\",\"title\":\"Kart\",\"subtitle\":\"Race your friends\",\"icon_image_path\":\"\"}");
+        try
+        {
+            using (new ShortMatch(30000, 5000, 1500))
+            using (new TestGame(true, Player.Concat(new[] { "InnerPushGameOverCount\ti\t1" }).ToArray()))
             {
                 Synced();
                 Named("Ann");
-                if (atLimit)   // the day's 2000 coins, as battles elsewhere would have paid them
-                    using (System.Net.Http.HttpClient http = new System.Net.Http.HttpClient())
-                        Assert.True(http.PostAsync(NetConfig.HttpUrl + "api/BattleResult", new System.Net.Http.StringContent(
-                            "{\"userId\":" + UserDataManager.Instance.UserId + ",\"score\":0,\"coinNum\":2000}")).Result.IsSuccessStatusCode);
+                // the day's 2000 coins, as battles elsewhere would have paid them
+                using (System.Net.Http.HttpClient http = new System.Net.Http.HttpClient())
+                    Assert.True(http.PostAsync(NetConfig.HttpUrl + "api/BattleResult", new System.Net.Http.StringContent(
+                        "{\"userId\":" + UserDataManager.Instance.UserId + ",\"score\":0,\"coinNum\":2000}")).Result.IsSuccessStatusCode);
                 TestGame.Click("LoginPanel(Clone)/startButton");
                 Await("GameOverPanel(Clone)", 10f);
-                Assert.Equal(atLimit ? "2000" : "0", TestGame.Label("GameOverPanel(Clone)/m_labelInfoGather"));
-                Assert.Equal(atLimit, UnityEngine.Object.FindObjectOfType<GameOverpanelManager>().m_labelMax.gameObject.activeInHierarchy);
+                Assert.Equal("2000", TestGame.Label("GameOverPanel(Clone)/m_labelInfoGather"));
+                GameOverpanelManager results = UnityEngine.Object.FindObjectOfType<GameOverpanelManager>();
+                Assert.True(results.m_labelMax.gameObject.activeInHierarchy);
+                Assert.True(results.obj_moreGame.activeInHierarchy);
+                Assert.Equal(new[] { "Kart", "Race your friends" }, results.obj_moreGame.GetComponentsInChildren<UILabel>().Select(l => l.text));
             }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_RESULT_CARD", null);
+        }
+    }
+
+    [Fact]
+    public void BattleSocket_AnErrorFrameIsShownInTheTestPanel_AndTheRoomIsLeft()
+    {
+        using (new TestGame(true, Player))
+        {
+            BattleSocket.Error = "5 room closed";
+            GzDebug.SHOW_LOG_GZ_PANEL = true;
+            try
+            {
+                Synced();
+                Named("Ann");
+                TestGame.Click("LoginPanel(Clone)/startButton");
+                Assert.True(EngineLoop.RunUntil(() => Shown("TestPanel(Clone)"), 10f));
+                Assert.Equal("Error_Socket_5     content == room closed", TestGame.Label("TestPanel(Clone)/label"));
+                Assert.False(NetManager.Instance.GetSocketState());
+                EngineLoop.RunUntil(() => false, 0.5f);
+                Assert.False(Shown("Tips_button1(Clone)"));
+            }
+            finally
+            {
+                BattleSocket.Error = null;
+                GzDebug.SHOW_LOG_GZ_PANEL = false;
+            }
+        }
+    }
+
+    [Fact]
+    public void BattleSocket_ThatCantConnect_OpensTheNetworkFailureNotice()
+    {
+        using (TestGame game = new TestGame(true, Player))
+        {
+            Synced();
+            Named("Ann");
+            game.StopServer();
+            TestGame.Click("LoginPanel(Clone)/startButton");
+            Assert.True(EngineLoop.RunUntil(() => UIManager.GetStackTopUIType() == UIType.UI_NetBadTips, 10f));
+            EngineLoop.RunFrames(1);
+            Assert.Equal("The network is poor", TestGame.Label("Tips_button1(Clone)/bg/Label_offline"));
+        }
     }
 
     [Fact]
@@ -291,8 +354,9 @@ public class BattleRunTests
             GameValues.Instance.player.transform.localScale = Vector3.one * 1.5f;
             LevelManager.Instance.reset();
             LevelManager.Instance.addExp(12);
-            LevelManager.Instance.switchSkillType(7, ELearnSkillType.eLevel, false);
-            GameValues.Instance.m_playerEvent.hurt(100, null);
+            LevelManager.Instance.switchSkillType(12, ELearnSkillType.eLevel, false);
+            LevelManager.Instance.switchSkillType(12, ELearnSkillType.eLevel, false);
+            GameValues.Instance.m_playerEvent.hurt(1000, null);
             Assert.Equal(UIType.UI_RelivePanel, UIManager.GetStackTopUIType());
             EngineLoop.RunFrames(2);
             LevelManager.Instance.totalCount = 0;
@@ -302,7 +366,8 @@ public class BattleRunTests
             Assert.Equal(new Vector3(4, 1, 5), hero.transform.position);
             Assert.Equal(1.5f, hero.transform.localScale.x);
             Assert.Equal(12, LevelManager.Instance.totalCount);
-            Assert.Equal(new List<int> { 7 }, data.m_listLearnedSkills);
+            Assert.Equal(new List<int> { 12, 12 }, data.m_listLearnedSkills);
+            Assert.Equal(HPController.MAXHPINIT + 40, GameValues.Instance.m_playerEvent.hp);
             Assert.Equal(UIType.UI_Battle, UIManager.GetStackTopUIType());
         }
     }
@@ -340,7 +405,7 @@ public class BattleRunTests
     }
 
     [Fact]
-    public void Food_GivesExperienceOrHp_LevelsOpenTheSlotMachine_AndAnEatenServerFoodStaysGoneWhileListed()
+    public void Food_GivesExperienceOrHp_LevelsOpenTheSlotMachine_AnEatenServerFoodStaysGoneWhileListed_TheEdgeHoldsTheHero()
     {
         using (new TestGame(false, TestGame.ReturningPlayer))
         {
@@ -359,6 +424,10 @@ public class BattleRunTests
 
             levels.reset();
             GameObject hero = GameValues.Instance.createPlayer(false);
+            hero.transform.position = new Vector3(500, 1, 500);
+            EngineLoop.RunFrames(1);
+            Assert.Equal(EscapeConfig.smokeStartRadius, new Vector2(hero.transform.position.x, hero.transform.position.z).magnitude, 3); // the arena's edge holds it
+            hero.GetComponent<CheckController>().enabled = false;
             hero.transform.position = new Vector3(500, 1, 500); // off the strewn arena
             FoodsManager foods = FoodsManager.Instance;
             foods.createOfflineFoods();

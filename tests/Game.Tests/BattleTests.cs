@@ -5,20 +5,6 @@ using Xunit;
 public class BattleTests
 {
     [Fact]
-    public void LearnedSkills_GiveThePlayersHeroItsRowsHP_AndDefenceDividesTheDamageItTakes()
-    {
-        using (new TestGame(false, TestGame.ReturningPlayer))
-        {
-            PlayerEvent hero = GameValues.Instance.createPlayer(false).GetComponent<PlayerEvent>();
-            LevelManager.Instance.switchSkillType(12, ELearnSkillType.eLevel, false); // ModiHP 20
-            LevelManager.Instance.switchSkillType(9, ELearnSkillType.eLevel, false); // ModiDefence 1.2
-            Assert.Equal(HPController.MAXHPINIT + 20, hero.hp);
-            hero.hurt(AIController.DAMAGE, null);
-            Assert.Equal(HPController.MAXHPINIT + 20 - 8, hero.hp);
-        }
-    }
-
-    [Fact]
     public void EnemyMove_StandsAtItsFirstServerPositionThenGlidesToTheNextFacingItsWay()
     {
         EngineLoop.Reset();

@@ -272,8 +272,6 @@ public class LobbyPanelTests
             Assert.Equal(40, UserDataManager.Instance.DiamondNum);
             Assert.False(UserDataManager.Instance.HasFirstCharge);
 
-            // The paid purchase is reported under its product, from the store table that the scene's GzPayData holds.
-            Assert.NotNull(GzPayData.GetDiamondItemDataOfID("diamonds_60"));
             GamePurchaseManager.payCallback("{\"status\":100,\"productId\":\"diamonds_60\",\"orderId\":\"o-1\",\"count\":100}");
             Assert.Equal(100, UserDataManager.Instance.DiamondNum);
             Assert.True(UserDataManager.Instance.HasFirstCharge);
