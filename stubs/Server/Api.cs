@@ -575,7 +575,7 @@ public sealed class Api
     static JsonObject ActivityAll(Player p, int activity)
     {
         if (!Active(activity)) return null;
-        string start = Player.Calendar.Date.ToString("yyyy-MM-dd HH:mm:ss"), end = Player.Calendar.Date.AddDays(7).ToString("yyyy-MM-dd HH:mm:ss");
+        string start = CalendarDay(0), end = CalendarDay(7);
         string[] keys = activity == 2
             ? new[] { "doubleEggActivityIsActive", "startDate", "endDate", "doubleEggActivityScore", "doubleEggExchangeIsActive", "doubleEggExchangeStartDate", "doubleEggExchangeEndDate", "doubleActivityExchangeContent", "doubleActivityAchievementContent" }
             : new[] { "weekendActivityIsActive", "weekendStartDate", "weekendEndDate", "weekendScore", "weekendExchangeIsActive", "weekendExchangeStartDate", "weekendExchangeEndDate", "weekendExchangeContent", "weekendAchievementContent" };
@@ -624,10 +624,16 @@ public sealed class Api
         });
     }
 
+    /// <summary>The start of the server's calendar day that many days on, as the activities and boxes date themselves.</summary>
+    static string CalendarDay(int days)
+    {
+        return Player.Calendar.Date.AddDays(days).ToString("yyyy-MM-dd HH:mm:ss");
+    }
+
     /// <summary>The egg boxes of box_limit_config with the draws left today (by coin and by ad).</summary>
     static JsonArray Boxes(Player p)
     {
-        string start = Player.Calendar.Date.ToString("yyyy-MM-dd HH:mm:ss"), end = Player.Calendar.Date.AddDays(7).ToString("yyyy-MM-dd HH:mm:ss");
+        string start = CalendarDay(0), end = CalendarDay(7);
         return new JsonArray(GameTables.Rows("box_limit_config").Select(b => (JsonNode)new JsonObject
         {
             ["boxId"] = GameTables.Int(b, 0), ["startDate"] = start, ["endDate"] = end, ["isActive"] = 1,

@@ -110,7 +110,7 @@ public class RuleTests
     {
         using (TestGame game = new TestGame(true, TestGame.ReturningPlayer))
         {
-            Assert.True(EngineLoop.RunUntil(() => UserDataManager.Instance.UserSynchroizedType == UserSynchroizedType.SynchronizedFinish, 20f));
+            LobbyPanelTests.InLobby();
             Assert.NotEqual("", NativeDataManager.Instance.getGameConfig());
             NGUITools.AddChild(game.Root, Resources.Load("UIPanels/DevTools") as GameObject).GetComponent<AlriDorManager>().clearAll = true;
             EngineLoop.RunFrames(2);
