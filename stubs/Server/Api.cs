@@ -395,13 +395,15 @@ public sealed class Api
 
     // ---- ranked (qualifying) -------------------------------------------------------------------
     // qState as PollingStatus tells it: 0 nothing going on, 1 matching, 2 matched (a
-    // countdown of waitDiffTime seconds), 3 the room is ready (until its settlement).
+    // countdown of waitDiffTime seconds), 3 the room is ready (until its settlement, or
+    // the player leaves it).
 
     JsonNode CreateTeam(Player p, JsonObject r)
     {
         if (p.seasonReward) return Envelope(-205, "season reward to collect", null);
         p.skinId = Int(r, "skinId", p.skinId);
         p.teamId = "team" + p.id;
+        if (p.qState == 3 && BattleSocket.LeftRoom(p.id)) p.qState = 0;
         return Envelope(0, string.Empty, new JsonObject
         {
             ["teamId"] = p.teamId, ["state"] = p.qState, ["number"] = 1, ["leaderUserId"] = p.id, ["roomType"] = 10,
@@ -431,6 +433,7 @@ public sealed class Api
     JsonNode PollingStatus(Player p, JsonObject r)
     {
         p.skinId = Int(r, "skinId", p.skinId);
+        if (p.qState == 3 && BattleSocket.LeftRoom(p.id)) p.qState = 0;
         if (p.qState == 1 && ++p.qPolls >= 2) { p.qState = 2; p.qPolls = 0; p.qRoom = ++rooms; }
         else if (p.qState == 2 && ++p.qPolls >= 3) p.qState = 3;
         var list = new JsonArray();

@@ -35,6 +35,8 @@ public static class BattleSocket
     const long ErrorAfterMs = 3000;
     /// <summary>By user: whether the team of their last team match's end had more kills.</summary>
     static readonly ConcurrentDictionary<int, bool> teamWon = new ConcurrentDictionary<int, bool>();
+    /// <summary>By user: whether they left their last match ("out"), so they are in no room.</summary>
+    static readonly ConcurrentDictionary<int, bool> leftRoom = new ConcurrentDictionary<int, bool>();
     static readonly int[] EscapeTime = { 0, 45, 60, 100, 110, 150, 160, 200, 210, 250, 255, 300, 310 };
     static readonly float[] SmokeRadius = { 90, 50, 35, 25, 15, 8, 0 };
     static int nextRoomId;
@@ -85,7 +87,11 @@ public static class BattleSocket
                     match.me.x = msg.GetProperty("x").GetSingle();
                     match.me.y = msg.GetProperty("y").GetSingle();
                 }
-                else if (match != null && type == "out") match.heros.Remove(match.me);
+                else if (match != null && type == "out")
+                {
+                    match.heros.Remove(match.me);
+                    leftRoom[match.me.userId] = true;
+                }
             }
         });
         try
@@ -148,6 +154,7 @@ public static class BattleSocket
             nickName = msg.GetProperty("nickName").GetString(),
             skinId = msg.GetProperty("skinId").GetInt32(),
         };
+        leftRoom[m.me.userId] = false;
         Console.WriteLine("battle: " + m.me.nickName + " (" + m.me.userId + ") joins a mode " + m.mode + " match");
         m.heros.Add(m.me);
         int bots = m.Teams || m.Royale ? 9 : 4;
@@ -235,6 +242,12 @@ public static class BattleSocket
     {
         bool won;
         return teamWon.TryGetValue(userId, out won) && won;
+    }
+
+    public static bool LeftRoom(int userId)
+    {
+        bool left;
+        return leftRoom.TryGetValue(userId, out left) && left;
     }
 
     static void Fall(Match m, Hero dead, Hero killer)
