@@ -649,7 +649,7 @@ public class ActivityShopPanel : MonoBehaviour
     /// <summary>
     /// An empty string means no update is required, and callers carry on into the match. In the CN
     /// channel this is always empty. Otherwise a URL is returned only when the cloud section has
-    /// both a version and a url, and the local version is less than or equal to the cloud one.
+    /// both a version and a url, and the local version is less than the cloud one.
     /// </summary>
     protected string _getUpdateUrl()
     {
@@ -677,9 +677,9 @@ public class ActivityShopPanel : MonoBehaviour
         {
             Version localVer = new Version(DeviceHelper.getVersionCode());
             Version cloudVer = new Version((string)dataObj["version"]);
-            // The comparison is inclusive, so equal versions also return the URL. For example,
-            // local 1.2.0 against cloud 1.2.0 still sends the player to the update screen.
-            if (localVer <= cloudVer)
+            // The comparison is strict, so equal versions return no URL. For example,
+            // local 1.2.0 against cloud 1.2.0 does not send the player to the update screen.
+            if (localVer < cloudVer)
             {
                 // url
                 if (((IDictionary)dataObj).Contains("url"))
@@ -696,7 +696,7 @@ public class ActivityShopPanel : MonoBehaviour
             }
             else
             {
-                Debugger.Log("[update] localVer > cloudVer (" + localVer + " > " + cloudVer + ").");
+                Debugger.Log("[update] localVer >= cloudVer (" + localVer + " >= " + cloudVer + ").");
                 return "";
             }
         }
