@@ -35,6 +35,8 @@ public class ChooseHeroPanel : MonoBehaviour {
 
 	public List<HeroHead> allHeroHead = new List<HeroHead>();
 
+	Coroutine headCoroutine;
+
 	public int initId = -1;
 
 	public GameObject cancleBtn;
@@ -191,6 +193,11 @@ public class ChooseHeroPanel : MonoBehaviour {
 
 	public void RefreshUI(int skinId){
 		RefreshHeadData ();
+		StartCoroutine (SelectAfterHeads (skinId));
+	}
+
+	private IEnumerator SelectAfterHeads(int skinId){
+		yield return headCoroutine;
 
 		HeroHead hh = GetIndexOfSkinId (skinId);
 
@@ -214,7 +221,11 @@ public class ChooseHeroPanel : MonoBehaviour {
 
 	void InitHead(){
 		allHeroHead.Clear();
-		StartCoroutine(InitHeadOfParam(allHero));
+		if(headCoroutine != null)
+		{
+			StopCoroutine(headCoroutine);
+		}
+		headCoroutine = StartCoroutine(InitHeadOfParam(allHero));
 	}
 
 	void GetTagsHero(){
@@ -291,8 +302,8 @@ public class ChooseHeroPanel : MonoBehaviour {
 			}
 			allHeroHead.Add(hh);
 			
-			// Adds one head per 0.01 s, so allHeroHead fills over several frames; RefreshUI and
-			// GetIndexOfSkinId called right after InitHead only see heads created so far.
+			// Adds one head per 0.01 s, so allHeroHead fills over several frames; GetIndexOfSkinId
+			// called right after InitHead only sees heads created so far, so RefreshUI waits.
 			yield return new WaitForSeconds(0.01f);
 		}
 	}

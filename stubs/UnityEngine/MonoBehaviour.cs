@@ -28,6 +28,8 @@ namespace UnityEngine
 
         public void StopCoroutine(IEnumerator routine) { EngineLoop.StopCoroutines(this, c => c.Routine == routine); }
 
+        public void StopCoroutine(Coroutine routine) { EngineLoop.StopCoroutines(this, c => c == routine); }
+
         public void StopCoroutine(string methodName) { EngineLoop.StopCoroutines(this, c => c.MethodName == methodName); }
 
         public void StopAllCoroutines() { EngineLoop.StopCoroutines(this, c => true); }
