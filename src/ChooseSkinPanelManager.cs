@@ -738,8 +738,12 @@ public class ChooseSkinPanelManager : MonoBehaviour
 		this.goldLabel.text = Singleton<UserDataManager>.Instance.CoinNum.ToString();
 		if (bSuccess)
 		{
-			// touchSkinObj is cleared when any cell is selected. The name lookup here relies on no
-			// selection happening between the request and this response.
+			// touchSkinObj is cleared when any cell is selected. If a selection happened between the
+			// request and this response, nothing is selected here.
+			if (this.touchSkinObj == null)
+			{
+				return;
+			}
 			SkinItemConfig config = this.getSkinItemConfigByName(this.touchSkinObj.name);
 			Singleton<HeroSkinManager>.Instance.SetHeroSkinNew(config.id);
 			if (this.currentSkinObj != null)
@@ -769,6 +773,10 @@ public class ChooseSkinPanelManager : MonoBehaviour
 		this.diamondLabel.text = Singleton<UserDataManager>.Instance.DiamondNum.ToString();
 		if (bSuccess)
 		{
+			if (this.touchSkinObj == null)
+			{
+				return;
+			}
 			SkinItemConfig config = this.getSkinItemConfigByName(this.touchSkinObj.name);
 			Singleton<HeroSkinManager>.Instance.SetHeroSkinNew(config.id);
 			if (this.currentSkinObj != null)
