@@ -112,14 +112,18 @@ public class CircleController : MonoBehaviour {
                     if (smokeIndex + 1 < EscapeConfig.somkeRadius.Length)
                     {
                         Singleton<TempNetData>.Instance.circleRadius = EscapeConfig.somkeRadius[smokeIndex + 1];
-                        Singleton<TempNetData>.Instance.circleScaleTime = EscapeConfig.somkeTweenTime[smokeIndex];
+                        Singleton<TempNetData>.Instance.circleScaleTime = EscapeConfig.somkeTweenTime[smokeIndex + 1];
                         if (smokeIndex == 0)
+                        {
+                            Singleton<TempNetData>.Instance.circleRadiusNext = EscapeConfig.somkeRadius[smokeIndex + 2];
+                        }
+                        else if (smokeIndex + 2 < EscapeConfig.somkeRadius.Length)
                         {
                             Singleton<TempNetData>.Instance.circleRadiusNext = EscapeConfig.somkeRadius[smokeIndex + 2];
                         }
                         else
                         {
-                            Singleton<TempNetData>.Instance.circleRadiusNext = EscapeConfig.somkeRadius[smokeIndex + 1];
+                            Singleton<TempNetData>.Instance.circleRadiusNext = 0;
                         }
                     }
                 }
@@ -177,9 +181,13 @@ public class CircleController : MonoBehaviour {
         // or NaN.
         float len = radius / smokeShapeBaseRadius * 0.5f * smokeEmitBaseMaxNum;
         smokeEmitParams.constant = len;
+        ParticleSystem.EmissionModule smokeEmission = transform.Find("smoke").GetComponent<ParticleSystem>().emission;
+        smokeEmission.rate = smokeEmitParams;
 
         float len2 = radius / kuluoShapeBaseRadius * 0.5f * kuluoEmitBaseMaxNum;
         kuluoEmitParams.constant = len2;
+        ParticleSystem.EmissionModule kuluoEmission = transform.Find("kulou").GetComponent<ParticleSystem>().emission;
+        kuluoEmission.rate = kuluoEmitParams;
 
         lastRadius = radius;
     }
