@@ -113,7 +113,7 @@ public class ExplodedItem {
         getTweenPosition().from = go.transform.localPosition;
         getTweenPosition().to = this.origin;
         getTweenPosition().duration = ExplodedSystem.instance.effectTime;
-        EventDelegate.Add(getTweenPosition().onFinished, new EventDelegate.Callback(Over));
+        EventDelegate.Remove(getTweenPosition().onFinished, new EventDelegate.Callback(Over));
         getTweenPosition().delay = ExplodedSystem.instance.delayTime * layerIndex;
         getTweenPosition().ResetToBeginning();
         if (defaultShow) {
