@@ -407,9 +407,9 @@ public class FentaRel : MonoBehaviour {
         if (itemData != null)
         {
             prodectName = productId;
-            // double.Parse reads itemData.price with the current culture and throws on a malformed
+            // double.Parse reads itemData.price with the invariant culture and throws on a malformed
             // price. Example: "6.0" becomes 6.0.
-            price = double.Parse(itemData.price);
+            price = double.Parse(itemData.price, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         // The price is truncated when cast to int. Example: 6.99 is recorded as 6.
@@ -466,7 +466,7 @@ public class FentaRel : MonoBehaviour {
         else
         {
             prodectName = productId;
-            price = double.Parse(itemData.price);
+            price = double.Parse(itemData.price, System.Globalization.CultureInfo.InvariantCulture);
             Debug.LogError("订单" + orderid + "购买" + prodectName + "价格" + price);
         }
 
