@@ -659,7 +659,8 @@ public class GameOverpanelManager : MonoBehaviour
         // it keeps its prefab state.
         if (UmengUtils.m_channel == ChannelType.CN)
         {
-            obj_moreGame.SetActive(false);
+            if (obj_moreGame != null)
+                obj_moreGame.SetActive(false);
             return;
         }
         if (!DeviceHelper.canShowResultInnerCard() || obj_moreGame == null)
