@@ -86,9 +86,8 @@ public class GzCdnWriteFileTools : MonoBehaviour {
         string mainLowStr = cdnMainChannelType.ToLower();
 
         fileName = fileName + mainLowStr;
-        // Tests the inspector enum, not cdnMainChannelType, so a table row whose main type is CN
-        // still needs cdnChannelType set to CN to get the sub-channel suffix.
-        if (cdnChannelType == CDN_ChannelType.CN)
+        // Tests cdnMainChannelType, so a table row whose main type is CN gets the sub-channel suffix.
+        if (mainLowStr == CDN_ChannelType.CN.ToString().ToLower())
         {
             fileName = fileName + "_" + cdnSubType.ToLower();
         }
