@@ -218,11 +218,12 @@ public class HeroSkinManager : Singleton<HeroSkinManager>
 				system = new HeroSkinSystem (hero_id);
 				skinSystemList.Add (system);
 			}
-			// Once a hero already has skins, the whole load stops there, not just that row.
+			// Once a hero already has skins, that row is skipped.
 			if (system.skinList.Count != 0) {
-				return;
+				continue;
 			}
 			string str = mysplit [1];
+			skinItem = null;
 			//判断英雄是否 开启
 			foreach (string keyvalue in Regex.Split(str,split)) {
 				int skin_id;
@@ -235,9 +236,10 @@ public class HeroSkinManager : Singleton<HeroSkinManager>
 				} else {
 				}	
 			}
-			// If no token in the row parsed, skinItem is still null here on the first row, or else
-			// the previous row's item.
-			skinItem.hero_id = hero_id; //在皮肤表里 为当前英雄 是否开启为 该皮肤状态
+			// If no token in the row parsed, skinItem is null here.
+			if (skinItem != null) {
+				skinItem.hero_id = hero_id; //在皮肤表里 为当前英雄 是否开启为 该皮肤状态
+			}
 		}
 	}
 
