@@ -246,12 +246,13 @@ public class LimitedManager : MonoBehaviour
                 m_onlineMe.name = m_onlineTemp.name;
                 m_onlineMe.killed = m_onlineTemp.killed;
                 m_onlineMe.eid = m_onlineTemp.eid;
-                myPosition = i;
+                myPosition = 0;
             }
         } // end for
 
-        // On a kill tie with the leader, the local player's name is shown on top and the leader's
-        // name goes to our slot. Only names swap; rank and kills stay.
+        // On a kill tie with the leader, when our entry is among the first rankCount entries, the
+        // local player's name is shown on top and the leader's name goes to our slot. Only names
+        // swap; rank and kills stay.
         if (m_onlineList[0].killed == m_onlineMe.killed && myPosition != 0)
         {
             //前面已经排序过需要去掉以前的
