@@ -99,12 +99,16 @@ public class PropVarDataManger : Singleton<PropVarDataManger>
             {
                 tempItem.propNum += item.propNum;
             }
+            else
+            {
+                PutPropItemData(item);
+            }
         }
     }
 
     /// <summary>
     /// Overwrites the counts only for 401, 402 and 500; other ids are parsed and dropped. An id the
-    /// player does not hold yet throws on userItem.
+    /// player does not hold yet is added to the inventory.
     /// </summary>
     public void RefreshCoinAndDiamondAndEgg(string propStr)
     {
@@ -125,19 +129,19 @@ public class PropVarDataManger : Singleton<PropVarDataManger>
                 {
                     PropVarDataItem userItem = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(402);
                     temp.propNum = int.Parse(idAndNumStr[1]);
-                    userItem.propNum = temp.propNum;
+                    if (userItem != null) userItem.propNum = temp.propNum; else PutPropItemData(temp);
                 }
 				else if(temp.propId == 401)
 				{
 					PropVarDataItem userItem = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(401);
 					temp.propNum = int.Parse(idAndNumStr[1]);
-					userItem.propNum = temp.propNum;
+					if (userItem != null) userItem.propNum = temp.propNum; else PutPropItemData(temp);
 				}
                 else if(temp.propId == 500)
                 {
                     PropVarDataItem userItem = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(500);
                     temp.propNum = int.Parse(idAndNumStr[1]);
-                    userItem.propNum = temp.propNum;
+                    if (userItem != null) userItem.propNum = temp.propNum; else PutPropItemData(temp);
                 }
             }
         }
