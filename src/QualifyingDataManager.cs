@@ -64,11 +64,11 @@ public class QualifyingDataManager : Singleton<QualifyingDataManager>
 
     public void SaveData(string json)
     {
-        // Compares with the cache filled by GetSaveData but never updates it, so after a save
-        // GetSaveData still returns the older cached string.
+        // Compares with the cache filled by GetSaveData and updates it after a save.
         if (_cacheData != json)
         {
             PlayerPrefs.SetString("QUALIFYING_SAVE_DATA_KEY", json);
+            _cacheData = json;
         }
     }
 
