@@ -36,6 +36,8 @@ public class QualifyingEnterComponent : MonoBehaviour
     [SerializeField]
     private UISprite _sorceProgressBar;
 
+    private Coroutine _refreshTimeCoroutine;
+
     void Start()
     {
         EventDispatcher.instance.AddEventListener(EventNameList.eEventRefreshLanguage, OnRefreshLanguage);
@@ -111,9 +113,12 @@ public class QualifyingEnterComponent : MonoBehaviour
         {
             _openNode.SetActive(false);
             _timeNode.SetActive(true);
-            // Every refresh event with time left starts another coroutine, and each one lowers
-            // OpenTime by 1 per second.
-            StartCoroutine(RefreshTime());
+            // Only one countdown coroutine runs at a time; it lowers OpenTime by 1 per second.
+            if (_refreshTimeCoroutine != null)
+            {
+                StopCoroutine(_refreshTimeCoroutine);
+            }
+            _refreshTimeCoroutine = StartCoroutine(RefreshTime());
         }
         RefresgSegnent();
     }
