@@ -10,7 +10,7 @@ public class QualifyingSeasonRewardPanelComponent : MonoBehaviour
 {
     /// <summary>
     /// X offsets for each row, indexed by card count minus one. For example, 3 cards sit at -350, 0
-    /// and 350. More than 4 cards would index past the table.
+    /// and 350. Cards past the fourth keep their own position.
     /// </summary>
     private int[][] POS_X = new int[][] { new int[] { 0 }, new int[] { -200, 200 }, new int[] { -350, 0, 350 }, new int[] { -480, -160, 160, 480 } };
 
@@ -200,7 +200,7 @@ public class QualifyingSeasonRewardPanelComponent : MonoBehaviour
             }
         }
 
-        int count = showList.Count;
+        int count = Mathf.Min(showList.Count, POS_X.Length);
         for (int i = 0; i < count; i++)
         {
             Vector3 pos = showList[i].transform.localPosition;
