@@ -94,17 +94,17 @@ public class RankManager : Singleton<RankManager>
             }
         }
 
-        // This chain is separate from the one above. Its else runs for every mode except the two
-        // new-unlimited modes and battle royale, and reparents rankObject. rankObject is null when
+        // This chain is separate from the one above. Its else runs offline and for every online mode
+        // except the two new-unlimited modes and battle royale, and reparents rankObject. rankObject is null when
         // no panel was created, including the qualifying case above.
-        if (currentModeType == EModeType.eOneUnlimitedNew || currentModeType == EModeType.eOneUnlimitedRoomNew)
+        if (GameValues.Instance.OnNet && (currentModeType == EModeType.eOneUnlimitedNew || currentModeType == EModeType.eOneUnlimitedRoomNew))
         {
             GameObject go = Singleton<ResourcesManager>.Instance.getObject("UIPanels/BattleRankingList/rankExpandMap");
             rankObject = NGUITools.AddChild(GameValues.Instance.UIRoot, go);
             _monsterRankManager = rankObject.GetComponent<MonsterRankManager>();
             _monsterRankManager.initView();
         }
-        else if (currentModeType == EModeType.eBattleRoyale)
+        else if (GameValues.Instance.OnNet && currentModeType == EModeType.eBattleRoyale)
         {
             // 吃鸡模式 刷新留活数量
             GameObject go = Singleton<ResourcesManager>.Instance.getObject("UIPanels/BattleRankingList/rankBattleRoyale");
