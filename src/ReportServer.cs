@@ -90,6 +90,7 @@ public class ReportServer : Singleton<ReportServer>
 					m_lLastSendHttpDelayDataTime = endTime;
 					ReportHttpContent httpContent = new ReportHttpContent();
 					httpContent.list = m_listHttpDelayDatas.ToArray();
+					m_listHttpDelayDatas.Clear();
 					string json11 = NetManager.Instance.reportNetworkDelay(NetConfig.HttpTaskType.HttpTaskType_Report_Http, (int)reportType,httpContent.encode());
 
 				}
