@@ -37,6 +37,7 @@ public class RewardItem : MonoBehaviour {
 	public void SetPropGirdItem(RewardGirdItem girdItem)
 	{
 		PropDicItem item = girdItem.GetPropDicItem();
+		if (item == null) return;
 		int num = girdItem.propNum;
 		
 		propItem = item;
