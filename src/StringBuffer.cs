@@ -406,7 +406,7 @@ public class StringBuffer
 
     public string getMessageOfNotChange()
     {
-        return getMessage().Replace("ChangeLine", string.Empty);
+        return getMessage().Replace(ChangeLine, string.Empty);
     }
 
     public static List<string> getStringLst(string str)
