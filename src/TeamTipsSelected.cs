@@ -299,10 +299,9 @@ public class TeamTipsSelected : MonoBehaviour {
 			DiamondOperate diamondPackageResult=LitJson.JsonMapper.ToObject<DiamondOperate>(netData._data);
 			s = "buy ad diamond success : old gold: "+Singleton<UserDataManager>.Instance.CoinNum+" old diamond: "+Singleton<UserDataManager>.Instance.DiamondNum+" net data: "+netData._data;
 			
-			Singleton<UserDataManager>.Instance.DiamondNum =diamondPackageResult.data.diamond;
+			if(diamondPackageResult.code==0)
+				Singleton<UserDataManager>.Instance.DiamondNum =diamondPackageResult.data.diamond;
 			OnVedioAdDiamondBack(diamondPackageResult);
-			
-			Singleton<UserDataManager>.Instance.DiamondNum+=WatchVideoRewardBack;
 			
 			InfocUtils.ReportDiamondGet(InfocUtils.DIAMOND_GET_TYPE.DIAMOND_GET_TYPE_VIDEO_REWARD_Store_Reward,WatchVideoRewardBack);
 			EventDispatcher.instance.InvokeEvent (EventNameList.eEventRefreshHomeGlodAndDiamond, null);
@@ -311,7 +310,7 @@ public class TeamTipsSelected : MonoBehaviour {
 			GameObject startPanel=UIManager.GetUI(UIType.UI_Start);
 			if(startPanel!=null) {
 				LoginPanelManager mLoginPanelManager=startPanel.GetComponent<LoginPanelManager>(); 
-				mLoginPanelManager.setVedioAdCount(WatchVideoRewardBack);
+				mLoginPanelManager.setVedioAdCount(numFreeVedio);
 			}
 		}
 		
