@@ -278,10 +278,10 @@ public class UIBattleRoyalePanel : MonoBehaviour
 	public void updateUI ()
 	{
 		// The UI has exactly 12 slots. Members past the twelfth are not shown, and slots past the
-		// list count keep their previous state.
+		// list count show the searching state.
 		for (int i = 0; i < 12; i++) {
 			//UI的上限是12人
-			if (m_listDatas != null && i < m_listDatas.Count) {
+			if (m_listDatas != null) {
 				//这一个if处理列表是空的情况，不过貌似不会发生
 				//添加真实数据
 				if (i < m_listDatas.Count && m_listDatas [i].userId != 0) {
