@@ -74,9 +74,8 @@ public class UITeam5V5OverController : MonoBehaviour
 	IEnumerator showResult5V5()
 	{
 		int count = 0;
-		// The loop never runs a second pass: after at most one one-frame yield it hits break, so
-		// results are read at most twice and the count limit of 60 is never reached. An empty list
-		// still falls through to showUI.
+		// The loop re-reads the team results once per frame until they are present or the count
+		// limit of 60 is passed. An empty list still falls through to showUI.
 		while (count <= 60)
 		{
 			if (Utils.isBlue(Singleton<TempNetData>.Instance.entityId))
@@ -98,6 +97,7 @@ public class UITeam5V5OverController : MonoBehaviour
 			if (mList5V5Data.Count == 0)
 			{
 				yield return 0;
+				continue;
 			}
 			break;
 		}
