@@ -564,10 +564,10 @@ public class SevenLoginRewardItem : MonoBehaviour
             }
 
             // Hides the unused trailing icons counting down from the highest index, so with one
-            // skill icons 2 and 1 get hidden and 3 keeps its template state.
+            // skill icons 3 and 2 get hidden and 1 keeps its skill.
             for (int j = 0; j < 3 - skillIndex; j++)
             {
-                var icon = tf.FindChild("hero/skills/skillicon" + (3 - j - 1)).GetComponent<UISprite>();
+                var icon = tf.FindChild("hero/skills/skillicon" + (3 - j)).GetComponent<UISprite>();
                 icon.gameObject.SetActive(false);
             }
         }
