@@ -38,12 +38,14 @@ public class RecvGameDataContent
     private List<int> m_listUnlockArenaId = new List<int>();
     private List<int> m_listUnlockSkinId = new List<int>();
     /// <summary>
-    /// Appends every id to the lists without clearing them, so calling it again duplicates entries;
-    /// both getters call it, so each getter call after the first grows both lists.
+    /// Clears the lists and refills them with every id, so calling it again gives the same entries;
+    /// both getters call it, so each getter call rebuilds both lists.
     /// </summary>
     public void parse()
     {
 		
+        m_listUnlockArenaId.Clear();
+        m_listUnlockSkinId.Clear();
         if (arenaList != null && arenaList != string.Empty)
         {
             // "1,2,3" yields ids 1, 2 and 3; a trailing comma or a non-number makes int.Parse
