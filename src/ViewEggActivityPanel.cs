@@ -727,9 +727,9 @@ public class ViewEggActivityPanel : MonoBehaviour {
 	public void OneUseEggProtocolLoigc(NetData netData){
 		UIManager.showLoading (false);
 		
-		JsonData jsonFromServer = JsonMapper.ToObject(netData._data);
+		JsonData jsonFromServer = netData._isSuccess ? JsonMapper.ToObject(netData._data) : null;
 		
-		if (jsonFromServer.Contains("code"))
+		if (jsonFromServer != null && jsonFromServer.Contains("code"))
 		{
 			int code = (int)jsonFromServer["code"];
 			if(code == 0){
@@ -759,6 +759,10 @@ public class ViewEggActivityPanel : MonoBehaviour {
 				GzLightManager.instance.runEffectReset();
 				Singleton<TipsManager>.Instance.showTipOnce ("[ffff00]"+Singleton<LanguageManager>.Instance.getLanguageByTID ("no_network_connection"), new Vector3 (0, GameConfigs.height / 10.0f * 2.0f, 0), false);
 			}
+		}else{
+			lockPanel.gameObject.SetActive(false);
+			GzLightManager.instance.runEffectReset();
+			Singleton<TipsManager>.Instance.showTipOnce ("[ffff00]"+Singleton<LanguageManager>.Instance.getLanguageByTID ("no_network_connection"), new Vector3 (0, GameConfigs.height / 10.0f * 2.0f, 0), false);
 		}
 	}
 	
