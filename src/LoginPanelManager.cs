@@ -2257,10 +2257,9 @@ public partial class LoginPanelManager : MonoBehaviour
             // strings must be in that form.
             Version localVer = new Version(DeviceHelper.getVersionCode());
             Version cloudVer = new Version((string)json["version"]);
-            // An update URL is returned when the local version is lower than or equal to the cloud
-            // version. With local 1.2.0 and cloud 1.2.0 the player is still sent to the update
-            // page. Only a strictly newer local build skips it.
-            if (localVer <= cloudVer)
+            // An update URL is returned only when the local version is lower than the cloud
+            // version. With local 1.2.0 and cloud 1.2.0 the player is not sent to the update page.
+            if (localVer < cloudVer)
             {
                 if (((IDictionary)json).Contains("url"))
                 {
@@ -2276,7 +2275,7 @@ public partial class LoginPanelManager : MonoBehaviour
             }
             else
             {
-                Debugger.Log("[update] localVer > cloudVer (" + localVer + " > " + cloudVer + ").");
+                Debugger.Log("[update] localVer >= cloudVer (" + localVer + " >= " + cloudVer + ").");
                 return string.Empty;
             }
         }
