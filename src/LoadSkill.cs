@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -56,21 +57,21 @@ public static class LoadSkill
             SkillData skill = new SkillData();
             skill.type = (ESkillType)int.Parse(r[0]);
             skill.ContentID = int.Parse(r[1]);
-            skill.ModiHit = float.Parse(r[2]);
-            skill.ModiDefence = float.Parse(r[3]);
-            skill.ModiSpeed = float.Parse(r[4]);
-            skill.ModiDistance = float.Parse(r[5]);
-            skill.ModiArrowSpeed = float.Parse(r[6]);
-            skill.ModiHitInter = float.Parse(r[7]);
-            skill.ModiHP = float.Parse(r[8]);
-            skill.rate = float.Parse(r[9]);
+            skill.ModiHit = float.Parse(r[2], CultureInfo.InvariantCulture);
+            skill.ModiDefence = float.Parse(r[3], CultureInfo.InvariantCulture);
+            skill.ModiSpeed = float.Parse(r[4], CultureInfo.InvariantCulture);
+            skill.ModiDistance = float.Parse(r[5], CultureInfo.InvariantCulture);
+            skill.ModiArrowSpeed = float.Parse(r[6], CultureInfo.InvariantCulture);
+            skill.ModiHitInter = float.Parse(r[7], CultureInfo.InvariantCulture);
+            skill.ModiHP = float.Parse(r[8], CultureInfo.InvariantCulture);
+            skill.rate = float.Parse(r[9], CultureInfo.InvariantCulture);
             skill.maxLevel = int.Parse(r[10]);
-            skill.value1 = float.Parse(r[11]);
-            skill.value2 = float.Parse(r[12]);
-            skill.value3 = float.Parse(r[13]);
-            skill.value4 = float.Parse(r[14]);
-            skill.repel = float.Parse(r[15]);
-            skill.arrowScale = float.Parse(r[16]);
+            skill.value1 = float.Parse(r[11], CultureInfo.InvariantCulture);
+            skill.value2 = float.Parse(r[12], CultureInfo.InvariantCulture);
+            skill.value3 = float.Parse(r[13], CultureInfo.InvariantCulture);
+            skill.value4 = float.Parse(r[14], CultureInfo.InvariantCulture);
+            skill.repel = float.Parse(r[15], CultureInfo.InvariantCulture);
+            skill.arrowScale = float.Parse(r[16], CultureInfo.InvariantCulture);
             skill.icon = r[17];
             skill.level = int.Parse(r[18]);
             skill.path = r.Length > 19 ? r[19] : string.Empty;
@@ -147,9 +148,9 @@ public static class LoadSkill
         {
             AIAttributeData data = new AIAttributeData();
             data.type = int.Parse(r[0]);
-            data.speed = float.Parse(r[1]);
-            data.viewDistance = float.Parse(r[2]);
-            data.attackDistance = float.Parse(r[3]);
+            data.speed = float.Parse(r[1], CultureInfo.InvariantCulture);
+            data.viewDistance = float.Parse(r[2], CultureInfo.InvariantCulture);
+            data.attackDistance = float.Parse(r[3], CultureInfo.InvariantCulture);
             data.escapeHP = int.Parse(r[4]);
             list[data.type] = data;
         }
