@@ -690,11 +690,11 @@ public class UIRoomOverController : MonoBehaviour {
 	/*init more game view*/
 	void initMoreGameUI()
 	{
-		// On the CN channel the promo card is always hidden. This path uses obj_moreGame before
-		// its null check.
+		// On the CN channel the promo card is always hidden.
 		if(UmengUtils.m_channel == ChannelType.CN) 
 		{
-			obj_moreGame.SetActive(false);
+			if(obj_moreGame != null)
+				obj_moreGame.SetActive(false);
 			return;
 		}
 		if (!DeviceHelper.canShowResultInnerCard() || obj_moreGame == null || !Singleton<InnerPushManager>.Instance.isCanShowResultInnerPush())

@@ -517,7 +517,8 @@ public class UITeam5V5OverController : MonoBehaviour
 		// The promoted-game card is always hidden on the CN channel.
 		if(UmengUtils.m_channel == ChannelType.CN)
 		{
-			obj_moreGame.SetActive(false);
+			if(obj_moreGame != null)
+				obj_moreGame.SetActive(false);
 			return;
 		}
 		if (!(DeviceHelper.canShowResultInnerCard() && obj_moreGame != null && Singleton<InnerPushManager>.Instance.isCanShowResultInnerPush()))
