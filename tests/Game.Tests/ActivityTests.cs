@@ -193,9 +193,9 @@ public class ActivityTests
     }
 
     [Fact]
-    public void EggActivity_EggCoinsAreBoughtWithDiamonds_AndADrawSpendsOneForAPrizeOfTheBox()
+    public void EggActivity_EggCoinsAreBoughtWithDiamonds_AndADrawSpendsOneForAPrizeOfTheBox_ADrawWithNoServerUnlocksThePanel()
     {
-        using (Lobby("DiamondNum\ti\t100"))
+        using (TestGame game = Lobby("DiamondNum\ti\t100"))
         {
             const string egg = "ViewEggActivityPanel(Clone)/AllGo/";
             TestGame.Click("LoginPanel(Clone)/eggActivityBtn");
@@ -210,6 +210,13 @@ public class ActivityTests
             var got = (UserDataManager.Instance.CoinNum, UserDataManager.Instance.DiamondNum, pieces == null ? 0 : pieces.propNum);
             Assert.Contains(got, new[] { (100, 90, 0), (0, 95, 0), (0, 90, 2) });
             Assert.Equal("0", TestGame.Label(egg + "home_eggCoin/eggCoin_label"));
+
+            // An egg coin held while the server is gone: the draw fails, and the panel takes taps again.
+            game.StopServer();
+            PropVarDataManger.Instance.PutPropItemData(new PropVarDataItem { propId = 500, propNum = 1 });
+            TestGame.Click(egg + "buttons/OneEggBtn");
+            Assert.NotNull(Find(egg + "LockPanel"));
+            Until(() => Find(egg + "LockPanel") == null);
         }
     }
 
@@ -232,17 +239,25 @@ public class ActivityTests
     }
 
     [Fact]
-    public void ActivityGoPlay_ConfirmsTheActivitysMode_AndStartsTheTimedMatch()
+    public void ActivityGoPlay_ConfirmsTheActivitysMode_AndStartsTheTimedMatch_WhenTheCloudsVersionIsTheGamesOwn()
     {
-        using (Lobby())
+        Environment.SetEnvironmentVariable("GAME_CLOUD_section_update", "{\"version\":\"" + Application.version + "\",\"url\":\"update\"}");
+        try
         {
-            TestGame.Click("LoginPanel(Clone)/Btn_DoubleDenier");
-            Shown("ActivityPanel(Clone)/AllGo/shopPanel/turnToBattle/Button");
-            TestGame.Click("ActivityPanel(Clone)/AllGo/shopPanel/turnToBattle/Button");
-            Assert.Equal("[4694ff]Championship[250050]Play to earn more", TestGame.Label("ActivityPanel(Clone)/AllGo/tipsPanel/back/tipLabel"));
-            TestGame.Click("ActivityPanel(Clone)/AllGo/tipsPanel/back/beSureBtn");
-            Shown("rankTimer(Clone)");
-            Assert.Equal(EModeType.eOneLimited, GameLogic.ModeManager.getModeType());
+            using (Lobby())
+            {
+                TestGame.Click("LoginPanel(Clone)/Btn_DoubleDenier");
+                Shown("ActivityPanel(Clone)/AllGo/shopPanel/turnToBattle/Button");
+                TestGame.Click("ActivityPanel(Clone)/AllGo/shopPanel/turnToBattle/Button");
+                Assert.Equal("[4694ff]Championship[250050]Play to earn more", TestGame.Label("ActivityPanel(Clone)/AllGo/tipsPanel/back/tipLabel"));
+                TestGame.Click("ActivityPanel(Clone)/AllGo/tipsPanel/back/beSureBtn");
+                Shown("rankTimer(Clone)");
+                Assert.Equal(EModeType.eOneLimited, GameLogic.ModeManager.getModeType());
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_CLOUD_section_update", null);
         }
     }
 

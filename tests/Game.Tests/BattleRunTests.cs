@@ -207,9 +207,10 @@ public class BattleRunTests
     }
 
     [Fact]
-    public void TimedMatch_EndsWhenTheServerSays_ItsTopKillerIsMvp_AndPaysThePlayersPlace()
+    public void TimedMatch_OpensForTheCloudsOwnVersion_EndsWhenTheServerSays_ItsTopKillerIsMvp_AndPaysThePlayersPlace()
     {
         Environment.SetEnvironmentVariable("GAME_CLOUD_section_time_battle", "{\"open\":1,\"startTime\":\"2000-01-01 00:00:00\",\"endTime\":\"2099-01-01 00:00:00\"}");
+        Environment.SetEnvironmentVariable("GAME_CLOUD_section_update", "{\"version\":\"" + Application.version + "\",\"url\":\"update\"}");
         try
         {
             using (new ShortMatch(1500, 200))
@@ -244,6 +245,7 @@ public class BattleRunTests
         finally
         {
             Environment.SetEnvironmentVariable("GAME_CLOUD_section_time_battle", null);
+            Environment.SetEnvironmentVariable("GAME_CLOUD_section_update", null);
         }
     }
 

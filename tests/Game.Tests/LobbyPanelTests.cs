@@ -137,7 +137,7 @@ public class LobbyPanelTests
     }
 
     [Fact]
-    public void Heroes_BuyingOneWithCoins_UnlocksAndChoosesIt_AndTheChoiceIsSaved()
+    public void Heroes_BuyingOneWithCoins_UnlocksAndChoosesIt_AndTheChoiceIsSaved_TheTopUpOffersVideoPaysTheServersDiamonds()
     {
         using (new TestGame(true, Player(1000, 0)))
         {
@@ -171,6 +171,16 @@ public class LobbyPanelTests
             Assert.Equal(500, UserDataManager.Instance.CoinNum);
             Assert.False(UserDataManager.Instance.getIsUnlockSkinId(3));
             TestGame.Click("TeamTips2(Clone)/Button_Return");
+
+            // The offer again: its video pays the 10 diamonds that the server counts, once.
+            TestGame.Click(Card(3) + "front/choose_gold");
+            EngineLoop.RunFrames(2);
+            TestGame.Click("TeamTips2(Clone)/Button_Confirm");
+            EngineLoop.RunFrames(3);
+            AdsManager.Instance.showLoginVideoComplete();
+            Assert.True(EngineLoop.RunUntil(() => !UIManager.IsLoading(), 10f));
+            Assert.Equal(10, UserDataManager.Instance.DiamondNum);
+            Assert.Equal("10", TestGame.Label("ChooseSkinPanel(Clone)/ScaleContainer/Num_diamond/diamond_label"));
 
             // Back in the hero panel, a hero held before is chosen again.
             TestGame.Click("ChooseSkinPanel(Clone)/ScaleContainer/Return");
