@@ -128,7 +128,7 @@ public class AchieveItem : MonoBehaviour
         rewardItem = achieveDicItem.GetAllRewardGirdItems();
 
         //生成一组奖励
-        GameObject rewards = NGUITools.AddChild(rewardItems, rewardPref) as GameObject;//添加奖励
+        GameObject rewards = NGUITools.AddChild(rewardItems, rewardPref);//添加奖励
 
         rewards.transform.localPosition = new Vector3(-415.0f, 10.0f, 0);
 

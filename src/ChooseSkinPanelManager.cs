@@ -371,11 +371,11 @@ public class ChooseSkinPanelManager : MonoBehaviour
 			index = ((index % 4 == 0) ? (index - 1) : index);
 			if (heroType == 1)
 			{
-				this.m_fNormalScroviewOffset = (float)(index / 4);
+				this.m_fNormalScroviewOffset = index / 4;
 			}
 			else
 			{
-				this.m_fSuperScroviewOffset = (float)(index / 4);
+				this.m_fSuperScroviewOffset = index / 4;
 			}
 		}
 		bool bIsFirst = false;
@@ -611,7 +611,7 @@ public class ChooseSkinPanelManager : MonoBehaviour
 		UmengUtils.m_builder.SendMessageByID(GAEventType.CLICK_HERO_FIRSTPAY_ICON);
 		if (!DeviceHelper.isNetworkReady())
 		{
-			Singleton<TipsManager>.Instance.showTipOnce(Singleton<LanguageManager>.Instance.getLanguageByTID("server_tips_signal_weak"), new Vector3(0f, (float)Screen.height / 10f * 2f, 0f), false);
+			Singleton<TipsManager>.Instance.showTipOnce(Singleton<LanguageManager>.Instance.getLanguageByTID("server_tips_signal_weak"), new Vector3(0f, Screen.height / 10f * 2f, 0f), false);
 			return;
 		}
 		UIManager.showLoading(true);
@@ -761,7 +761,7 @@ public class ChooseSkinPanelManager : MonoBehaviour
 		}
 		else
 		{
-			Singleton<TipsManager>.Instance.showTipOnce(Singleton<LanguageManager>.Instance.getLanguageByTID("server_tips_signal_weak"), new Vector3(0f, (float)Screen.height / 10f * 2f, 0f), false);
+			Singleton<TipsManager>.Instance.showTipOnce(Singleton<LanguageManager>.Instance.getLanguageByTID("server_tips_signal_weak"), new Vector3(0f, Screen.height / 10f * 2f, 0f), false);
 		}
 	}
 
@@ -795,7 +795,7 @@ public class ChooseSkinPanelManager : MonoBehaviour
 		}
 		else
 		{
-			Singleton<TipsManager>.Instance.showTipOnce(Singleton<LanguageManager>.Instance.getLanguageByTID("server_tips_signal_weak"), new Vector3(0f, (float)Screen.height / 10f * 2f, 0f), false);
+			Singleton<TipsManager>.Instance.showTipOnce(Singleton<LanguageManager>.Instance.getLanguageByTID("server_tips_signal_weak"), new Vector3(0f, Screen.height / 10f * 2f, 0f), false);
 		}
 	}
 
@@ -1793,7 +1793,7 @@ public class ChooseSkinPanelManager : MonoBehaviour
 				}
 				else
 				{
-					Singleton<TipsManager>.Instance.showTipOnce(Singleton<LanguageManager>.Instance.getLanguageByTID("activity_time_is_not_begin"), new Vector3(0f, (float)Screen.height / 10f * 2f, 0f), false);
+					Singleton<TipsManager>.Instance.showTipOnce(Singleton<LanguageManager>.Instance.getLanguageByTID("activity_time_is_not_begin"), new Vector3(0f, Screen.height / 10f * 2f, 0f), false);
 					return;
 				}
 				if (syncData.data.acitivityOfWeekend != null)
@@ -1809,7 +1809,7 @@ public class ChooseSkinPanelManager : MonoBehaviour
 				}
 				else
 				{
-					Singleton<TipsManager>.Instance.showTipOnce(Singleton<LanguageManager>.Instance.getLanguageByTID("activity_time_is_not_begin"), new Vector3(0f, (float)Screen.height / 10f * 2f, 0f), false);
+					Singleton<TipsManager>.Instance.showTipOnce(Singleton<LanguageManager>.Instance.getLanguageByTID("activity_time_is_not_begin"), new Vector3(0f, Screen.height / 10f * 2f, 0f), false);
 					return;
 				}
 				ActivityConstant.CurChooseActivityId = 2;

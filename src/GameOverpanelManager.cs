@@ -274,7 +274,7 @@ public class GameOverpanelManager : MonoBehaviour
         if (Singleton<GuideManager>.Instance.guideStep == eGuideStep.StepFourth)
         {
             Singleton<GuideManager>.Instance.guideStep = eGuideStep.None;
-            InfocUtils.reportNewUserGuide(7, (byte)0);
+            InfocUtils.reportNewUserGuide(7, 0);
         }
 
         TempNetData.Instance.ReviveTimesInARound = 0;

@@ -978,7 +978,7 @@ public partial class LoginPanelManager : MonoBehaviour
         {
             // The same mode choice as OnStartButtonClick: OneUnlimitedMode 1 gives the plain
             // unlimited mode, and any other value gives the Addition variant.
-            EModeType mode = (EModeType)(Singleton<TempNetData>.Instance.OneUnlimitedMode == 1 ? EModeType.eOneUnlimited : EModeType.eOneUnlimitedAddition);
+            EModeType mode = Singleton<TempNetData>.Instance.OneUnlimitedMode == 1 ? EModeType.eOneUnlimited : EModeType.eOneUnlimitedAddition;
             GameLogic.ModeManager.setModeType(mode);
             Singleton<AgeManager>.Instance.arenaType = (EArenaType)arenaIndex;
             startOnlineGame();
@@ -1439,7 +1439,7 @@ public partial class LoginPanelManager : MonoBehaviour
                 Singleton<AudioManager>.Instance.playButton();
                 if (userSyncType == UserSynchroizedType.SynchronizedFinish)
                 {
-                    EModeType mode = (EModeType)(Singleton<TempNetData>.Instance.OneUnlimitedMode == 1 ? EModeType.eOneUnlimited : EModeType.eOneUnlimitedAddition);
+                    EModeType mode = Singleton<TempNetData>.Instance.OneUnlimitedMode == 1 ? EModeType.eOneUnlimited : EModeType.eOneUnlimitedAddition;
 
 
                     GameLogic.ModeManager.setModeType(mode);
@@ -2534,7 +2534,7 @@ public partial class LoginPanelManager : MonoBehaviour
         // With both cards active and 2 videos left, result is 1 + 1 + 2 = 4.
         int commonCardDayCount = Singleton<NativeDataManager>.Instance.getWeekCardCommon() > 0 ? 1 : 0;
         int advanceCardDayCount = Singleton<NativeDataManager>.Instance.getWeekCardAdvance() > 0 ? 1 : 0;
-        int result = (int)commonCardDayCount + (int)advanceCardDayCount + (int)count;
+        int result = commonCardDayCount + advanceCardDayCount + count;
         if (result > 0)
         {
             videoCounts.gameObject.SetActive(true);

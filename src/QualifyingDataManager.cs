@@ -223,7 +223,7 @@ public class QualifyingDataManager : Singleton<QualifyingDataManager>
         {
             // Fraction of the way through the current sub-tier: with bounds 100 and 200, a score
             // of 150 gives 0.5.
-            rate = (float)(data.scroe - sectionData[data.section - 1]) / (float)(sectionData[data.section] - sectionData[data.section - 1]);
+            rate = (data.scroe - sectionData[data.section - 1]) / (float)(sectionData[data.section] - sectionData[data.section - 1]);
         }
 
         if (rate > 1)

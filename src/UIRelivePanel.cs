@@ -552,7 +552,7 @@ public class UIRelivePanel : MonoBehaviour {
                 //infoc
                 InfocUtils.ReportRelive(InfocUtils.RELIVE_TYPE.RELIVE_TYPE_COIN);
                 // The coin amount is reported through the diamond-use event.
-                InfocUtils.ReportDiamondUse(InfocUtils.DIAMOND_USE_TYPE.DIAMOND_USE_TYPE_RELIVE, (int)nCostCoin);
+                InfocUtils.ReportDiamondUse(InfocUtils.DIAMOND_USE_TYPE.DIAMOND_USE_TYPE_RELIVE, nCostCoin);
                 m_labelDiamondNum.text = Singleton<UserDataManager>.Instance.DiamondNum.ToString();
                 m_labelCoinNum.text = Singleton<UserDataManager>.Instance.CoinNum.ToString();
                 //复活次数增加

@@ -77,7 +77,7 @@ public class UITimeController : MonoBehaviour {
 		             "  time = "+ time_diff);
 		if(time_diff < 0)
 			time_diff = 0;
-		float timediff = (float)(time_diff)/(float)1000;
+		float timediff = time_diff / (float)1000;
 		if(timediff > TIME){
 			Debugger.Log("&&RoomTest&&   房间已经关闭");
 			Singleton<TempNetData>.Instance.clear();

@@ -648,7 +648,7 @@ public class SevenLoginRewardItem : MonoBehaviour
             yield return new WaitForSeconds(0.05f);
         }
         label.text = targetNum.ToString();
-        var copy = Instantiate(label.gameObject, label.transform) as GameObject;
+        var copy = Instantiate(label.gameObject, label.transform);
         copy.GetComponent<UILabel>().text = "+" + addCount;
         copy.GetComponent<UILabel>().color = Color.yellow;
         copy.transform.localScale *= 0.8f;

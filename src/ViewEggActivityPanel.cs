@@ -1085,7 +1085,7 @@ public class ViewEggActivityPanel : MonoBehaviour {
     {
         Transform goldIcon = base.transform.FindChild("AllGo/home_diamond/diamond_sprite");
         string path = "prefab/Animator/diamond_ani";
-        GameObject diamondAnimGo = (GameObject)NGUITools.AddChild(buyEggNumsPanel, (Resources.Load(path) as GameObject));
+        GameObject diamondAnimGo = NGUITools.AddChild(buyEggNumsPanel, (Resources.Load(path) as GameObject));
         diamondAnimGo.transform.localPosition = Vector3.zero;
 
         for (int i = 0; i < diamondAnimGo.transform.childCount; ++i)

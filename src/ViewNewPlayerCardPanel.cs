@@ -92,9 +92,9 @@ public class ViewNewPlayerCardPanel : MonoBehaviour
 
     private string GetTimeStr(int timeNum)
     {
-        int second = (int)timeNum % 60;//秒
-        int minute = (int)((timeNum - second) / 60) % 60;//分
-        int hour = (int)((timeNum - second) / 3600);//时
+        int second = timeNum % 60;//秒
+        int minute = (timeNum - second) / 60 % 60;//分
+        int hour = (timeNum - second) / 3600;//时
 
         string secondStr = string.Empty;
         string minuteStr = string.Empty;
