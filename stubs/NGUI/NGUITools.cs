@@ -7,7 +7,7 @@ public static class NGUITools
     /// <summary>A copy of the prefab under the parent, at the parent's origin with scale one.</summary>
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
-        GameObject go = Object.Instantiate(prefab) as GameObject;
+        GameObject go = Object.Instantiate(prefab);
         if (go != null && parent != null)
         {
             Transform t = go.transform;
