@@ -91,7 +91,7 @@ public class ReportServer : Singleton<ReportServer>
 					ReportHttpContent httpContent = new ReportHttpContent();
 					httpContent.list = m_listHttpDelayDatas.ToArray();
 					m_listHttpDelayDatas.Clear();
-					string json11 = NetManager.Instance.reportNetworkDelay(NetConfig.HttpTaskType.HttpTaskType_Report_Http, (int)reportType,httpContent.encode());
+					NetManager.Instance.reportNetworkDelay(NetConfig.HttpTaskType.HttpTaskType_Report_Http, (int)reportType,httpContent.encode());
 
 				}
 			}
@@ -152,7 +152,7 @@ public class ReportServer : Singleton<ReportServer>
 				// sent.
 				m_listWebSocketDatas.Clear();
 
-				string json22 = NetManager.Instance.reportNetworkDelay(NetConfig.HttpTaskType.HttpTaskType_Report_Websocket,1000,webContent.encode());
+				NetManager.Instance.reportNetworkDelay(NetConfig.HttpTaskType.HttpTaskType_Report_Websocket,1000,webContent.encode());
 			}
 
 		}
