@@ -90,13 +90,13 @@ public class AchieveItem : MonoBehaviour
                 PropVarDataManger.Instance.InitDataFromHttp40(GetAchievementData.data.finalValue);
                 RefreshAchieveData();
                 //更新本地数据
-                PropVarDataItem item = PropVarDataManger.Instance.GetPropVarDataItemOfPropId(401);
+                PropVarDataItem item = PropVarDataManger.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_COIN_ID);
                 if (item != null && item.propNum != UserDataManager.Instance.CoinNum) {
                     UserDataManager.Instance.CoinNum = item.propNum;
                     EventDispatcher.instance.InvokeEvent (EventNameList.eEventRefreshHomeGlodAndDiamond, null);
 
                 }
-                PropVarDataItem item2 = PropVarDataManger.Instance.GetPropVarDataItemOfPropId(402);
+                PropVarDataItem item2 = PropVarDataManger.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_DIAMOND_ID);
                 if (item2 != null && item2.propNum != UserDataManager.Instance.DiamondNum) {
                     UserDataManager.Instance.DiamondNum = item2.propNum;
                     EventDispatcher.instance.InvokeEvent (EventNameList.eEventRefreshHomeGlodAndDiamond, null);

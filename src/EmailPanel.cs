@@ -475,7 +475,7 @@ public class EmailPanel : MonoBehaviour {
 				List<PropVarDataItem> propList = Singleton<PropVarDataManger>.Instance.InitDataFromHttp40(rewardData.data.finalValue);
 				
 				
-				PropVarDataItem curPropCoin = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(401);
+				PropVarDataItem curPropCoin = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_COIN_ID);
 				// The refresh event and the label update fire only when the server total differs
 				// from the local one.
 				if (curPropCoin != null && curPropCoin.propNum != Singleton<UserDataManager>.Instance.CoinNum) {						
@@ -484,7 +484,7 @@ public class EmailPanel : MonoBehaviour {
 					RefreshCoinAndDiamondNum();
 				}
 				
-				PropVarDataItem curPropQuanlity = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(402);
+				PropVarDataItem curPropQuanlity = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_DIAMOND_ID);
 				if (curPropQuanlity != null && curPropQuanlity.propNum != Singleton<UserDataManager>.Instance.DiamondNum) {						
 					Singleton<UserDataManager>.Instance.DiamondNum = curPropQuanlity.propNum;
 					EventDispatcher.instance.InvokeEvent (EventNameList.eEventRefreshHomeGlodAndDiamond, null);

@@ -57,7 +57,7 @@ public class ExchangeItem : MonoBehaviour {
 		priceLabel.text = "x"+dicItem.exchangePropNum;
 		// Prop 500 is forced to 100x100, overriding the size MakePixelPerfect just applied, so
 		// this must stay after that call.
-		if(goodsItem.propId == 500)
+		if(goodsItem.propId == ActivityConstant.PROP_ID_EGG_NIU)
 		{
 			itemSprite.SetDimensions(100,100);
 		}
@@ -222,7 +222,7 @@ public class ExchangeItem : MonoBehaviour {
 					EventDispatcher.instance.InvokeEvent(EventNameList.eEventActivityScore);
 					if(findChangeDataById(changeData,401))
 					{
-						PropVarDataItem vardItem = PropVarDataManger.Instance.GetPropVarDataItemOfPropId(401);
+						PropVarDataItem vardItem = PropVarDataManger.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_COIN_ID);
 						{
 							if(vardItem != null)
 							{
@@ -241,7 +241,7 @@ public class ExchangeItem : MonoBehaviour {
 					
 					if(findChangeDataById(changeData,402))
 					{
-						PropVarDataItem vardItem = PropVarDataManger.Instance.GetPropVarDataItemOfPropId(402);
+						PropVarDataItem vardItem = PropVarDataManger.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_DIAMOND_ID);
 						if(vardItem != null)
 						{
 							if(vardItem.propNum != UserDataManager.Instance.DiamondNum)

@@ -125,21 +125,21 @@ public class PropVarDataManger : Singleton<PropVarDataManger>
                 PropVarDataItem temp = new PropVarDataItem();
                 string[] idAndNumStr = strArr[i].Split(':');
                 temp.propId = int.Parse(idAndNumStr[0]);
-				if(temp.propId == 402 )
+				if(temp.propId == ActivityConstant.PROP_DIAMOND_ID )
                 {
-                    PropVarDataItem userItem = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(402);
+                    PropVarDataItem userItem = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_DIAMOND_ID);
                     temp.propNum = int.Parse(idAndNumStr[1]);
                     if (userItem != null) userItem.propNum = temp.propNum; else PutPropItemData(temp);
                 }
-				else if(temp.propId == 401)
+				else if(temp.propId == ActivityConstant.PROP_COIN_ID)
 				{
-					PropVarDataItem userItem = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(401);
+					PropVarDataItem userItem = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_COIN_ID);
 					temp.propNum = int.Parse(idAndNumStr[1]);
 					if (userItem != null) userItem.propNum = temp.propNum; else PutPropItemData(temp);
 				}
-                else if(temp.propId == 500)
+                else if(temp.propId == ActivityConstant.PROP_ID_EGG_NIU)
                 {
-                    PropVarDataItem userItem = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(500);
+                    PropVarDataItem userItem = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_ID_EGG_NIU);
                     temp.propNum = int.Parse(idAndNumStr[1]);
                     if (userItem != null) userItem.propNum = temp.propNum; else PutPropItemData(temp);
                 }

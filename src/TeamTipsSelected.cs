@@ -346,11 +346,11 @@ public class TeamTipsSelected : MonoBehaviour {
 	public void RefeshUI(){
 		//禁卡选择界面
 		ChooseSkinPanelManager mChooseSkinPanelManager = UIManager.GetUI (UIType.UI_ChooseSkinPanel).GetComponent<ChooseSkinPanelManager> ();
-		mChooseSkinPanelManager.diamondLabel.text = (Singleton<UserDataManager>.Instance.DiamondNum + 10).ToString ();
-		InfocUtils.ReportDiamondGet(InfocUtils.DIAMOND_GET_TYPE.DIAMOND_GET_TYPE_VIDEO_REWARD_Store_Reward,10);
+		mChooseSkinPanelManager.diamondLabel.text = (Singleton<UserDataManager>.Instance.DiamondNum + WatchVideoRewardBack).ToString ();
+		InfocUtils.ReportDiamondGet(InfocUtils.DIAMOND_GET_TYPE.DIAMOND_GET_TYPE_VIDEO_REWARD_Store_Reward,WatchVideoRewardBack);
 		//主界面
 		LoginPanelManager mLoginPanelManager = UIManager.GetUI (UIType.UI_Start).GetComponent<LoginPanelManager> ();
-		mLoginPanelManager.diamondLabel.text = (Singleton<UserDataManager>.Instance.DiamondNum + 10).ToString ();
+		mLoginPanelManager.diamondLabel.text = (Singleton<UserDataManager>.Instance.DiamondNum + WatchVideoRewardBack).ToString ();
 
 		Debugger.LogError ("商城面板钻石数"+mChooseSkinPanelManager.diamondLabel.text + "主界面钻石数"+mLoginPanelManager.diamondLabel.text);
 	}

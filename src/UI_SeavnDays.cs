@@ -466,7 +466,7 @@ public class SevenLoginRewardItem : MonoBehaviour
                     {
                         Debugger.LogError("当前是收到扭蛋的  类型 类型是 4 |||||||||||||||||||||||" + scenveDayAwardConfig.data.gameCoin);
 
-                        PropVarDataItem gameCoinPropVarData = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(500);
+                        PropVarDataItem gameCoinPropVarData = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_ID_EGG_NIU);
                         if (gameCoinPropVarData == null)
                         {
                             gameCoinPropVarData = new PropVarDataItem()

@@ -278,7 +278,7 @@ public class UserDataManager : Singleton<UserDataManager>
             // field must already be assigned when the setter runs.
             m_localData.saveCoinNum(m_nCoinNum);
             //通知道具系统
-            PropVarDataItem item = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(401);
+            PropVarDataItem item = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_COIN_ID);
             if (item != null)
             {
                 item.propNum = m_nCoinNum;
@@ -323,7 +323,7 @@ public class UserDataManager : Singleton<UserDataManager>
             m_nDiamondNum = value;
             LocalData.saveDiamondNum(m_nDiamondNum);
             //通知道具系统
-            PropVarDataItem item = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(402);
+            PropVarDataItem item = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_DIAMOND_ID);
             if (item != null)
             {
                 item.propNum = value;

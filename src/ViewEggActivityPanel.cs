@@ -285,7 +285,7 @@ public class ViewEggActivityPanel : MonoBehaviour {
 					Singleton<PropVarDataManger>.Instance.InitDataFromHttp40(bsdc.data.finalValue);
 					Debugger.LogError("bsdc.data.finalValue======="+bsdc.data.finalValue);
 
-					PropVarDataItem propItem1 = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(401);
+					PropVarDataItem propItem1 = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_COIN_ID);
 					if(propItem1 != null){
 						if(propItem1.propNum != Singleton<UserDataManager>.Instance.CoinNum){
 							Singleton<UserDataManager>.Instance.CoinNum = propItem1.propNum;
@@ -294,7 +294,7 @@ public class ViewEggActivityPanel : MonoBehaviour {
 						}
 					}
 					
-					PropVarDataItem propItem2 = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(402);
+					PropVarDataItem propItem2 = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_DIAMOND_ID);
 					if(propItem2 != null){
 						if(propItem2.propNum != Singleton<UserDataManager>.Instance.DiamondNum){
 							Singleton<UserDataManager>.Instance.DiamondNum = propItem2.propNum;
@@ -651,7 +651,7 @@ public class ViewEggActivityPanel : MonoBehaviour {
 			return;
 		}
 		
-		PropVarDataItem propVarItem = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(500);
+		PropVarDataItem propVarItem = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_ID_EGG_NIU);
 		int niuEggNum = 0;
 		if(propVarItem != null){
 			niuEggNum = propVarItem.propNum;
@@ -677,7 +677,7 @@ public class ViewEggActivityPanel : MonoBehaviour {
 		oneEggBtn.gameObject.transform.localEulerAngles = new Vector3 (0, 0, 0);
 		UIManager.showLoading(true);
 		JsonObject data = new JsonObject();
-		data.encode("eggId", 500);
+		data.encode("eggId", ActivityConstant.PROP_ID_EGG_NIU);
 		data.encode("boxId", eggNumType);
 		data.encode("num", 1);
 		data.encode("openType", 1);
@@ -717,7 +717,7 @@ public class ViewEggActivityPanel : MonoBehaviour {
 		tenEggBtn.transform.localEulerAngles = new Vector3 (0, 0, 0);
 		UIManager.showLoading(true);
 		JsonObject data = new JsonObject();
-		data.encode("eggId", 500);
+		data.encode("eggId", ActivityConstant.PROP_ID_EGG_NIU);
 		data.encode("boxId", eggNumType);
 		data.encode("num", 10);
 		data.encode("openType", 1);
@@ -797,7 +797,7 @@ public class ViewEggActivityPanel : MonoBehaviour {
 		rewardPanel.GetComponent<BoxCollider> ().enabled = false;
 		ShowRewardPanel(true);
 		lockPanel.gameObject.SetActive(false);
-		PropVarDataItem propItem1 = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(401);
+		PropVarDataItem propItem1 = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_COIN_ID);
 		if(propItem1 != null){
 			if(propItem1.propNum != Singleton<UserDataManager>.Instance.CoinNum){
 				Singleton<UserDataManager>.Instance.CoinNum = propItem1.propNum;
@@ -806,7 +806,7 @@ public class ViewEggActivityPanel : MonoBehaviour {
 			}
 		}
 		
-		PropVarDataItem propItem2 = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(402);
+		PropVarDataItem propItem2 = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_DIAMOND_ID);
 		if(propItem2 != null){
 			if(propItem2.propNum != Singleton<UserDataManager>.Instance.DiamondNum){
 				Singleton<UserDataManager>.Instance.DiamondNum = propItem2.propNum;
@@ -850,7 +850,7 @@ public class ViewEggActivityPanel : MonoBehaviour {
 					FentaRel.TKEventOfValue ( FentaRel.TKE_1220_NIU_CHANGE_REWARD, "" + echangeItems[i].propId );
 				}
 			}else if(propDicItem.propType == 1){
-				if(propVarItem.propId == 401){
+				if(propVarItem.propId == ActivityConstant.PROP_COIN_ID){
 					FentaRel.TKEventOfValue ( FentaRel.TKE_1220_NIU_REWARD ,401.ToString());
 				}else{
 					FentaRel.TKEventOfValue ( FentaRel.TKE_1220_NIU_REWARD ,402.ToString());
@@ -937,7 +937,7 @@ public class ViewEggActivityPanel : MonoBehaviour {
 		adsEggBtn.transform.localEulerAngles = new Vector3 (0, 0, 0);
 		UIManager.showLoading(true);
 		JsonObject data = new JsonObject();
-		data.encode("eggId", 500);
+		data.encode("eggId", ActivityConstant.PROP_ID_EGG_NIU);
 		data.encode("boxId", eggNumType);
 		data.encode("num", 1);
 		data.encode("openType", 2);
@@ -949,7 +949,7 @@ public class ViewEggActivityPanel : MonoBehaviour {
 		adsEggBtn.transform.localEulerAngles = new Vector3 (0, 0, 0);
 		UIManager.showLoading(true);
 		JsonObject data = new JsonObject();
-		data.encode("eggId", 500);
+		data.encode("eggId", ActivityConstant.PROP_ID_EGG_NIU);
 		data.encode("boxId", eggNumType);
 		data.encode("num", 1);
 		data.encode("openType", 3);
