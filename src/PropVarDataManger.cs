@@ -107,8 +107,8 @@ public class PropVarDataManger : Singleton<PropVarDataManger>
     }
 
     /// <summary>
-    /// Overwrites the counts only for 401, 402 and 500; other ids are parsed and dropped. An id the
-    /// player does not hold yet is added to the inventory.
+    /// Overwrites the counts only for 401, 402 and 500 through PutPropItemData, which adds an id the
+    /// player does not hold yet; other ids are parsed and dropped.
     /// </summary>
     public void RefreshCoinAndDiamondAndEgg(string propStr)
     {
@@ -127,21 +127,18 @@ public class PropVarDataManger : Singleton<PropVarDataManger>
                 temp.propId = int.Parse(idAndNumStr[0]);
 				if(temp.propId == ActivityConstant.PROP_DIAMOND_ID )
                 {
-                    PropVarDataItem userItem = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_DIAMOND_ID);
                     temp.propNum = int.Parse(idAndNumStr[1]);
-                    if (userItem != null) userItem.propNum = temp.propNum; else PutPropItemData(temp);
+                    PutPropItemData(temp);
                 }
 				else if(temp.propId == ActivityConstant.PROP_COIN_ID)
 				{
-					PropVarDataItem userItem = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_COIN_ID);
 					temp.propNum = int.Parse(idAndNumStr[1]);
-					if (userItem != null) userItem.propNum = temp.propNum; else PutPropItemData(temp);
+					PutPropItemData(temp);
 				}
                 else if(temp.propId == ActivityConstant.PROP_ID_EGG_NIU)
                 {
-                    PropVarDataItem userItem = Singleton<PropVarDataManger>.Instance.GetPropVarDataItemOfPropId(ActivityConstant.PROP_ID_EGG_NIU);
                     temp.propNum = int.Parse(idAndNumStr[1]);
-                    if (userItem != null) userItem.propNum = temp.propNum; else PutPropItemData(temp);
+                    PutPropItemData(temp);
                 }
             }
         }
