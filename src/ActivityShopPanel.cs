@@ -891,7 +891,7 @@ public class ActivityShopPanel : MonoBehaviour
                 }
                 else
                 {
-                    RandomName();
+                    UserName = nickName;
                     Debugger.LogError("\tRandomName();\tRandomName();\tRandomName();\tRandomName();");
                 }
             }
