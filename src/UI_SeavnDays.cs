@@ -226,7 +226,7 @@ public class SevenLoginRewardItem : MonoBehaviour
         {
             SyncActivityDataBase data = JsonMapper.ToObject<SyncActivityDataBase>(netData._data);
 
-            Debugger.LogError(data.data.activityOfChrisAndNewYear == null);
+            Debugger.LogError(data.data == null || data.data.activityOfChrisAndNewYear == null);
             if (data.data != null)
             {
                 //圣诞扭蛋

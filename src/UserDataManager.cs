@@ -1769,7 +1769,7 @@ public class UserDataManager : Singleton<UserDataManager>
         if (netData != null && netData._data != null)
         {
             SyncActivityDataBase content = LitJson.JsonMapper.ToObject<SyncActivityDataBase>(netData._data);
-            Debugger.LogError(content.data.activityOfChrisAndNewYear == null);
+            Debugger.LogError(content.data == null || content.data.activityOfChrisAndNewYear == null);
 
             if (content.data != null)
             {

@@ -163,10 +163,12 @@ public class ActivityTests
     }
 
     [Fact]
-    public void ActivityShop_AnExchangeNeedsEnoughPoints_AndSpendsThemForItsReward()
+    public void ActivityShop_AnExchangeNeedsEnoughPoints_AndSpendsThemForItsReward_AnAnswerWithoutDataOpensNoPanel()
     {
         using (Lobby())
         {
+            UserDataManager.Instance.ShowActivityPanelLogic(new NetData("Get_Activity_data", false, "{\"code\":1}", 1));
+            Assert.Null(Find("ActivityPanel(Clone)"));
             const string shop = "ActivityPanel(Clone)/AllGo/shopPanel/";
             TestGame.Click("LoginPanel(Clone)/Btn_DoubleDenier");
             Shown(shop + "Scroll View/ExchangeItem0");
@@ -239,12 +241,12 @@ public class ActivityTests
     }
 
     [Fact]
-    public void ActivityGoPlay_ConfirmsTheActivitysMode_AndStartsTheTimedMatch_WhenTheCloudsVersionIsTheGamesOwn()
+    public void ActivityGoPlay_ConfirmsTheActivitysMode_AndStartsTheTimedMatch_WhenTheCloudsVersionIsTheGamesOwn_UnderTheSavedName()
     {
         Environment.SetEnvironmentVariable("GAME_CLOUD_section_update", "{\"version\":\"" + Application.version + "\",\"url\":\"update\"}");
         try
         {
-            using (Lobby())
+            using (Lobby("NickName\ts\tAnn", "TempNickName\ts\tAnn"))
             {
                 TestGame.Click("LoginPanel(Clone)/Btn_DoubleDenier");
                 Shown("ActivityPanel(Clone)/AllGo/shopPanel/turnToBattle/Button");
@@ -253,6 +255,7 @@ public class ActivityTests
                 TestGame.Click("ActivityPanel(Clone)/AllGo/tipsPanel/back/beSureBtn");
                 Shown("rankTimer(Clone)");
                 Assert.Equal(EModeType.eOneLimited, GameLogic.ModeManager.getModeType());
+                Assert.Equal("Ann", TempNetData.Instance.nickName);
             }
         }
         finally
