@@ -215,14 +215,18 @@ public class RankManager : Singleton<RankManager>
     #region 宝箱奖励
 
     /// <summary>
-    /// Returns a member of whichever panel matches the current mode. It throws if that panel was
-    /// never created or has been cleared, for example offline in a limited mode.
+    /// Returns a member of the panel that initView made: offline the single panel, whatever the
+    /// mode, else whichever panel matches the current mode.
     /// </summary>
     public ScoreData MeItem
     {
         get
         {
-            if (GameLogic.ModeManager.getModeType() == EModeType.eOneLimited)
+            if (!GameValues.Instance.OnNet)
+            {
+                return _singleRanking.MeItem;
+            }
+            else if (GameLogic.ModeManager.getModeType() == EModeType.eOneLimited)
             {
                 return _limitedManager.MeItem;
             }
